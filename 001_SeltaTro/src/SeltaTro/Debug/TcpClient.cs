@@ -1,0 +1,264 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Text;
+using System.Diagnostics;
+
+namespace SeltaTro.Debug
+{
+	/// <summary>
+	/// Simple worker class to "catch" incoming information on a socket.
+	/// This implementation doesn't actually keep the info because I didn't
+	/// want it to "fill up" and consume too much memory.
+	/// </summary>
+	public class TcpClient
+	{
+		private Socket _Socket = null;
+		private Thread _Thread = null;
+		private bool _IsActive;
+        public bool IsActive
+        {
+            get => _IsActive;
+            set => _IsActive = value;
+        }		
+
+		public Socket Socket
+		{
+			get{ return _Socket; }
+		}
+
+		public TcpClient(Socket Client)
+		{
+			_Socket = Client;
+			// doesn't really start until StartThread is called
+		}
+
+		/// <summary>
+		/// Starts at most one worker thread; later calls return early.
+		/// </summary>
+		private void StartThread() 
+		{
+			if (_Thread != null)
+				return;
+			IsActive = true;
+			_Thread = new Thread(new ThreadStart(WorkerThread));
+			_Thread.Start();
+		}
+
+		private void WorkerThread()
+		{
+			while (IsActive)
+			{
+				// Polls every 500 ms and discards whatever has arrived, so the receive buffer
+				// never fills.
+				Thread.Sleep(500);
+				// keep the buffer empty
+				int Avail = Socket.Available;
+				if (Avail > 0)
+				{
+					byte[] Buffer = new byte[Avail];
+					Socket.Receive(Buffer);
+				}
+			}
+		}
+
+	}
+
+	/// <summary>
+	/// Trace listener that sends each completed trace line as ASCII to every viewer connected on
+	/// port 5050.
+	/// </summary>
+	public class RemoteListener : TraceListener
+	{
+		private Thread thread = null;
+		private bool IsActive = false;
+
+		private string TraceLine = string.Empty;
+
+		System.Collections.Generic.List<Socket> Clients = new System.Collections.Generic.List<Socket>();
+
+		public RemoteListener()
+		{
+			InitializeListener();
+		}
+
+		public RemoteListener(string name)
+			: base(name)
+		{
+			InitializeListener();
+		}
+
+		private void InitializeListener()
+		{
+			try
+			{
+				// Registers and starts the server only on Windows CE; on other platforms the
+				// listener stays idle.
+				if (Environment.OSVersion.Platform == PlatformID.WinCE)
+				{
+					thread = null;
+					Trace.Listeners.Add(this);
+					StartServer();
+				}
+			}
+			catch (Exception)
+			{
+
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			try
+			{
+				StopServer();
+			}
+			catch (Exception)
+			{
+
+			}
+			base.Dispose(disposing);
+		}
+
+		/// <summary>
+		/// Text is only accumulated here; nothing is sent until WriteLine.
+		/// </summary>
+		public override void Write(string message)
+		{
+			TraceLine = TraceLine + message;
+		}
+
+		public override void WriteLine(string message)
+		{
+			TraceLine = string.Format("{0}{1}\r\n", TraceLine, message);
+			try
+			{
+				SendToClients(TraceLine);
+			}
+			finally
+			{
+				// Cleared even if sending throws, so part of a line is never sent twice.
+				TraceLine = string.Empty;
+			}
+		}
+
+		#region Server Stuff
+
+		private void StartServer()
+		{
+			if (thread != null)
+				return;
+
+			IsActive = true;
+			thread = new Thread(new ThreadStart(WorkerThread));
+			thread.Start();
+		}
+
+		private void StopServer()
+		{
+			try
+			{
+				try
+				{
+					IsActive = false;
+					Clients.Clear();
+					thread.Abort();
+				}
+				catch (Exception)
+				{
+
+				}
+			}
+			finally
+			{
+				thread = null;
+			}
+		}
+
+		private void WorkerThread()
+		{
+			try
+			{
+				IPAddress address = GetIP();
+				if (address == null)
+					return;
+				// Listens on the host's first IPv4 address; if there is no IPv4 address, no server
+				// runs.
+				TcpListener server = new TcpListener(address, 5050);
+				server.Start();
+				// Accepts viewers until the thread is aborted or the listener fails.
+				while (true)
+				{
+					// wait for client connection
+					Socket newSocket = server.AcceptSocket();
+					Clients.Add(newSocket);
+				}
+			}
+			catch
+			{
+
+			}
+		}
+
+		/// <summary>
+		/// Returns null when the host lookup fails or finds no IPv4 address.
+		/// </summary>
+		public static IPAddress GetIP()
+		{
+			try
+			{
+				IPHostEntry ipEntry = Dns.GetHostEntry(Dns.GetHostName());
+				foreach (IPAddress address in ipEntry.AddressList)
+				{
+					if (address.AddressFamily == AddressFamily.InterNetwork)
+					{
+						return address;
+					}
+				}
+				return null;
+			}
+			catch
+			{
+				return null;
+			}
+		}
+
+		public void SendToClients(string message)
+		{
+			try
+			{
+				ASCIIEncoding encoding = new ASCIIEncoding();
+				byte[] buffer = encoding.GetBytes(message);
+				// Iterates backwards so removing a client does not skip the next one.
+				for (int i = Clients.Count - 1; i >= 0; i--)
+				{
+					Socket client = Clients[i];
+					try
+					{
+						if (client.Connected)
+						{
+							client.Send(buffer);
+						}
+						else
+						{
+							// Viewers that have disconnected or fail to send are dropped from the
+							// list.
+							Clients.Remove(client);
+						}
+					}
+					catch
+					{
+						Clients.Remove(client);
+					}
+				}
+			}
+			catch
+			{
+
+			}
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,71 @@
+using SeltaTro.Controls;
+
+namespace SolleNia
+{
+    partial class ucSimulator
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.label3D1 = new Label3D();
+            this.WatchDogTimer = new System.Windows.Forms.Timer();
+            this.SuspendLayout();
+
+            this.label3D1.BackColor = System.Drawing.Color.Transparent;
+            this.label3D1.BorderColor = System.Drawing.Color.Black;
+            this.label3D1.BorderWidth = 0;
+            this.label3D1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.label3D1.Font = new System.Drawing.Font("Arial", 24F, System.Drawing.FontStyle.Bold);
+            this.label3D1.ForeColor = System.Drawing.Color.Black;
+            this.label3D1.HighlightColor = System.Drawing.Color.White;
+            this.label3D1.Location = new System.Drawing.Point(0, 0);
+            this.label3D1.Name = "label3D1";
+            this.label3D1.Offset = 1;
+            this.label3D1.Rotation = 0;
+            this.label3D1.ShadowColor = System.Drawing.Color.DimGray;
+            this.label3D1.Size = new System.Drawing.Size(361, 112);
+            this.label3D1.TabIndex = 0;
+            this.label3D1.Text = "00 lb";
+            this.label3D1.TextPosition = SeltaTro.TextAlignment.MiddleCenter;
+            this.label3D1.TextStyle = SeltaTro.TextStyle.Flat;
+            this.label3D1.UseTheme = true;
+            this.WatchDogTimer.Interval = 250;
+            this.WatchDogTimer.Tick += new System.EventHandler(this.WatchDog_Tick);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(120F, 120F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.label3D1);
+            this.Name = "ucSimulator";
+            this.Size = new System.Drawing.Size(361, 112);
+            this.ResumeLayout(false);
+
+        }
+        #endregion
+
+        private Label3D label3D1;
+        private System.Windows.Forms.Timer WatchDogTimer;
+    }
+}

@@ -1,0 +1,123 @@
+namespace Unattended
+{
+  using System.Reflection;
+  using RemObjects.SDK.Types;
+  using RemObjects.SDK;
+  using System;
+
+  /// <summary>
+  /// object from class ScaleData
+  /// </summary>
+  [Obfuscation( Exclude = true )]
+  [RemObjects.SDK.RemotableAttribute( ActivatorClass = typeof( ScaleData_Activator ) )]
+  public class ScaleData : RemObjects.SDK.Types.ComplexType
+  {
+    private Int32 __Oid;
+    private String __Name;
+    private String __Weight;
+
+    public virtual Int32 Oid
+    {
+      get
+      {
+        return __Oid;
+      }
+      set
+      {
+        __Oid = value;
+        // Each setter raises a change notification, including during deserialisation.
+        TriggerPropertyChanged( "Oid" );
+      }
+    }
+
+    [RemObjects.SDK.StreamAsAttribute( RemObjects.SDK.StreamingFormat.UTF8 )]
+    public virtual String Name
+    {
+      get
+      {
+        return __Name;
+      }
+      set
+      {
+        __Name = value;
+        TriggerPropertyChanged( "Name" );
+      }
+    }
+
+    [RemObjects.SDK.StreamAsAttribute( RemObjects.SDK.StreamingFormat.UTF8 )]
+    public virtual String Weight
+    {
+      get
+      {
+        return __Weight;
+      }
+      set
+      {
+        __Weight = value;
+        TriggerPropertyChanged( "Weight" );
+      }
+    }
+
+    /// <summary>
+    /// In strict order fields are read in declaration order, otherwise Name comes first. Each
+    /// branch must match the same branch of WriteComplex or fields will be read into the wrong
+    /// members.
+    /// </summary>
+    public override void ReadComplex( RemObjects.SDK.Serializer aSerializer )
+    {
+      if (aSerializer.RecordStrictOrder)
+      {
+        Oid = aSerializer.ReadInt32( "Oid" );
+        // Name and Weight travel as ANSI strings even though the properties are marked for UTF8
+        // streaming.
+        Name = aSerializer.ReadAnsiString( "Name" );
+        Weight = aSerializer.ReadAnsiString( "Weight" );
+      }
+      else
+      {
+        Name = aSerializer.ReadAnsiString( "Name" );
+        Oid = aSerializer.ReadInt32( "Oid" );
+        Weight = aSerializer.ReadAnsiString( "Weight" );
+      }
+    }
+
+    /// <summary>
+    /// The write order must mirror ReadComplex for each ordering mode; adding a field means adding
+    /// it to all four sequences.
+    /// </summary>
+    public override void WriteComplex( RemObjects.SDK.Serializer aSerializer )
+    {
+      if (aSerializer.RecordStrictOrder)
+      {
+        aSerializer.WriteInt32( "Oid", Oid );
+        aSerializer.WriteAnsiString( "Name", Name );
+        aSerializer.WriteAnsiString( "Weight", Weight );
+      }
+      else
+      {
+        aSerializer.WriteAnsiString( "Name", Name );
+        aSerializer.WriteInt32( "Oid", Oid );
+        aSerializer.WriteAnsiString( "Weight", Weight );
+      }
+    }
+
+  }
+
+  /// <summary>
+  /// Activator for ScaleData
+  /// </summary>
+  [Obfuscation( Exclude = true, ApplyToMembers = false )]
+  [ActivatorAttribute]
+  public class ScaleData_Activator : TypeActivator
+  {
+    /// <summary>
+    /// Lets the SDK build an empty ScaleData before filling it with ReadComplex.
+    /// </summary>
+    public override Object CreateInstance()
+    {
+      return new ScaleData();
+    }
+
+  }
+
+}
