@@ -1,0 +1,52 @@
+// Stand-in for the device's plug-in host (ManagedFramework): it provides the device folders, loads the plug-in
+// assembly by name, creates its IPluginProcessor class and calls Start(); when the plug-in's main window has closed
+// or the process is told to stop (Ctrl+C), it calls Stop().
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ManagedFramework.Plugin;
+
+namespace ManagedFramework
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string folder = Path.GetFullPath(args.Length > 1 ? args[1] : AppDomain.CurrentDomain.BaseDirectory);
+            IPluginProcessor plugin = Load(args.Length > 0 ? args[0] : "SolleNia", folder);
+            ManualResetEvent stop = new ManualResetEvent(false);
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+
+            plugin.Start();
+            bool opened = false;
+            while (!stop.WaitOne(250))
+            {
+                int count = Application.OpenForms.Count;
+                if (count > 0) opened = true;
+                else if (opened) break;
+            }
+            plugin.Stop();
+            return 0;
+        }
+
+        /// <summary>
+        /// Creates the device folders the plug-in reads, loads the plug-in assembly from the folder and creates its
+        /// IPluginProcessor class.
+        /// </summary>
+        public static IPluginProcessor Load(string assemblyName, string folder)
+        {
+            Directory.CreateDirectory(@"\NAND_Flash\Extern");
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                string file = Path.Combine(folder, new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
+            Assembly assembly = Assembly.Load(assemblyName);
+            Type type = assembly.GetTypes().First(t => typeof(IPluginProcessor).IsAssignableFrom(t) && !t.IsAbstract);
+            return (IPluginProcessor)Activator.CreateInstance(type);
+        }
+    }
+}
