@@ -13,8 +13,8 @@ namespace SolleNia
     class Controller
     {
         static private IpHttpServerChannel fServerChannel = null;
-        static private Message binServerMessage;
-        static private Message soapServerMessage;
+        static private RemObjects.SDK.Message binServerMessage;
+        static private RemObjects.SDK.Message soapServerMessage;
         private static int _Port = 8095;
         private static UnattendedForm _MainForm = null;
         public static UnattendedForm MainForm
