@@ -44,7 +44,8 @@ namespace SeltaTro.SolleNia
 
         public static void Disconnect()
         {
-            lClientChannel.Dispose();
+            if (lClientChannel != null)
+                lClientChannel.Dispose();
 
             lService = null;
             lClientChannel = null;
@@ -341,10 +342,8 @@ namespace SeltaTro.SolleNia
                 Connect();
 
                 using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
-                using (System.IO.StreamWriter writer = new System.IO.StreamWriter(stream))
                 {
-                    writer.Write(Signature);
-                    writer.Flush();
+                    Signature.Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
                     stream.Seek(0, System.IO.SeekOrigin.Begin);
 
                     RemObjects.SDK.Helpers.StreamHelpers.CopyFromStreamToStream(stream, sigImage);
