@@ -60,7 +60,7 @@ namespace SeltaTro.Serial {
 					}
 					// The event fires only when the line differs from the last tag, so a tag that
 					// is held in range is reported once.
-					if (Data != Tag) {
+					if (Data.Trim() != Tag) {
 						Tag = Data.Trim();
 						if (OnTagRead != null) OnTagRead(this, Tag);
 					}

@@ -287,8 +287,8 @@ namespace SeltaTro.Serial
 			{
 				if( Mode==PortMode.COM )
 				{
-					if( this.com_port!=null && com_port.Input!=null )
-						return com_port.Input.Length;
+					if( this.com_port!=null )
+						return com_port.InBufferCount;
 				}
 				else
 				{
@@ -661,8 +661,9 @@ namespace SeltaTro.Serial
 				{
 					if( IsOpen )
 					{
-						if( com_port.Input != null )
-							return com_port.Input[0];
+						byte[] input = com_port.Input;
+						if( input.Length > 0 )
+							return input[0];
 					}
 				}
 				else if( Mode == PortMode.TCP )
