@@ -462,7 +462,7 @@ namespace SolleNia
             {
                 if (LocalSettings.ReadInt("Magtek", "Mode", 0) == 0)
                 {
-                    magtek.Mode = SeltaTro.Serial.UniPort.PortMode.Serial;
+                    magtek.Mode = SeltaTro.Serial.UniPort.PortMode.COM;
                     magtek.Port = LocalSettings.ReadInt("Magtek", "Port", 3);
                     magtek.Parity = (SeltaTro.Serial.Parity)LocalSettings.ReadInt("Magtek", "Parity", 0);
                     magtek.DataBits = (SeltaTro.Serial.UniPort.DataWidth)LocalSettings.ReadInt("Magtek", "Bits", 1);
@@ -471,34 +471,34 @@ namespace SolleNia
                     switch (Baud)
                     {
                         case 300:
-                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.BR300;
+                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.br300;
                             break;
                         case 600:
-                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.BR600;
+                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.br600;
                             break;
                         case 1200:
-                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.BR1200;
+                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.br1200;
                             break;
                         case 2400:
-                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.BR2400;
+                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.br2400;
                             break;
                         case 4800:
-                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.BR4800;
+                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.br4800;
                             break;
                         case 19200:
-                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.BR19200;
+                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.br19200;
                             break;
                         case 38400:
-                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.BR38400;
+                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.br38400;
                             break;
                         case 57600:
-                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.BR57600;
+                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.br57600;
                             break;
                         case 115200:
-                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.BR115200;
+                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.br115200;
                             break;
                         default:
-                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.BR9600;
+                            magtek.Baud = SeltaTro.Serial.UniPort.BaudRate.br9600;
                             break;
                     }
 
@@ -511,7 +511,7 @@ namespace SolleNia
                 }
                 else
                 {
-                    magtek.Mode = UniPort.PortMode.Tcp;
+                    magtek.Mode = UniPort.PortMode.TCP;
                     magtek.Host = LocalSettings.ReadString("Magtek", "Host", string.Empty);
                     magtek.Port = LocalSettings.ReadInt("Magtek", "Port", 3);
 
@@ -541,6 +541,7 @@ namespace SolleNia
 
                 if (LocalSettings.ReadInt("CardReader", "Mode", 0) == 0)
                 {
+                    CardReader.Mode = UniPort.PortMode.COM;
                     CardReader.Port = LocalSettings.ReadInt("CardReader", "Port", 3);
                     CardReader.Parity = (SeltaTro.Serial.Parity)LocalSettings.ReadInt("CardReader", "Parity", 0);
                     CardReader.DataBits = (SeltaTro.Serial.UniPort.DataWidth)LocalSettings.ReadInt("CardReader", "Bits", 1);
@@ -549,34 +550,34 @@ namespace SolleNia
                     switch (Baud)
                     {
                         case 300:
-                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.BR300;
+                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.br300;
                             break;
                         case 600:
-                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.BR600;
+                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.br600;
                             break;
                         case 1200:
-                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.BR1200;
+                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.br1200;
                             break;
                         case 2400:
-                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.BR2400;
+                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.br2400;
                             break;
                         case 4800:
-                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.BR4800;
+                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.br4800;
                             break;
                         case 19200:
-                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.BR19200;
+                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.br19200;
                             break;
                         case 38400:
-                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.BR38400;
+                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.br38400;
                             break;
                         case 57600:
-                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.BR57600;
+                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.br57600;
                             break;
                         case 115200:
-                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.BR115200;
+                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.br115200;
                             break;
                         default:
-                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.BR9600;
+                            CardReader.Baud = SeltaTro.Serial.UniPort.BaudRate.br9600;
                             break;
                     }
 
@@ -587,6 +588,7 @@ namespace SolleNia
                 }
                 else
                 {
+                    CardReader.Mode = UniPort.PortMode.TCP;
                     CardReader.Host = LocalSettings.ReadString("CardReader", "Host", string.Empty);
                     CardReader.Port = LocalSettings.ReadInt("CardReader", "Port", 3);
 

@@ -308,49 +308,49 @@ namespace SolleNia
             switch (baud)
             {
                 case 300:
-                    port.Baud = UniPort.BaudRate.B300;
+                    port.Baud = UniPort.BaudRate.br300;
                     break;
 
                 case 600:
-                    port.Baud = UniPort.BaudRate.B600;
+                    port.Baud = UniPort.BaudRate.br600;
                     break;
 
                 case 1200:
-                    port.Baud = UniPort.BaudRate.B1200;
+                    port.Baud = UniPort.BaudRate.br1200;
                     break;
 
                 case 2400:
-                    port.Baud = UniPort.BaudRate.B2400;
+                    port.Baud = UniPort.BaudRate.br2400;
                     break;
 
                 case 4800:
-                    port.Baud = UniPort.BaudRate.B4800;
+                    port.Baud = UniPort.BaudRate.br4800;
                     break;
 
                 case 19200:
-                    port.Baud = UniPort.BaudRate.B19200;
+                    port.Baud = UniPort.BaudRate.br19200;
                     break;
 
                 case 38400:
-                    port.Baud = UniPort.BaudRate.B38400;
+                    port.Baud = UniPort.BaudRate.br38400;
                     break;
 
                 case 57600:
-                    port.Baud = UniPort.BaudRate.B57600;
+                    port.Baud = UniPort.BaudRate.br57600;
                     break;
 
                 case 115200:
-                    port.Baud = UniPort.BaudRate.B115200;
+                    port.Baud = UniPort.BaudRate.br115200;
                     break;
 
                 default:
-                    port.Baud = UniPort.BaudRate.B9600;
+                    port.Baud = UniPort.BaudRate.br9600;
                     break;
             }
 
             // A COM port needs a port number above zero, and TCP also needs a host. Otherwise
             // nothing opens, and the watchdog keeps retrying every few seconds.
-            if (port.Mode == UniPort.PortMode.ComPort && port.Port > 0)
+            if (port.Mode == UniPort.PortMode.COM && port.Port > 0)
             {
                 port.Open();
             }

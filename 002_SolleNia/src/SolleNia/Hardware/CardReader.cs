@@ -132,7 +132,7 @@ namespace SolleNia.Hardware
                 // debugging code to see what the raw RFID card looks like
                 Trace.WriteLine( RFIDcode );
 
-                if (Model == CardReaderModel.MiFare_26BitWiegand)
+                if (Model == CardReaderModel.Chinese)
                 {
                     SiteCode = 0;
                     // This model sends a decimal number; only its low 16 bits are kept and the
