@@ -80,7 +80,7 @@ namespace PayToWeigh {
             this.imageButton2.Size = new System.Drawing.Size(140, 62);
             this.imageButton2.TabIndex = 5;
             this.imageButton2.Text = "Next >>";
-            this.imageButton2.TextPosition = SeltaTro.TextAlignment.MiddleCenter;
+            this.imageButton2.TextPosition = SeltaTro.TextAlignment.Center;
             this.imageButton2.TextStyle = SeltaTro.TextStyle.Normal;
             this.imageButton2.UseTheme = false;
             this.imageButton2.Click += new System.EventHandler(this.imageButton2_Click);
@@ -104,7 +104,7 @@ namespace PayToWeigh {
             this.languageButton.Size = new System.Drawing.Size(140, 62);
             this.languageButton.TabIndex = 4;
             this.languageButton.Text = "<< Back";
-            this.languageButton.TextPosition = SeltaTro.TextAlignment.MiddleCenter;
+            this.languageButton.TextPosition = SeltaTro.TextAlignment.Center;
             this.languageButton.TextStyle = SeltaTro.TextStyle.Normal;
             this.languageButton.UseTheme = false;
             this.languageButton.Click += new System.EventHandler(this.languageButton_Click);
@@ -125,7 +125,7 @@ namespace PayToWeigh {
             this.label3D1.ShadowColor = System.Drawing.Color.DimGray;
             this.label3D1.Size = new System.Drawing.Size(739, 74);
             this.label3D1.TabIndex = 2;
-            this.label3D1.TextPosition = SeltaTro.TextAlignment.MiddleCenter;
+            this.label3D1.TextPosition = SeltaTro.TextAlignment.Center;
             this.label3D1.TextStyle = SeltaTro.TextStyle.Normal;
             this.label3D1.UseTheme = true;
             // 

@@ -135,11 +135,11 @@ namespace SolleNia
             KeyboardKey key = new KeyboardKey();
             if (e.KeyCode == Keys.Enter)
             {
-                key.SpecialKey = KeyboardKey.SpecialKeyCode.Enter;
+                key.SpecialKey = KeyboardKey.SpecialKeyCode.ENTER;
             }
             if (e.KeyCode == Keys.Back)
             {
-                key.SpecialKey = KeyboardKey.SpecialKeyCode.Backspace;
+                key.SpecialKey = KeyboardKey.SpecialKeyCode.BACKSPACE;
             }
             KeyPreviewArgs args = new KeyPreviewArgs(key);
             customKeyboard1_OnKeyPreview(args);
@@ -152,11 +152,11 @@ namespace SolleNia
             // passed on unchanged.
             if (e.KeyChar == '\r')
             {
-                key.SpecialKey = KeyboardKey.SpecialKeyCode.Enter;
+                key.SpecialKey = KeyboardKey.SpecialKeyCode.ENTER;
             }
             else if (e.KeyChar == '\b')
             {
-                key.SpecialKey = KeyboardKey.SpecialKeyCode.Backspace;
+                key.SpecialKey = KeyboardKey.SpecialKeyCode.BACKSPACE;
             }
             else
             {
@@ -178,7 +178,7 @@ namespace SolleNia
             args.Ignore = true;
 
             // Enter key (send command)
-            if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.Enter)
+            if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.ENTER)
             {
                 // enter key fired
                 if (OnEnter != null)
@@ -186,7 +186,7 @@ namespace SolleNia
                 return;
             }
 
-            if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.Cancel)
+            if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.ESCAPE)
             {
                 // cancel key fired
                 if (OnCancel != null)
@@ -194,7 +194,7 @@ namespace SolleNia
                 return;
             }
 
-            if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.Clear)
+            if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.CLEAR)
             {
                 // clear the entry field
                 Entry = string.Empty;
@@ -413,7 +413,7 @@ namespace SolleNia
             /* ROW 0 -> Clear */
             key = new KeyboardKey();
             key.Caption = "CLEAR";
-            key.SpecialKey = KeyboardKey.SpecialKeyCode.Clear;
+            key.SpecialKey = KeyboardKey.SpecialKeyCode.CLEAR;
             key.Row = 0;
             // Rows 0–2 of the last two columns hold CLEAR, CANCEL and ENTER in both modes.
             key.Column = customKeyboard1.Columns - 2;
@@ -423,7 +423,7 @@ namespace SolleNia
             /* ROW 1 -> Cancel */
             key = new KeyboardKey();
             key.Caption = "CANCEL";
-            key.SpecialKey = KeyboardKey.SpecialKeyCode.Cancel;
+            key.SpecialKey = KeyboardKey.SpecialKeyCode.ESCAPE;
             key.Row = 1;
             key.Column = customKeyboard1.Columns - 2;
             key.ButtonColor = Color.DarkRed;
@@ -436,7 +436,7 @@ namespace SolleNia
             /* ROW 2 -> Enter */
             key = new KeyboardKey();
             key.Caption = "ENTER";
-            key.SpecialKey = KeyboardKey.SpecialKeyCode.Enter;
+            key.SpecialKey = KeyboardKey.SpecialKeyCode.ENTER;
             key.Row = 2;
             key.Column = customKeyboard1.Columns - 2;
             key.ButtonColor = Color.DarkGreen;

@@ -256,7 +256,7 @@ namespace SolleNia
             //automatically forward it to the input field
             args.Ignore = true;
 
-            if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.None)
+            if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.NONE)
             {
                 SearchBox.Text = SearchBox.Text + args.key.KeyStrokes;
             }
@@ -264,22 +264,22 @@ namespace SolleNia
             {
                 switch (args.key.SpecialKey)
                 {
-                    case KeyboardKey.SpecialKeyCode.Enter:
+                    case KeyboardKey.SpecialKeyCode.ENTER:
                         Accept();
                         break;
 
-                    case KeyboardKey.SpecialKeyCode.Space:
+                    case KeyboardKey.SpecialKeyCode.SPACE:
                         SearchBox.Text = SearchBox.Text + " ";
                         break;
 
-                    case KeyboardKey.SpecialKeyCode.Clear:
+                    case KeyboardKey.SpecialKeyCode.CLEAR:
                         SearchBox.Text = String.Empty;
                         break;
 
-                    case KeyboardKey.SpecialKeyCode.BackSpace:
+                    case KeyboardKey.SpecialKeyCode.BACKSPACE:
                     // Both keys remove the last character only, since the caret is always kept at
                     // the end.
-                    case KeyboardKey.SpecialKeyCode.Delete:
+                    case KeyboardKey.SpecialKeyCode.DELETE:
                         if (!String.IsNullOrEmpty(SearchBox.Text))
                         {
                             SearchBox.Text = SearchBox.Text.Substring(0, SearchBox.Text.Length - 1);

@@ -49,7 +49,7 @@ namespace SolleNia
             this.label3D1.Size = new System.Drawing.Size(361, 112);
             this.label3D1.TabIndex = 0;
             this.label3D1.Text = "00 lb";
-            this.label3D1.TextPosition = SeltaTro.TextAlignment.MiddleCenter;
+            this.label3D1.TextPosition = SeltaTro.TextAlignment.Center;
             this.label3D1.TextStyle = SeltaTro.TextStyle.Flat;
             this.label3D1.UseTheme = true;
             this.WatchDogTimer.Interval = 250;

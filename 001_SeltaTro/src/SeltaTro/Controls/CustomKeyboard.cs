@@ -746,7 +746,7 @@ namespace SeltaTro.Controls
 			// Check for the password reset code
 			if (pwd == "5550100000")
 			{
-				ButtonBarItem res = MessageDialog.ShowMessage("Password Reset", "Reset User and Tech passwords?", "YES", "NO");
+				ButtonBarItem res = MessageDialog.ShowMessage("Password Reset", "Reset User and Tech passwords?", new string[] { "YES", "NO" });
 				if (res.Caption == "YES")
 				{
 					// The reset code writes the property values back to local settings, so the

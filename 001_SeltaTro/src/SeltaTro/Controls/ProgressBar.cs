@@ -199,7 +199,7 @@ namespace SeltaTro.Controls
                         lBrush = new SolidBrush(BackColor);
                         try
                         {
-                            pe.Graphics.Draw3DText(this.Text, this.Font, lBrush, lRect, SeltaTro.TextAlignment.Center, TextStyle, 2, Color.White, Color.DarkGray, SeltaTro.ImageAlignmant.Center);
+                            pe.Graphics.Draw3DText(this.Text, this.Font, lBrush, lRect, SeltaTro.TextAlignment.Center, TextStyle, 2, Color.White, Color.DarkGray, 0);
                         }
                         finally
                         {
@@ -215,7 +215,7 @@ namespace SeltaTro.Controls
                     try
                     {
                         pe.Graphics.Clip = lTextRegion;
-                        pe.Graphics.Draw3DText(this.Text, this.Font, new SolidBrush(ForeColor), lRect, SeltaTro.TextAlignment.Center, TextStyle, 2, Color.White, Color.DarkGray, SeltaTro.ImageAlignmant.Center);
+                        pe.Graphics.Draw3DText(this.Text, this.Font, new SolidBrush(ForeColor), lRect, SeltaTro.TextAlignment.Center, TextStyle, 2, Color.White, Color.DarkGray, 0);
                     }
                     finally
                     {
@@ -257,7 +257,7 @@ namespace SeltaTro.Controls
                     lBrush = new SolidBrush(BackColor);
                     try
                     {
-                        pe.Graphics.Draw3DText(this.Text, this.Font, lBrush, lRect, SeltaTro.TextAlignment.Center, TextStyle, 2, Color.White, Color.DarkGray, SeltaTro.ImageAlignmant.Center);
+                        pe.Graphics.Draw3DText(this.Text, this.Font, lBrush, lRect, SeltaTro.TextAlignment.Center, TextStyle, 2, Color.White, Color.DarkGray, 0);
                     }
                     finally
                     {

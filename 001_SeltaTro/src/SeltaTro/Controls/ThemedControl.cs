@@ -21,7 +21,7 @@ namespace SeltaTro.Controls
         }
         private void ThemeManager_OnThemeChange(Theme theme)
         {
-            
+            Invalidate();
         }
 
         private bool _UseTheme=true;

@@ -3,9 +3,7 @@ using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using SeltaTro.ExtendedMessageBox;
 using SeltaTro.Utility;
-using SeltaTro.Forms;
 using SeltaTro.Properties;
 
 

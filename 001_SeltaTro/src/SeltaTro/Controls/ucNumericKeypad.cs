@@ -41,7 +41,7 @@ namespace SeltaTro.Controls
 
         private System.Windows.Forms.TextBox TextBox;
         private HeaderControl HeaderControl;
-        private NumberKeypad NumberKeypad;
+        private CustomNumberKeypad NumberKeypad;
         private System.ComponentModel.IContainer components = null;
 
         public ucNumericKeypad()
@@ -386,7 +386,7 @@ namespace SeltaTro.Controls
         private void InitializeComponent()
         {
             this.TextBox = new System.Windows.Forms.TextBox();
-            this.NumberKeypad = new NumberKeypad();
+            this.NumberKeypad = new CustomNumberKeypad();
             this.HeaderControl = new HeaderControl();
             this.SuspendLayout();
             // 

@@ -150,10 +150,10 @@ namespace SeltaTro.DataControls
 			this.editBoxPort.BorderColor = System.Drawing.Color.Black;
 			this.editBoxPort.BorderWidth = 2;
 			this.editBoxPort.Caption = null;
-			this.editBoxPort.CursorStyle = SeltaTro.Forms.CursorStyle.None;
-			this.editBoxPort.DataType = SeltaTro.Forms.EditValueType.String;
+			this.editBoxPort.CursorStyle = SeltaTro.CursorStyle.None;
+			this.editBoxPort.DataType = SeltaTro.EditValueType.String;
 			this.editBoxPort.Font = new System.Drawing.Font("Arial", 20F);
-			this.editBoxPort.Keyboard = SeltaTro.Forms.KeypoardType.Numeric;
+			this.editBoxPort.Keyboard = SeltaTro.KeypoardType.Numeric;
 			this.editBoxPort.Location = new System.Drawing.Point(305, 41);
 			this.editBoxPort.Name = "editBoxPort";
 			this.editBoxPort.PasswordChar = '\0';
@@ -178,8 +178,8 @@ namespace SeltaTro.DataControls
 			this.label3D6.Size = new System.Drawing.Size(150, 30);
 			this.label3D6.TabIndex = 22;
 			this.label3D6.Text = "Port Number";
-			this.label3D6.TextPosition = SeltaTro.Forms.TextAlignment.CenterLeft;
-			this.label3D6.TextStyle = SeltaTro.Forms.TextStyle.Shadow;
+			this.label3D6.TextPosition = SeltaTro.TextAlignment.CenterLeft;
+			this.label3D6.TextStyle = SeltaTro.TextStyle.Shadow;
 			this.label3D6.UseTheme = true;
 			// 
 			// editBoxPassword
@@ -187,10 +187,10 @@ namespace SeltaTro.DataControls
 			this.editBoxPassword.BorderColor = System.Drawing.Color.Black;
 			this.editBoxPassword.BorderWidth = 2;
 			this.editBoxPassword.Caption = null;
-			this.editBoxPassword.CursorStyle = SeltaTro.Forms.CursorStyle.None;
-			this.editBoxPassword.DataType = SeltaTro.Forms.EditValueType.String;
+			this.editBoxPassword.CursorStyle = SeltaTro.CursorStyle.None;
+			this.editBoxPassword.DataType = SeltaTro.EditValueType.String;
 			this.editBoxPassword.Font = new System.Drawing.Font("Arial", 20F);
-			this.editBoxPassword.Keyboard = SeltaTro.Forms.KeypoardType.Alpha;
+			this.editBoxPassword.Keyboard = SeltaTro.KeypoardType.Alpha;
 			this.editBoxPassword.Location = new System.Drawing.Point(305, 294);
 			this.editBoxPassword.Name = "editBoxPassword";
 			this.editBoxPassword.PasswordChar = '\0';
@@ -215,8 +215,8 @@ namespace SeltaTro.DataControls
 			this.label3D5.Size = new System.Drawing.Size(150, 30);
 			this.label3D5.TabIndex = 20;
 			this.label3D5.Text = "Password";
-			this.label3D5.TextPosition = SeltaTro.Forms.TextAlignment.CenterLeft;
-			this.label3D5.TextStyle = SeltaTro.Forms.TextStyle.Shadow;
+			this.label3D5.TextPosition = SeltaTro.TextAlignment.CenterLeft;
+			this.label3D5.TextStyle = SeltaTro.TextStyle.Shadow;
 			this.label3D5.UseTheme = true;
 			// 
 			// editBoxUser
@@ -224,10 +224,10 @@ namespace SeltaTro.DataControls
 			this.editBoxUser.BorderColor = System.Drawing.Color.Black;
 			this.editBoxUser.BorderWidth = 2;
 			this.editBoxUser.Caption = null;
-			this.editBoxUser.CursorStyle = SeltaTro.Forms.CursorStyle.None;
-			this.editBoxUser.DataType = SeltaTro.Forms.EditValueType.String;
+			this.editBoxUser.CursorStyle = SeltaTro.CursorStyle.None;
+			this.editBoxUser.DataType = SeltaTro.EditValueType.String;
 			this.editBoxUser.Font = new System.Drawing.Font("Arial", 20F);
-			this.editBoxUser.Keyboard = SeltaTro.Forms.KeypoardType.Alpha;
+			this.editBoxUser.Keyboard = SeltaTro.KeypoardType.Alpha;
 			this.editBoxUser.Location = new System.Drawing.Point(5, 294);
 			this.editBoxUser.Name = "editBoxUser";
 			this.editBoxUser.PasswordChar = '\0';
@@ -244,10 +244,10 @@ namespace SeltaTro.DataControls
 			this.editBoxDatabase.BorderColor = System.Drawing.Color.Black;
 			this.editBoxDatabase.BorderWidth = 2;
 			this.editBoxDatabase.Caption = null;
-			this.editBoxDatabase.CursorStyle = SeltaTro.Forms.CursorStyle.None;
-			this.editBoxDatabase.DataType = SeltaTro.Forms.EditValueType.String;
+			this.editBoxDatabase.CursorStyle = SeltaTro.CursorStyle.None;
+			this.editBoxDatabase.DataType = SeltaTro.EditValueType.String;
 			this.editBoxDatabase.Font = new System.Drawing.Font("Arial", 20F);
-			this.editBoxDatabase.Keyboard = SeltaTro.Forms.KeypoardType.Alpha;
+			this.editBoxDatabase.Keyboard = SeltaTro.KeypoardType.Alpha;
 			this.editBoxDatabase.Location = new System.Drawing.Point(5, 208);
 			this.editBoxDatabase.Name = "editBoxDatabase";
 			this.editBoxDatabase.PasswordChar = '\0';
@@ -272,8 +272,8 @@ namespace SeltaTro.DataControls
 			this.label3D4.Size = new System.Drawing.Size(150, 30);
 			this.label3D4.TabIndex = 17;
 			this.label3D4.Text = "User ID";
-			this.label3D4.TextPosition = SeltaTro.Forms.TextAlignment.CenterLeft;
-			this.label3D4.TextStyle = SeltaTro.Forms.TextStyle.Shadow;
+			this.label3D4.TextPosition = SeltaTro.TextAlignment.CenterLeft;
+			this.label3D4.TextStyle = SeltaTro.TextStyle.Shadow;
 			this.label3D4.UseTheme = true;
 			// 
 			// label3D3
@@ -291,8 +291,8 @@ namespace SeltaTro.DataControls
 			this.label3D3.Size = new System.Drawing.Size(150, 30);
 			this.label3D3.TabIndex = 16;
 			this.label3D3.Text = "Database Name";
-			this.label3D3.TextPosition = SeltaTro.Forms.TextAlignment.CenterLeft;
-			this.label3D3.TextStyle = SeltaTro.Forms.TextStyle.Shadow;
+			this.label3D3.TextPosition = SeltaTro.TextAlignment.CenterLeft;
+			this.label3D3.TextStyle = SeltaTro.TextStyle.Shadow;
 			this.label3D3.UseTheme = true;
 			// 
 			// label3D2
@@ -310,8 +310,8 @@ namespace SeltaTro.DataControls
 			this.label3D2.Size = new System.Drawing.Size(400, 30);
 			this.label3D2.TabIndex = 15;
 			this.label3D2.Text = "Data Source (Server)";
-			this.label3D2.TextPosition = SeltaTro.Forms.TextAlignment.CenterLeft;
-			this.label3D2.TextStyle = SeltaTro.Forms.TextStyle.Shadow;
+			this.label3D2.TextPosition = SeltaTro.TextAlignment.CenterLeft;
+			this.label3D2.TextStyle = SeltaTro.TextStyle.Shadow;
 			this.label3D2.UseTheme = true;
 			// 
 			// comboBox1
@@ -341,8 +341,8 @@ namespace SeltaTro.DataControls
 			this.label3D1.Size = new System.Drawing.Size(251, 30);
 			this.label3D1.TabIndex = 13;
 			this.label3D1.Text = "Database Provider";
-			this.label3D1.TextPosition = SeltaTro.Forms.TextAlignment.CenterLeft;
-			this.label3D1.TextStyle = SeltaTro.Forms.TextStyle.Shadow;
+			this.label3D1.TextPosition = SeltaTro.TextAlignment.CenterLeft;
+			this.label3D1.TextStyle = SeltaTro.TextStyle.Shadow;
 			this.label3D1.UseTheme = true;
 			// 
 			// editBoxServer
@@ -352,10 +352,10 @@ namespace SeltaTro.DataControls
 			this.editBoxServer.BorderColor = System.Drawing.Color.Black;
 			this.editBoxServer.BorderWidth = 2;
 			this.editBoxServer.Caption = null;
-			this.editBoxServer.CursorStyle = SeltaTro.Forms.CursorStyle.None;
-			this.editBoxServer.DataType = SeltaTro.Forms.EditValueType.String;
+			this.editBoxServer.CursorStyle = SeltaTro.CursorStyle.None;
+			this.editBoxServer.DataType = SeltaTro.EditValueType.String;
 			this.editBoxServer.Font = new System.Drawing.Font("Arial", 20F);
-			this.editBoxServer.Keyboard = SeltaTro.Forms.KeypoardType.Alpha;
+			this.editBoxServer.Keyboard = SeltaTro.KeypoardType.Alpha;
 			this.editBoxServer.Location = new System.Drawing.Point(5, 122);
 			this.editBoxServer.Name = "editBoxServer";
 			this.editBoxServer.PasswordChar = '\0';
@@ -383,8 +383,8 @@ namespace SeltaTro.DataControls
 			this.imageButton1.Size = new System.Drawing.Size(215, 48);
 			this.imageButton1.TabIndex = 24;
 			this.imageButton1.Text = "TEST SETTINGS";
-			this.imageButton1.TextPosition = SeltaTro.Forms.TextAlignment.Center;
-			this.imageButton1.TextStyle = SeltaTro.Forms.TextStyle.Shadow;
+			this.imageButton1.TextPosition = SeltaTro.TextAlignment.Center;
+			this.imageButton1.TextStyle = SeltaTro.TextStyle.Shadow;
 			this.imageButton1.UseTheme = true;
 			this.imageButton1.Click += new System.EventHandler(this.imageButton1_Click);
 			// 

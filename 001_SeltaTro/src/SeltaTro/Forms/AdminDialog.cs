@@ -8,7 +8,6 @@ using System.Globalization;
 using System.Reflection;
 
 using SeltaTro.Controls;
-using SeltaTro.Core;
 using SeltaTro.Properties;
 
 namespace SeltaTro.Forms {
@@ -310,7 +309,7 @@ namespace SeltaTro.Forms {
             this.galleryControl1.Text = "galleryControl1";
             this.galleryControl1.TextColor = System.Drawing.Color.Black;
             this.galleryControl1.TextColorPressed = System.Drawing.Color.Black;
-            this.galleryControl1.TextStyle = SeltaTro.Core.TextStyle.Shadow;
+            this.galleryControl1.TextStyle = SeltaTro.TextStyle.Shadow;
             this.galleryControl1.UseTheme = true;
             this.galleryControl1.PageChanged += new SeltaTro.Controls.GalleryControl.PageChangeHandler(this.galleryControl1_PageChanged);
             this.galleryControl1.ItemClicked += new SeltaTro.Controls.GalleryControl.ItemClickedHandler(this.galleryControl1_ItemClicked);
@@ -338,7 +337,7 @@ namespace SeltaTro.Forms {
             this.headerControl1.Size = new System.Drawing.Size(640, 65);
             this.headerControl1.TabIndex = 1;
             this.headerControl1.Text = "Settings Menu";
-            this.headerControl1.TextStyle = SeltaTro.Core.TextStyle.Shadow;
+            this.headerControl1.TextStyle = SeltaTro.TextStyle.Shadow;
             this.headerControl1.UseTheme = true;
             // 
             // AdminDialog

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using SeltaTro.Controls;
-using SeltaTro.Core;
 
 namespace SeltaTro.Forms
 {
@@ -163,8 +162,8 @@ namespace SeltaTro.Forms
             this.label3D2.Size = new System.Drawing.Size(308, 30);
             this.label3D2.TabIndex = 6;
             this.label3D2.Text = "Overall Progress";
-            this.label3D2.TextPosition = SeltaTro.Core.TextAlignment.Center;
-            this.label3D2.TextStyle = SeltaTro.Core.TextStyle.Shadow;
+            this.label3D2.TextPosition = SeltaTro.TextAlignment.Center;
+            this.label3D2.TextStyle = SeltaTro.TextStyle.Shadow;
             this.label3D2.UseTheme = true;
             // 
             // gradientProgressBar2
@@ -204,8 +203,8 @@ namespace SeltaTro.Forms
             this.imageButton1.Size = new System.Drawing.Size(306, 64);
             this.imageButton1.TabIndex = 4;
             this.imageButton1.Text = "CANCEL";
-            this.imageButton1.TextPosition = SeltaTro.Core.TextAlignment.Center;
-            this.imageButton1.TextStyle = SeltaTro.Core.TextStyle.Shadow;
+            this.imageButton1.TextPosition = SeltaTro.TextAlignment.Center;
+            this.imageButton1.TextStyle = SeltaTro.TextStyle.Shadow;
             this.imageButton1.UseTheme = true;
             this.imageButton1.Click += new System.EventHandler(this.imageButton1_Click);
             // 
@@ -243,8 +242,8 @@ namespace SeltaTro.Forms
             this.label3D1.Size = new System.Drawing.Size(308, 30);
             this.label3D1.TabIndex = 0;
             this.label3D1.Text = "Opening Backup Database";
-            this.label3D1.TextPosition = SeltaTro.Core.TextAlignment.Center;
-            this.label3D1.TextStyle = SeltaTro.Core.TextStyle.Shadow;
+            this.label3D1.TextPosition = SeltaTro.TextAlignment.Center;
+            this.label3D1.TextStyle = SeltaTro.TextStyle.Shadow;
             this.label3D1.UseTheme = true;
             // 
             // timerEnd

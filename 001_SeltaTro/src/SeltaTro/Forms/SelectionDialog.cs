@@ -72,7 +72,7 @@ namespace SeltaTro.Forms
 
                     Assembly a = Assembly.GetExecutingAssembly();
 
-                    Stream s = a.GetManifestResourceStream("SIDEKEYBOARD.kb");
+                    Stream s = a.GetManifestResourceStream(string.Format("{0}SIDEKEYBOARD.kb", Path.ChangeExtension(a.ManifestModule.Name, "")));
                     if (s != null)
                     {
                         customKeyboard1.LoadFromStream(s);
@@ -278,7 +278,7 @@ namespace SeltaTro.Forms
             this.buttonBar1.TabIndex = 1;
             this.buttonBar1.Text = "buttonBar1";
             this.buttonBar1.TextColorPressed = System.Drawing.Color.Black;
-            this.buttonBar1.TextStyle = SeltaTro.Controls.TextStyle.Shadow;
+            this.buttonBar1.TextStyle = SeltaTro.TextStyle.Shadow;
             this.buttonBar1.UseTheme = true;
             this.buttonBar1.ButtonClick += new SeltaTro.Controls.ButtonBar.ButtonClickEventHandler(this.buttonBar1_ButtonClick);
             // 
@@ -314,7 +314,7 @@ namespace SeltaTro.Forms
             this.headerControl1.Size = new System.Drawing.Size(448, 43);
             this.headerControl1.TabIndex = 0;
             this.headerControl1.Text = "headerControl1";
-            this.headerControl1.TextStyle = SeltaTro.Controls.TextStyle.Shadow;
+            this.headerControl1.TextStyle = SeltaTro.TextStyle.Shadow;
             this.headerControl1.UseTheme = true;
             // 
             // timer1

@@ -164,7 +164,7 @@ namespace SeltaTro.Restarter
 			this.Caption = "Auto Restart";
 			this.Controls.Add(this.gradientPanel1);
 			this.GroupName = "Hardware";
-			this.Mode = SeltaTro.Controls.AdminGroup.Technician;
+			this.Mode = SeltaTro.AdminGroup.Technician;
 			this.Name = "RebootSettings";
 			this.Size = new System.Drawing.Size(533, 431);
 			this.OnShown += new SeltaTro.Controls.PopupPanel.AdminEventHandler(this.RebootSettings_OnShown);

@@ -90,8 +90,8 @@ namespace SeltaTro.Utility
             this.imageButton1.Size = new System.Drawing.Size(66, 67);
             this.imageButton1.TabIndex = 0;
             this.imageButton1.Text = "Apply";
-            this.imageButton1.TextPosition = SeltaTro.Controls.TextAlignment.Center;
-            this.imageButton1.TextStyle = SeltaTro.Controls.TextStyle.Shadow;
+            this.imageButton1.TextPosition = SeltaTro.TextAlignment.Center;
+            this.imageButton1.TextStyle = SeltaTro.TextStyle.Shadow;
             this.imageButton1.UseTheme = true;
             this.imageButton1.Click += new System.EventHandler(this.imageButton1_Click);
             // 

@@ -61,8 +61,8 @@ namespace SeltaTro.WebServer
 			this.label3D1.Size = new System.Drawing.Size(211, 54);
 			this.label3D1.TabIndex = 3;
 			this.label3D1.Text = "Web Server";
-			this.label3D1.TextPosition = SeltaTro.Controls.TextAlignment.Center;
-			this.label3D1.TextStyle = SeltaTro.Controls.TextStyle.Shadow;
+			this.label3D1.TextPosition = SeltaTro.TextAlignment.Center;
+			this.label3D1.TextStyle = SeltaTro.TextStyle.Shadow;
 			this.label3D1.UseTheme = true;
 			// 
 			// slideSwitch1

@@ -329,7 +329,7 @@ namespace SolleNia.Admin
       this.Caption = "Card Reader";
       this.Controls.Add(this.panel3);
       this.GroupName = "Hardware";
-      this.Mode = SeltaTro.AdminGroup.System;
+      this.Mode = SeltaTro.AdminGroup.Technician;
       this.Name = "CardReaderSettings";
       this.Size = new System.Drawing.Size(600, 377);
       this.OnShown += new SeltaTro.Controls.PopupPanel.AdminEventHandler(this.CardReaderSettings_OnShown);

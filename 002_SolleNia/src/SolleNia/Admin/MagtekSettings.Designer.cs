@@ -78,7 +78,7 @@ namespace SolleNia.Admin
             this.label3D7.Size = new Size(100, 30);
             this.label3D7.TabIndex = 12;
             this.label3D7.Text = "Data Bits";
-            this.label3D7.TextPosition = TextAlignment.MiddleCenter;
+            this.label3D7.TextPosition = TextAlignment.Center;
             this.label3D7.TextStyle = TextStyle.Gradient;
             this.label3D7.UseTheme = true;
             this.comboBox4.Font = new Font("Tahoma", 14f, FontStyle.Bold);
@@ -102,7 +102,7 @@ namespace SolleNia.Admin
             this.label3D6.Size = new Size(100, 30);
             this.label3D6.TabIndex = 10;
             this.label3D6.Text = "Parity";
-            this.label3D6.TextPosition = TextAlignment.MiddleCenter;
+            this.label3D6.TextPosition = TextAlignment.Center;
             this.label3D6.TextStyle = TextStyle.Gradient;
             this.label3D6.UseTheme = true;
             this.comboBox3.Font = new Font("Tahoma", 14f, FontStyle.Bold);
@@ -133,7 +133,7 @@ namespace SolleNia.Admin
             this.label3D5.Size = new Size(100, 30);
             this.label3D5.TabIndex = 8;
             this.label3D5.Text = "Baud";
-            this.label3D5.TextPosition = TextAlignment.MiddleCenter;
+            this.label3D5.TextPosition = TextAlignment.Center;
             this.label3D5.TextStyle = TextStyle.Gradient;
             this.label3D5.UseTheme = true;
             this.textBox2.Font = new Font("Tahoma", 14f, FontStyle.Bold);
@@ -154,7 +154,7 @@ namespace SolleNia.Admin
             this.label3D4.Size = new Size(150, 30);
             this.label3D4.TabIndex = 6;
             this.label3D4.Text = "Port";
-            this.label3D4.TextPosition = TextAlignment.MiddleCenter;
+            this.label3D4.TextPosition = TextAlignment.Center;
             this.label3D4.TextStyle = TextStyle.Gradient;
             this.label3D4.UseTheme = true;
             this.textBox1.Font = new Font("Tahoma", 14f, FontStyle.Bold);
@@ -175,7 +175,7 @@ namespace SolleNia.Admin
             this.label3D3.Size = new Size(150, 30);
             this.label3D3.TabIndex = 4;
             this.label3D3.Text = "Host IP Address";
-            this.label3D3.TextPosition = TextAlignment.MiddleCenter;
+            this.label3D3.TextPosition = TextAlignment.Center;
             this.label3D3.TextStyle = TextStyle.Gradient;
             this.label3D3.UseTheme = true;
             this.comboBox2.Font = new Font("Tahoma", 14f, FontStyle.Bold);
@@ -198,7 +198,7 @@ namespace SolleNia.Admin
             this.label3D2.Size = new Size(150, 30);
             this.label3D2.TabIndex = 2;
             this.label3D2.Text = "Port Mode";
-            this.label3D2.TextPosition = TextAlignment.MiddleCenter;
+            this.label3D2.TextPosition = TextAlignment.Center;
             this.label3D2.TextStyle = TextStyle.Gradient;
             this.label3D2.UseTheme = true;
             base.AutoScaleDimensions = new SizeF(96f, 96f);
@@ -206,7 +206,7 @@ namespace SolleNia.Admin
             base.Caption = "Magtek";
             base.Controls.Add(this.panel3);
             base.GroupName = "Hardware";
-            base.Mode = SeltaTro.AdminGroup.Normal;
+            base.Mode = SeltaTro.AdminGroup.Both;
             base.Name = "MagtekSettings";
             base.Size = new Size(0x326, 0x179);
             base.OnShown += new AdminEventHandler(this.MagtekSettings_OnShown);

@@ -369,7 +369,7 @@ namespace SolleNia.Admin
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.panel1);
             this.GroupName = "Scales";
-            this.Mode = SeltaTro.AdminGroup.Scale;
+            this.Mode = SeltaTro.AdminGroup.Technician;
             this.Name = "ScaleViewerSettings";
             this.OnShown += new SeltaTro.Controls.PopupPanel.AdminEventHandler(this.ScaleViewerSettings_OnShown);
             this.OnSave += new SeltaTro.Controls.PopupPanel.AdminEventHandler(this.ScaleViewerSettings_OnSave);

@@ -92,7 +92,7 @@ namespace SolleNia.Admin
             this.editBoxWeightThreshold.Caption = "Weight Threshold";
             this.editBoxWeightThreshold.CursorStyle = SeltaTro.CursorStyle.Normal;
             this.editBoxWeightThreshold.DataType = SeltaTro.EditValueType.Decimal;
-            this.editBoxWeightThreshold.Keyboard = SeltaTro.KeypoardType.Numbers;
+            this.editBoxWeightThreshold.Keyboard = SeltaTro.KeypoardType.Numeric;
             this.editBoxWeightThreshold.Location = new System.Drawing.Point(255, 121);
             this.editBoxWeightThreshold.Name = "editBoxWeightThreshold";
             this.editBoxWeightThreshold.PasswordChar = '\0';

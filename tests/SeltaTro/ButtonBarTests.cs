@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.Drawing;
+using SeltaTro.Controls;
+using Xunit;
+
+namespace Tests.SeltaTro
+{
+    [Collection("Forms")]
+    public class ButtonBarTests
+    {
+        [Fact]
+        public void TheArrowPagesByOneItemAndATapRaisesButtonClickWithTheButtonShown()
+        {
+            var bar = new ButtonBar { Size = new Size(400, 60), ButtonsPerPage = 2, UseTheme = false, ForeColor = Color.Yellow, Font = new Font("Arial", 20F, FontStyle.Bold) };
+            bar.AddItem("A");
+            bar.AddItem("B");
+            bar.AddItem("C");
+            var clicked = new List<string>();
+            bar.ButtonClick += item => clicked.Add(item.Caption);
+            using (Ui.Show(bar))
+            {
+                Assert.True(Ui.Shows(Ui.Snapshot(bar), Color.Yellow));
+
+                Ui.Tap(bar, 390, 30);
+                Ui.Tap(bar, 100, 30);
+                Ui.Tap(bar, 10, 30);
+                Ui.Tap(bar, 300, 30);
+
+                Assert.Equal(new[] { "B", "B" }, clicked);
+            }
+        }
+    }
+}
