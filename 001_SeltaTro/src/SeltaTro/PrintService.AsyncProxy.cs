@@ -1,5 +1,7 @@
 using System;
 using RemObjects.SDK;
+using PortMode = SeltaTro.Serial.UniPort.PortMode;
+using DataParity = SeltaTro.Serial.UniPort.DataParity;
 
 namespace SeltaTro
 {

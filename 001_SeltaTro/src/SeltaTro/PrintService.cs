@@ -166,12 +166,12 @@ namespace SeltaTro
 			return SeltaTro.Serial.Printer.GetDriverNames();
 		}
 
-		public void SetupPrinter(string PrinterDriver, SeltaTro.PortMode Mode, SeltaTro.DataParity Parity, int DataBits, int Port, string Host, int BaudRate)
+		public void SetupPrinter(string PrinterDriver, SeltaTro.Serial.UniPort.PortMode Mode, SeltaTro.Serial.UniPort.DataParity Parity, int DataBits, int Port, string Host, int BaudRate)
 		{
 			printer.SelectPrinter(PrinterDriver);
 			printer.Host=Host;
 			printer.Port=Port;
-			if(Mode==SeltaTro.PortMode.COM)
+			if(Mode==SeltaTro.Serial.UniPort.PortMode.COM)
 				printer.Mode = SeltaTro.Serial.UniPort.PortMode.COM;
 			else
 				printer.Mode = SeltaTro.Serial.UniPort.PortMode.TCP;
@@ -181,10 +181,10 @@ namespace SeltaTro
 				printer.DataBits =SeltaTro.Serial.UniPort.DataWidth.db8 ;
 			switch (Parity)
 			{
-				case SeltaTro.DataParity.Even:
+				case SeltaTro.Serial.UniPort.DataParity.Even:
 					printer.Parity = SeltaTro.Serial.Parity.Even;
 					break;
-				case SeltaTro.DataParity.Odd:
+				case SeltaTro.Serial.UniPort.DataParity.Odd:
 					printer.Parity = SeltaTro.Serial.Parity.Odd;
 					break;
 				default:

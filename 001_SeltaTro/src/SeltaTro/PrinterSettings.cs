@@ -1,4 +1,6 @@
 using System.Reflection;
+using PortMode = SeltaTro.Serial.UniPort.PortMode;
+using DataParity = SeltaTro.Serial.UniPort.DataParity;
 
 namespace SeltaTro
 {

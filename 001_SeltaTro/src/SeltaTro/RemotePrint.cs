@@ -1,6 +1,8 @@
 using System;
 using RemObjects.SDK;
 using RemObjects.SDK.Server;
+using PortMode = SeltaTro.Serial.UniPort.PortMode;
+using DataParity = SeltaTro.Serial.UniPort.DataParity;
 
 namespace SeltaTro
 {

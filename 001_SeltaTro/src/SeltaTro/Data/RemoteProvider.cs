@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using RemObjects.SDK;
 using RemObjects.SDK.Types;
@@ -77,9 +78,8 @@ namespace SeltaTro.Data
         }
 
         /// <summary>
-        /// Each value is sent as text along with its runtime type name. A null argument fails at
-        /// GetType, and the catch block in the caller turns that into a DBException. An empty
-        /// argument list sends null rather than an empty array.
+        /// Each value is sent as invariant text along with its runtime type name; a null argument
+        /// is sent as DBNull. An empty argument list sends null rather than an empty array.
         /// </summary>
         private Parameter[] GetParams(params object[] args)
         {
@@ -90,9 +90,9 @@ namespace SeltaTro.Data
                 {
                     lParams[i] = new Parameter();
                     var lParam = lParams[i];
-                    object val = args[i];
+                    object val = args[i] ?? DBNull.Value;
                     lParam.DataType = val.GetType().FullName;
-                    lParam.Value = args[i].ToString();
+                    lParam.Value = Convert.ToString(val, CultureInfo.InvariantCulture);
                 }
                 return lParams;
             }
@@ -112,10 +112,10 @@ namespace SeltaTro.Data
                 {
                     lParams[i] = new Parameter();
                     var lParam = lParams[i];
-                    object val = args[i];
+                    object val = args[i] ?? DBNull.Value;
                     lParam.Name = Names[i];
                     lParam.DataType = val.GetType().FullName;
-                    lParam.Value = args[i].ToString();
+                    lParam.Value = Convert.ToString(val, CultureInfo.InvariantCulture);
                 }
                 return lParams;
             }
@@ -346,7 +346,7 @@ namespace SeltaTro.Data
                     lNewValues[i].Name = lColumn.ColumnName;
                     lNewValues[i].DataType = lColumn.DataType.FullName;
                     if (!row.IsNull(lColumn))
-                        lNewValues[i].Value = row[lColumn].ToString();
+                        lNewValues[i].Value = Convert.ToString(row[lColumn], CultureInfo.InvariantCulture);
                 }
 
                 var Response = this.lService.UpdateRecords(Session.Catalog, TableName, lNewValues, GetParams(KeyColumns, values));

@@ -57,7 +57,7 @@ namespace SeltaTro.Data
         /// Created on first use from the settings; a change of any setting drops it, so the next
         /// call connects with the new values.
         /// </summary>
-        private DataProvider DataProvider
+        internal DataProvider DataProvider
         {
             get
             {
@@ -72,8 +72,7 @@ namespace SeltaTro.Data
                             _DataProvider = new SQLiteProvider();
                             break;
                         case Providers.Remote:
-                            // Found by name: RemoteProvider builds only together with the remoting library.
-                            _DataProvider = (DataProvider)Activator.CreateInstance(GetType().Assembly.GetType("SeltaTro.Data.RemoteProvider", true));
+                            _DataProvider = new RemoteProvider();
                             break;
                         default:
                             _DataProvider = new SqlCeProvider();
