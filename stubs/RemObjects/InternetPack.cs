@@ -107,7 +107,7 @@ namespace RemObjects.InternetPack.Http
         /// </summary>
         public string Path { get; private set; }
         public Dictionary<string, string> QueryString { get { return fQueryString; } }
-        public byte[] ContentBytes { get; private set; }
+        public byte[] ContentBytes { get; set; }
         public string ContentString { get { return Encoding.UTF8.GetString(ContentBytes); } }
 
         /// <summary>

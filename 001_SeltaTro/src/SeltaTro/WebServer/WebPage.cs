@@ -92,22 +92,23 @@ namespace SeltaTro.WebServer
         protected virtual string LoadFromFile(string aPath)
         {
             var localpath = aPath.Replace('/', System.IO.Path.DirectorySeparatorChar);
+            var separator = System.IO.Path.DirectorySeparatorChar.ToString();
 
-            // An empty path or a bare "\" falls back to DefaultDocument, so "/" serves the default
-            // page.
-            if (String.IsNullOrEmpty(localpath) || (localpath == "\\"))
-                localpath = String.Format("\\{0}", DefaultDocument);
+            // An empty path or a bare separator falls back to DefaultDocument, so "/" serves the
+            // default page.
+            if (String.IsNullOrEmpty(localpath) || (localpath == separator))
+                localpath = separator + DefaultDocument;
 
-            Path.ChangeExtension(localpath, ".html");
+            localpath = Path.ChangeExtension(localpath, ".html");
 
-            // These two checks leave exactly one backslash between RootPath and the relative path.
-            // For example, RootPath "\Web\" and "\index.html" give "\Web\index.html", and "\Web"
-            // and "index.html" give the same.
-            if (localpath.StartsWith("\\") && RootPath.EndsWith("\\"))
+            // These two checks leave exactly one separator between RootPath and the relative path.
+            // For example, on the device RootPath "\Web\" and "\index.html" give "\Web\index.html",
+            // and "\Web" and "index.html" give the same.
+            if (localpath.StartsWith(separator) && RootPath.EndsWith(separator))
                 localpath = localpath.Remove(0, 1);
 
-            if (!localpath.StartsWith("\\") && !RootPath.EndsWith("\\"))
-                localpath = "\\" + localpath;
+            if (!localpath.StartsWith(separator) && !RootPath.EndsWith(separator))
+                localpath = separator + localpath;
 
             if (HasParentSegment(localpath))
                 return string.Empty;
@@ -167,7 +168,8 @@ namespace SeltaTro.WebServer
 
                     string key = Pair[0];
 
-                    string value = Pair[ 1 ].Replace( "+", " " );  // replace any '+' with ' '
+                    // A pair without '=' gives the name an empty value.
+                    string value = ( Pair.Length > 1 ? Pair[ 1 ] : String.Empty ).Replace( "+", " " );  // replace any '+' with ' '
                     // Turning "%XX" into "\xXX" lets Regex.Unescape decode the two hex digits. For
                     // example, "a+b%21" becomes "a b!".
                     value = value.Replace( "%", "\\x" );  // replace any '%' with '\x' (that's so the Regex.Unescape will recognize them)
