@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading.Tasks;
-using SeltaTro.Components;
 using SeltaTro.Serial;
 using Xunit;
 
@@ -39,12 +38,11 @@ namespace Tests.SeltaTro
             try
             {
                 Assert.True(port.IsOpen);
-                // The server listens on the host's first IPv4 address only, which loopback does not reach,
-                // and from its own thread, which may not have started yet.
+                // The server starts listening from its own thread, which may not have started yet.
                 TcpClient client = null;
                 Assert.True(TcpDevice.WaitFor(() =>
                 {
-                    try { client = new TcpClient(SimpleTCPServer.GetLocalIPAddress(), 18201); } catch (SocketException) { }
+                    try { client = new TcpClient("127.0.0.1", 18201); } catch (SocketException) { }
                     return client != null;
                 }));
                 using (client)

@@ -215,8 +215,8 @@ namespace SeltaTro.Components
         private void Create()
         {
             Connections = new List<Socket>();
-            // Binds to the host's first IPv4 address only, not to all interfaces.
-            Listener = new TcpListener(IPAddress.Parse(GetLocalIPAddress()), Port);
+            // Listens on all IPv4 interfaces, the host's own address and loopback alike.
+            Listener = new TcpListener(IPAddress.Any, Port);
             AcceptConnections = new Thread(new ThreadStart(this.Listen));
         }
 

@@ -93,9 +93,9 @@ namespace SeltaTro.Debug
 		{
 			try
 			{
-				// Registers and starts the server only on Windows CE; on other platforms the
-				// listener stays idle.
-				if (Environment.OSVersion.Platform == PlatformID.WinCE)
+				// Registers and starts the server on the device and on Mono playing it; on the
+				// Windows desktop, where the designer runs, the listener stays idle.
+				if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 				{
 					thread = null;
 					Trace.Listeners.Add(this);
@@ -183,9 +183,9 @@ namespace SeltaTro.Debug
 				IPAddress address = GetIP();
 				if (address == null)
 					return;
-				// Listens on the host's first IPv4 address; if there is no IPv4 address, no server
-				// runs.
-				TcpListener server = new TcpListener(address, 5050);
+				// Runs only when the host has an IPv4 address, and then listens on all IPv4
+				// interfaces, that address and loopback alike.
+				TcpListener server = new TcpListener(IPAddress.Any, 5050);
 				server.Start();
 				// Accepts viewers until the thread is aborted or the listener fails.
 				while (true)
