@@ -28,7 +28,14 @@ namespace SeltaTro.Controls {
     public KeyboardKey() {
     }
 
-    public string Caption { get; set; }
+    string _Caption;
+    /// <summary>
+    /// The text shown on the key; a key given only KeyStrokes shows those.
+    /// </summary>
+    public string Caption {
+      get { return string.IsNullOrEmpty(this._Caption) ? this.KeyStrokes : this._Caption; }
+      set { this._Caption = value; }
+    }
     public string KeyStrokes { get; set; }
     public int Row { get; set; }
     public int Column { get; set; }
