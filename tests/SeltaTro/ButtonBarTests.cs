@@ -29,5 +29,14 @@ namespace Tests.SeltaTro
                 Assert.Equal(new[] { "B", "B" }, clicked);
             }
         }
+
+        [Fact]
+        public void AButtonsNamedImageIsDrawnFromTheFormsAssembly()
+        {
+            var bar = new ButtonBar { Size = new Size(300, 80), ButtonsPerPage = 1, UseTheme = false };
+            bar.AddItem("Red", "", "red_16.png");
+            using (Ui.Show(bar))
+                Assert.True(Ui.Shows(Ui.Snapshot(bar), Color.Red));
+        }
     }
 }

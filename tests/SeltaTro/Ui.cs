@@ -11,9 +11,14 @@ namespace Tests.SeltaTro
     /// </summary>
     static class Ui
     {
+        /// <summary>A form of this assembly, where the controls look up their named images.</summary>
+        class HostForm : Form
+        {
+        }
+
         public static Form Show(params Control[] controls)
         {
-            var form = new Form { ClientSize = new Size(640, 480), BackColor = Color.White };
+            var form = new HostForm { ClientSize = new Size(640, 480), BackColor = Color.White };
             form.Controls.AddRange(controls);
             form.Show();
             Application.DoEvents();

@@ -688,6 +688,7 @@ namespace SeltaTro.Controls
             ButtonBarItem bi = new ButtonBarItem();
             bi.Caption = Caption;
             bi.ImageName = ImageName;
+            bi.ImageIndex = -1;
             bi.Tag = Tag;
             Items.Add(bi);
             return bi;

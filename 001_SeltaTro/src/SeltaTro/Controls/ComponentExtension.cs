@@ -15,8 +15,8 @@ namespace SeltaTro.Controls
         /// <returns>true if the form is in 'design' mode</returns>
         public static bool IsDesignMode(this Component obj)
         {
-            // anything other than the device is treated as the designer
-            return !(Environment.OSVersion.Platform == PlatformID.WinCE);
+            // only the Windows desktop is treated as the designer; the device and Mono on Linux run for real
+            return (Environment.OSVersion.Platform == PlatformID.Win32NT);
         }
 
         #endregion PUBLIC METHODS

@@ -25,8 +25,9 @@ namespace SeltaTro.Controls
 
         public static bool IsDesignMode(this Control ctrl)
         {
-            // Anything not running on Windows CE counts as design mode; ctrl is not used.
-            return (Environment.OSVersion.Platform != PlatformID.WinCE);
+            // Only the Windows desktop, where the designer runs, counts as design mode: the device
+            // and Mono on Linux run for real. ctrl is not used.
+            return (Environment.OSVersion.Platform == PlatformID.Win32NT);
         }
 
         public static bool IsKeyLocked(this Control ctrl, Keys keyVal)

@@ -42,6 +42,8 @@ namespace SeltaTro.Controls
 		public CustomKeyboard()
 		{
 			InitializeComponent();
+			// A tap on the keys leaves the focus on the control they type into.
+			SetStyle(ControlStyles.Selectable, false);
 
 			this.timerPassword = new Timer();
 			this.timerPassword.Interval = 200;
@@ -205,9 +207,10 @@ namespace SeltaTro.Controls
 		{
 			get 
 			{
-				// On Windows CE a stored local setting wins, and a missing or empty one falls back
-				// to the value set on this property. On other platforms only the property is used.
-				if (Environment.OSVersion.Platform == PlatformID.WinCE)
+				// Off the Windows desktop (the designer) a stored local setting wins, and a missing or
+				// empty one falls back to the value set on this property. In the designer only the
+				// property is used.
+				if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 				{
 					string sz = LocalSettings.ReadString("Passwords", "Tech", _TechPassword);
 					if (string.IsNullOrEmpty(sz))
@@ -260,7 +263,7 @@ namespace SeltaTro.Controls
 			get 
 			{
 				// Same lookup as TechPassword, under the key User.
-				if (Environment.OSVersion.Platform == PlatformID.WinCE)
+				if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 				{
 					string sz = LocalSettings.ReadString("Passwords", "User", _UserPassword);
 					if (string.IsNullOrEmpty(sz))

@@ -130,7 +130,8 @@ namespace SeltaTro.Controls
         /// </summary>
         protected virtual char GetKeyChar(KeyEventArgs e)
         {
-            int keyCode = e.KeyValue;
+            // The key code without the modifier bits, which Mono's KeyValue keeps.
+            int keyCode = (int)e.KeyCode;
 
             if (e.Shift)
             {
@@ -228,6 +229,7 @@ namespace SeltaTro.Controls
 
                 switch (keyCode)
                 {
+                    case 12:                //Clear
                     case 08:                //Back
                         return (char)keyCode;
 
@@ -463,18 +465,17 @@ namespace SeltaTro.Controls
                         g.Draw3DBorder(ClientRectangle, BorderWidth, BorderColor);
                     else
                     {
-                        if (Environment.OSVersion.Platform == PlatformID.WinCE)
+                        if (Environment.OSVersion.Platform != PlatformID.Win32NT)
                         {
-                            IImagingFactory pIImgFactory = (IImagingFactory)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E")));
                             Assembly _Assembly = GetType().Assembly;
                             // Path.ChangeExtension with "" keeps the trailing dot, so a module
                             // named SeltaTroLib.dll gives "SeltaTroLib.Images.keyboard_48.png".
                             // The image must be embedded under exactly that name.
                             string resourceName = string.Format("{0}{1}.{2}", Path.ChangeExtension(_Assembly.ManifestModule.Name, ""), "Images","keyboard_48.png");
 
-                            using (MemoryStream ms = (MemoryStream)_Assembly.GetManifestResourceStream(resourceName))
+                            using (Stream ms = _Assembly.GetManifestResourceStream(resourceName))
                             {
-                                byte[] data = ms.ToArray();
+                                byte[] data = new BinaryReader(ms).ReadBytes((int)ms.Length);
 
                                 g.DrawPNGImage(data, ClientRectangle, ImageAlignmant.Right);
                             }

@@ -15,21 +15,21 @@ namespace SeltaTro.Controls
         static Type interop_type = null;
 
         /// <summary>
-        /// Loads the interop assembly only on Windows CE. Elsewhere the type stays null, so
-        /// InvokeMethod traces and returns null.
+        /// Loads the interop assembly, from the folder of this library, off the Windows desktop (the
+        /// designer). There the type stays null, so InvokeMethod traces and returns null.
         /// </summary>
         public static void LoadAssembly()
         {
             if (controls_assembly == null)
             {
-                if (Environment.OSVersion.Platform == PlatformID.WinCE)
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
                 {
-                    controls_assembly = Assembly.LoadFrom("ZENDALIA_Controls.dll");
+                    controls_assembly = Assembly.LoadFrom(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(GraphicsExtension).Assembly.Location), "ZENDALIA_Controls.dll"));
                     if (controls_assembly == null)
                         System.Diagnostics.Trace.Write("Assembly not found");
                     else
                     {
-                        if (Environment.OSVersion.Platform == PlatformID.WinCE)
+                        if (Environment.OSVersion.Platform != PlatformID.Win32NT)
                             interop_type = controls_assembly.GetType("SeltaTro.Controls.GraphicsCE");
                         else
                             interop_type = controls_assembly.GetType("SeltaTro.Controls.GraphicsDesigner");
@@ -119,7 +119,7 @@ namespace SeltaTro.Controls
 
         public static void FillRoundedTexturedRectangle(this Graphics graphics, Pen border, Bitmap texture, Rectangle rectangle, Size ellipseSize)
         {
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 LoadAssembly();
                 InvokeMethod("FillRoundedTexturedRectangle", graphics, border, texture, rectangle, ellipseSize);
@@ -134,7 +134,7 @@ namespace SeltaTro.Controls
         }
         public static void FillRoundedRectangle(this Graphics graphics, Pen border, Color color, Rectangle rectangle, Size ellipseSize)
         {
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 LoadAssembly();
                 InvokeMethod("FillRoundedRectangle", graphics, border, color, rectangle, ellipseSize);
@@ -158,7 +158,7 @@ namespace SeltaTro.Controls
             // Colour-key trick: a rounded shape in a key colour is drawn onto a transparent
             // bitmap, and the gradient shows through the key colour. The transparent corners then
             // cover the gradient and are keyed out in the final draw.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 Bitmap bmpTemp = new Bitmap(rectangle.Width, rectangle.Height);
                 Bitmap bmpTemp2 = new Bitmap(rectangle.Width, rectangle.Height);
@@ -209,7 +209,7 @@ namespace SeltaTro.Controls
 
         public static void GradientFill(this Graphics gr, Rectangle rc, Color GradientStart, Color GradientEnd, FillDirection fillDir)
         {
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 LoadAssembly();
                 InvokeMethod("GradientFill", gr, rc, GradientStart, GradientEnd, (int)fillDir);
@@ -494,10 +494,11 @@ namespace SeltaTro.Controls
             IImage imgPNG;
             ImageInfo iinfo;
 
-            // The CLSID is created through COM and cast to IImagingFactory, which decodes the
-            // buffer.
+            // On the device the CLSID is created through COM and cast to IImagingFactory, which
+            // decodes the buffer. Mono has no COM, so elsewhere the imaging stand-in decodes it.
             Guid clsid = new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E");
-            IImagingFactory factory = (IImagingFactory)Activator.CreateInstance(Type.GetTypeFromCLSID(clsid));
+            IImagingFactory factory = Environment.OSVersion.Platform == PlatformID.WinCE
+                ? (IImagingFactory)Activator.CreateInstance(Type.GetTypeFromCLSID(clsid)) : new ImagingFactory();
 
             uint pBufSize = (uint)pbBuf.Length;
             factory.CreateImageFromBuffer(pbBuf, pBufSize, BufferDisposalFlag.BufferDisposalFlagNone, out imgPNG);
@@ -553,7 +554,7 @@ namespace SeltaTro.Controls
             int hr = 0;
             // On the desktop the image is drawn unblended inside a black outline, and 0 is
             // returned.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 LoadAssembly();
                 hr = (int)InvokeMethod("AlphaBlend", gxBuffer, image, srcRect, dstRect, (byte)SourceAlphaTransparency.Default, (byte)ImageAlphaFormat.SourceAlphaIndependant);
@@ -584,10 +585,10 @@ namespace SeltaTro.Controls
 
         public static void SendKeys(string Keys)
         {
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 // Escapes the SendKeys special characters so they are sent literally: "a+b"
-                // becomes "a{+}b". Nothing is sent outside Windows CE.
+                // becomes "a{+}b". Nothing is sent on the Windows desktop.
                 string translatedKeys = Keys.Replace("+", "{+}");
                 translatedKeys = translatedKeys.Replace("~", "{~}");
                 translatedKeys = translatedKeys.Replace("^", "{^}");

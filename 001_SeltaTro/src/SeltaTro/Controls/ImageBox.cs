@@ -57,9 +57,9 @@ namespace SeltaTro.Controls
 
                     if (Image == null)
                     {
-                        // The embedded PNG resource is drawn only on Windows CE. On other
-                        // platforms an empty Image draws just the background.
-                        if (Environment.OSVersion.Platform == PlatformID.WinCE)
+                        // The embedded PNG resource is drawn off the Windows desktop. In the
+                        // designer an empty Image draws just the background.
+                        if (Environment.OSVersion.Platform != PlatformID.Win32NT)
                         {
                             if (!string.IsNullOrEmpty(ImageName))
                             {

@@ -96,8 +96,8 @@ namespace SeltaTro.Controls
         }
 
         /// <summary>
-        /// On Windows CE the whole button is drawn into an off-screen bitmap and then copied in one
-        /// step. Other platforms draw flat rectangles directly with no rounding or gradient.
+        /// Off the Windows desktop the whole button is drawn into an off-screen bitmap and then
+        /// copied in one step. The designer draws flat rectangles with no rounding or gradient.
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -130,7 +130,7 @@ namespace SeltaTro.Controls
                 Graphics g = Graphics.FromImage(memoryImage);
                 try
                 {
-                    if (System.Environment.OSVersion.Platform == PlatformID.WinCE)
+                    if (System.Environment.OSVersion.Platform != PlatformID.Win32NT)
                     {
                         if (this.BackColor == Color.Transparent)
                             DrawBackground(g);

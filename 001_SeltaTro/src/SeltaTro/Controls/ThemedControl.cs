@@ -70,11 +70,11 @@ namespace SeltaTro.Controls
             var fullName = string.Format("{0}Images.{1}", Path.ChangeExtension(ass.ManifestModule.Name, ""), name);
 
 
-            using (var stream = (MemoryStream)ass.GetManifestResourceStream(fullName))
+            using (var stream = ass.GetManifestResourceStream(fullName))
             {
                 if (stream == null)
                     throw new Exception(string.Format("Image '{0}' not found", name));
-                return stream.ToArray();
+                return new BinaryReader(stream).ReadBytes((int)stream.Length);
             }
 
         }
