@@ -12,8 +12,6 @@ namespace SeltaTro.Themes
         public static event ThemeChangedEventHandler OnThemeChange;
 
         private static Theme _CurrentTheme;
-        private static List<Theme> _RegisteredThemes = new List<Theme>();
-        private static string _ThemesLocation = @"\NAND_FLASH\EXTERN\THEMES";
 
         /// <summary>
         /// Never null: until a theme is set, a theme of default values is made on first use.
@@ -44,14 +42,7 @@ namespace SeltaTro.Themes
         /// <summary>
         /// Folder where a theme file given without a folder is saved and looked for.
         /// </summary>
-        public static string ThemesLocation
-        {
-            get { return _ThemesLocation; }
-            set { _ThemesLocation = value; }
-        }
-        public static List<Theme> RegisteredThemes
-        {
-            get { return _RegisteredThemes; }
-        }
+        public static string ThemesLocation { get; set; } = @"\NAND_FLASH\EXTERN\THEMES";
+        public static List<Theme> RegisteredThemes { get; } = new List<Theme>();
     }
 }
