@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -30,6 +31,58 @@ namespace Tests.SeltaTro
         {
             Message m = Message.Create(control.Handle, msg, (IntPtr)wParam, (IntPtr)lParam);
             typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { m });
+        }
+
+        /// <summary>
+        /// Types on the physical keyboard into the control: key down, character, key up for each
+        /// character ('\r' is Enter, '\x1B' Escape).
+        /// </summary>
+        public static void Type(Control control, string text)
+        {
+            foreach (char c in text)
+            {
+                int key = char.IsLetter(c) ? char.ToUpper(c) : c == '.' ? (int)Keys.OemPeriod : c;
+                Send(control, 0x100, key, 0); // WM_KEYDOWN
+                Send(control, 0x102, c, 0);   // WM_CHAR
+                Send(control, 0x101, key, 0); // WM_KEYUP
+            }
+        }
+
+        /// <summary>
+        /// Runs the action, from the message loop of the modal dialog that shows it, on the first
+        /// open form of type T.
+        /// </summary>
+        public static void WhenOpen<T>(Action<T> action) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form is T && form.Visible)
+                    {
+                        timer.Dispose();
+                        form.Refresh();
+                        Application.DoEvents();
+                        action((T)form);
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// The controls of type T inside the control, in the order they were added.
+        /// </summary>
+        public static List<T> Find<T>(Control root) where T : Control
+        {
+            var found = new List<T>();
+            foreach (Control child in root.Controls)
+            {
+                if (child is T)
+                    found.Add((T)child);
+                found.AddRange(Find<T>(child));
+            }
+            return found;
         }
 
         public static Bitmap Snapshot(Control control)

@@ -325,10 +325,10 @@ namespace SeltaTro.Controls
 						
 						System.Diagnostics.Trace.WriteLine("Starting timer");
 						// A long press opens the settings: this timer fires only if the logo key
-						// is still held after 3 s, and its tick marks the key Down. If the key is
-						// released earlier, OnMouseUp disables the timer, the key is not Down, and
-						// nothing is sent.
-						tmrSetup.Interval = 3000;
+						// is still held after TimerDuration seconds, and its tick marks the key
+						// Down. If the key is released earlier, OnMouseUp disables the timer, the
+						// key is not Down, and nothing is sent.
+						tmrSetup.Interval = TimerDuration * 1000;
 						tmrSetup.Enabled = true;
 					}
 					else
@@ -644,6 +644,10 @@ namespace SeltaTro.Controls
 
 			DoDrawKeyboard();
 		}
+		/// <summary>
+		/// Seconds the LOGO key must be held before it asks for the password
+		/// </summary>
+		public int TimerDuration { get; set; } = 3;
 		/// <summary>
 		/// Rounded corner radii
 		/// </summary>
