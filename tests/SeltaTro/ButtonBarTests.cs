@@ -29,5 +29,19 @@ namespace Tests.SeltaTro
                 Assert.Equal(new[] { "B", "B" }, clicked);
             }
         }
+
+        [Fact]
+        public void AButtonsOwnImageIsStillTheCallersAfterItIsDrawn()
+        {
+            var image = new Bitmap(32, 32);
+            var bar = new ButtonBar { Size = new Size(400, 60), UseTheme = false };
+            bar.AddItem("Scan", image);
+            using (Ui.Show(bar))
+            {
+                bar.Refresh();
+                bar.Refresh();
+                Assert.Equal(32, image.Width);
+            }
+        }
     }
 }

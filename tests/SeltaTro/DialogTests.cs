@@ -3,6 +3,7 @@ using System.Threading;
 using System.Windows.Forms;
 using SeltaTro.Controls;
 using SeltaTro.Forms;
+using SeltaTro.Utility;
 using ValviLor;
 using Xunit;
 
@@ -11,6 +12,11 @@ namespace Tests.SeltaTro
     [Collection("Forms")]
     public class DialogTests
     {
+        public DialogTests()
+        {
+            LocalSettings.FileName = Ui.SettingsFile;
+        }
+
         [Fact]
         public void MessageDialogReturnsTheButtonTappedAndTheDefaultOneOnTimeOut()
         {

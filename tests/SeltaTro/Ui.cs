@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -20,6 +21,11 @@ namespace Tests.SeltaTro
             Application.DoEvents();
             return form;
         }
+
+        /// <summary>
+        /// The settings file of the tests, in a temp folder of their own.
+        /// </summary>
+        public static readonly string SettingsFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "LocalSettings.config");
 
         public static void Tap(Control control, int x, int y)
         {
@@ -49,16 +55,20 @@ namespace Tests.SeltaTro
         }
 
         /// <summary>
-        /// Runs the action, from the message loop of the modal dialog that shows it, on the first
-        /// open form of type T.
+        /// Runs the action, from the message loop of the modal dialog that shows it, on the next
+        /// form of type T that opens (one not shown yet when this is called).
         /// </summary>
         public static void WhenOpen<T>(Action<T> action) where T : Form
         {
+            var shown = new List<Form>();
+            foreach (Form form in Application.OpenForms)
+                if (form.Visible)
+                    shown.Add(form);
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form form in Application.OpenForms)
-                    if (form is T && form.Visible)
+                    if (form is T && form.Visible && !shown.Contains(form))
                     {
                         timer.Dispose();
                         form.Refresh();

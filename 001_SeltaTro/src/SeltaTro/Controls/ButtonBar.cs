@@ -423,7 +423,8 @@ namespace SeltaTro.Controls
             }
             finally
             {
-                if (bm != null)
+                // The item's own Image stays the caller's.
+                if (bm != null && bm != item.Image)
                 {
                     bm.Dispose();
                 }

@@ -417,6 +417,9 @@ namespace SeltaTro.Forms
             SelectionDialog d = new SelectionDialog();
             try
             {
+                // The list and its item type are what the search box filters.
+                d.items = (IList)DataSource;
+                d.ItemType = d.items.Count > 0 ? d.items[0].GetType() : typeof(object);
                 d.headerControl1.Text = Caption;
                 d.DisplayMember = DisplayMember;
                 d.listBox1.DisplayMember = DisplayMember;
@@ -614,6 +617,8 @@ namespace SeltaTro.Forms
                     new object[] { "%" + textBox1.Text + "%" });
 
                 listBox1.DataSource = options;
+                // Clearing DataSource above also cleared DisplayMember.
+                listBox1.DisplayMember = DisplayMember;
 
             }
             else

@@ -84,11 +84,15 @@ namespace SeltaTro.Utility {
 				WaitForHarddisk();
 
 				m.WaitOne();
-				// Deletes the old backup first so that the new file fully replaces it.
-				if (File.Exists(BackupFileName)) File.Delete(BackupFileName);
+				try {
+					// Deletes the old backup first so that the new file fully replaces it.
+					if (File.Exists(BackupFileName)) File.Delete(BackupFileName);
 
-				using (var writer = XmlWriter.Create(BackupFileName)) {
-					xmlDoc.Save(writer);
+					using (var writer = XmlWriter.Create(BackupFileName)) {
+						xmlDoc.Save(writer);
+					}
+				} finally {
+					m.ReleaseMutex();
 				}
 			} catch (Exception e) {
 				MessageDialog.ShowException(e);
@@ -104,15 +108,19 @@ namespace SeltaTro.Utility {
 
 				if (File.Exists(BackupFileName)) {
 					m.WaitOne();
-					// Builds a fresh document and selects rootNode again, because nodes from the
-					// old document cannot be used with the new one. SaveConfig then writes the
-					// restored settings over the local file.
-					xmlDoc = new XmlDocument();
-					using (var reader = XmlReader.Create(BackupFileName)) {
-						xmlDoc.Load(reader);
+					try {
+						// Builds a fresh document and selects rootNode again, because nodes from the
+						// old document cannot be used with the new one. SaveConfig then writes the
+						// restored settings over the local file.
+						xmlDoc = new XmlDocument();
+						using (var reader = XmlReader.Create(BackupFileName)) {
+							xmlDoc.Load(reader);
+						}
+						rootNode = xmlDoc.SelectSingleNode("configuration");
+						SaveConfig();
+					} finally {
+						m.ReleaseMutex();
 					}
-					rootNode = xmlDoc.SelectSingleNode("configuration");
-					SaveConfig();
 				} else
 					MessageDialog.ShowMessage("Restore Settings", "Backup file not found.");
 			} catch (Exception e) {
@@ -369,12 +377,13 @@ namespace SeltaTro.Utility {
 		/// </summary>
 		public static void WriteStrings(string strNode, string strKey, string[] strings) {
 			if (strings != null && strings.Length > 0) {
+				// One item a line: the XML file takes no other control character.
 				string add = string.Empty;
 				for (int i = 0; i < strings.Length; i++) {
 					if (i == 0)
 						add = strings[i];
 					else
-						add = string.Format("{0}\u0003{1}", add, strings[i]);
+						add = string.Format("{0}\n{1}", add, strings[i]);
 				}
 				WriteString(strNode, strKey, add);
 			}
@@ -390,7 +399,7 @@ namespace SeltaTro.Utility {
 				return defaultValue;
 			}
 
-			return strs.Split('\u0003');
+			return strs.Split('\n');
 		}
 
 		public static List<string> ReadStrings(string strNode, string strKey, List<string> defaultValue) {
@@ -401,7 +410,7 @@ namespace SeltaTro.Utility {
 				return defaultValue;
 			}
 
-			return new List<string>(strs.Split('\u0003'));
+			return new List<string>(strs.Split('\n'));
 		}
 
 		/// <summary>
