@@ -1,6 +1,6 @@
-// Stand-in for the device's plug-in host (ManagedFramework): it provides the device folders, loads the plug-in
-// assembly by name, creates its IPluginProcessor class and calls Start(); when the plug-in's main window has closed
-// or the process is told to stop (Ctrl+C), it calls Stop().
+// Stand-in for the device's plug-in host (ManagedFramework): it provides the device folders and programs, loads the
+// plug-in assembly by name, creates its IPluginProcessor class and calls Start(); when the plug-in's main window has
+// closed or the process is told to stop (Ctrl+C), it calls Stop().
 using System;
 using System.IO;
 using System.Linq;
@@ -38,7 +38,7 @@ namespace ManagedFramework
         /// </summary>
         public static IPluginProcessor Load(string assemblyName, string folder)
         {
-            Directory.CreateDirectory(@"\NAND_Flash\Extern");
+            CreateDevice();
             AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
             {
                 string file = Path.Combine(folder, new AssemblyName(e.Name).Name + ".dll");
@@ -47,6 +47,20 @@ namespace ManagedFramework
             Assembly assembly = Assembly.Load(assemblyName);
             Type type = assembly.GetTypes().First(t => typeof(IPluginProcessor).IsAssignableFrom(t) && !t.IsAbstract);
             return (IPluginProcessor)Activator.CreateInstance(type);
+        }
+
+        /// <summary>
+        /// Creates the device folders the plug-in reads and the device's own programs in \Windows (DeviceProgram.sh
+        /// under each name), with \Windows on the program search path as on the device.
+        /// </summary>
+        public static void CreateDevice()
+        {
+            Directory.CreateDirectory(@"\NAND_Flash\Extern");
+            Directory.CreateDirectory(@"\Windows");
+            string program = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "DeviceProgram.sh");
+            foreach (string name in new[] { "SetPowerState.exe", "ctlpnl.exe", "connmc.exe" })
+                File.Copy(program, Path.Combine(@"\Windows", name), true);
+            Environment.SetEnvironmentVariable("PATH", "/Windows" + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
         }
     }
 }
