@@ -90,6 +90,32 @@ namespace Tests.SeltaTro
         }
 
         [Fact]
+        public void APanelsHelpShowsItsTextAndCancelDropsTheEntry()
+        {
+            var calls = new List<string>();
+            using (var panel = new ScannerSettings())
+            {
+                panel.OnShown += () => calls.Add("load");
+                panel.OnSave += () => calls.Add("save");
+                panel.OnCancel += () => calls.Add("cancel");
+                Ui.WhenOpen<BaseDialog>(popup =>
+                {
+                    Ui.WhenOpen<MessageDialog>(help =>
+                    {
+                        calls.Add(Ui.Find<Label3D>(help)[0].Text);
+                        TapButton(help, "OK");
+                    });
+                    TapButton(popup, "HELP");
+                    TapButton(popup, "CANCEL");
+                });
+                PopupDlg.ShowPanel(panel);
+                Assert.False(panel.IsDisposed);
+            }
+
+            Assert.Equal(new[] { "load", new ScannerSettings().GetHelp(), "cancel" }, calls);
+        }
+
+        [Fact]
         public void TheSystemTilesStartTheDevicesProgramsAndTheMenuStaysOpen()
         {
             ManagedFramework.Program.CreateDevice();
