@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -25,6 +27,11 @@ namespace Tests.SeltaTro
             return form;
         }
 
+        /// <summary>
+        /// The settings file of the tests, in a temp folder of their own.
+        /// </summary>
+        public static readonly string SettingsFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "LocalSettings.config");
+
         public static void Tap(Control control, int x, int y)
         {
             Send(control, 0x201, 1, (y << 16) | x); // WM_LBUTTONDOWN
@@ -35,6 +42,62 @@ namespace Tests.SeltaTro
         {
             Message m = Message.Create(control.Handle, msg, (IntPtr)wParam, (IntPtr)lParam);
             typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { m });
+        }
+
+        /// <summary>
+        /// Types on the physical keyboard into the control: key down, character, key up for each
+        /// character ('\r' is Enter, '\x1B' Escape).
+        /// </summary>
+        public static void Type(Control control, string text)
+        {
+            foreach (char c in text)
+            {
+                int key = char.IsLetter(c) ? char.ToUpper(c) : c == '.' ? (int)Keys.OemPeriod : c;
+                Send(control, 0x100, key, 0); // WM_KEYDOWN
+                Send(control, 0x102, c, 0);   // WM_CHAR
+                Send(control, 0x101, key, 0); // WM_KEYUP
+            }
+        }
+
+        /// <summary>
+        /// Runs the action, from the message loop of the modal dialog that shows it, on the next
+        /// form of type T that opens (one not shown yet when this is called).
+        /// </summary>
+        public static void WhenOpen<T>(Action<T> action) where T : Form
+        {
+            var shown = new List<Form>();
+            foreach (Form form in Application.OpenForms)
+                if (form.Visible)
+                    shown.Add(form);
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form is T && form.Visible && !shown.Contains(form))
+                    {
+                        timer.Dispose();
+                        form.Refresh();
+                        Application.DoEvents();
+                        action((T)form);
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// The controls of type T inside the control, in the order they were added.
+        /// </summary>
+        public static List<T> Find<T>(Control root) where T : Control
+        {
+            var found = new List<T>();
+            foreach (Control child in root.Controls)
+            {
+                if (child is T)
+                    found.Add((T)child);
+                found.AddRange(Find<T>(child));
+            }
+            return found;
         }
 
         public static Bitmap Snapshot(Control control)
