@@ -74,10 +74,19 @@ namespace SolleNia
         }
         public static void Stop()
         {
+            if (Controller.fServerChannel != null)
+            {
+                StopServer();
+            }
             if (Controller._MainForm != null)
             {
-                // Dispose runs on the caller's thread, not the thread that owns the form.
-                _MainForm.Dispose();
+                // The form's thread stops the features (their threads would keep the host's
+                // process alive) and disposes the form, which ends Application.Run.
+                _MainForm.Invoke(new MethodInvoker(delegate
+                {
+                    _MainForm.StopFeatures();
+                    _MainForm.Dispose();
+                }));
             }
             
         }

@@ -5,7 +5,6 @@ using SeltaTro.Controls;
 using System;
 using SeltaTro;
 using SeltaTro.Utility;
-using SeltaTro.Controls.Calendar;
 using System.Diagnostics;
 namespace SolleNia
 {

@@ -14,7 +14,7 @@ namespace SolleNia
         public void Start()
         {
             LocalSettings.FileName = @"\NAND_Flash\Extern\SolleNia.config";
-            EventLog.Level = EventLog.EventLevel.None;
+            EventLog.Level = EventLog.EventLevel.lgNone;
             Controller.Start();
         }
 

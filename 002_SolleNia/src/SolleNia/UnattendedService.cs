@@ -9,18 +9,9 @@ using RemObjects.SDK.Server.ClassFactories;
 using RemObjects.SDK.Types;
 using RemObjects.SDK;
 using System.IO;
-using System.Activities;
 using SeltaTro.Controls;
-using SeltaTro.Parse;
-using SeltaTro.Printing;
-using BTEK_Controls;
-using BTEK_Data;
 using CbScale;
-using Communications;
-using CustomVariables;
 using PayToWeigh;
-using Printing;
-using ScaleHistory;
 
 namespace SolleNia {
     [StandardClassFactory]

@@ -3,18 +3,9 @@ using System.Drawing;
 using RemObjects.SDK.Server;
 using RemObjects.SDK.Types;
 using RemObjects.SDK;
-using System.Activities;
 using SeltaTro.Controls;
-using SeltaTro.Parse;
-using SeltaTro.Printing;
-using BTEK_Controls;
-using BTEK_Data;
 using CbScale;
-using Communications;
-using CustomVariables;
 using PayToWeigh;
-using Printing;
-using ScaleHistory;
 
 namespace SolleNia {
         partial class ucGallery {
@@ -61,7 +52,7 @@ namespace SolleNia {
             this.headerControl1.Location = new System.Drawing.Point(0, 0);
             this.headerControl1.Name = "headerControl1";
             this.headerControl1.Offset = 1;
-            this.headerControl1.Orientation = SeltaTro.Controls.HeaderControl.ButtonBarOrientation.LeftToRight;
+            this.headerControl1.Orientation = SeltaTro.Controls.HeaderControl.ButtonBarOrientation.Horizontal;
             this.headerControl1.SelectedItemIndex = 0;
             this.headerControl1.ShadowColor = System.Drawing.Color.DimGray;
             this.headerControl1.ShowCloseButton = false;

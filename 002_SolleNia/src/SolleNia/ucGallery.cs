@@ -4,18 +4,9 @@ using System.Drawing;
 using RemObjects.SDK.Server;
 using RemObjects.SDK.Types;
 using RemObjects.SDK;
-using System.Activities;
 using SeltaTro.Controls;
-using SeltaTro.Parse;
-using SeltaTro.Printing;
-using BTEK_Controls;
-using BTEK_Data;
 using CbScale;
-using Communications;
-using CustomVariables;
 using PayToWeigh;
-using Printing;
-using ScaleHistory;
 
 namespace SolleNia {
         public partial class ucGallery : UserControl {

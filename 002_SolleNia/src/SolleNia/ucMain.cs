@@ -263,7 +263,7 @@ namespace SolleNia
 
         public void ResetLight()
         {
-            this.scale.LightState = TrafficLight.LightState.Empty;
+            this.scale.LightState = TrafficLight.LightState.Off;
         }
 
         public void Start()

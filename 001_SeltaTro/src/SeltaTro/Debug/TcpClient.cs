@@ -152,6 +152,8 @@ namespace SeltaTro.Debug
 
 			IsActive = true;
 			thread = new Thread(new ThreadStart(WorkerThread));
+			// A trace feed does not keep the process alive once the program has stopped.
+			thread.IsBackground = true;
 			thread.Start();
 		}
 

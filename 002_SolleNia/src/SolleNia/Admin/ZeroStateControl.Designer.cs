@@ -60,7 +60,7 @@ namespace SolleNia.Admin
             this.slideSwitchEnabled.OnColor = System.Drawing.Color.Green;
             this.slideSwitchEnabled.OnText = "On";
             this.slideSwitchEnabled.Size = new System.Drawing.Size(200, 41);
-            this.slideSwitchEnabled.State = SeltaTro.Controls.SlideSwitch.SwitchState.Off;
+            this.slideSwitchEnabled.State = SeltaTro.Controls.SlideSwitch.SwitchState.OFF;
             this.slideSwitchEnabled.TabIndex = 1;
             this.slideSwitchEnabled.Text = "slideSwitch1";
             // 

@@ -35,18 +35,18 @@ namespace SolleNia.Admin
         #region event-handling
         private void ZeroStateControl_OnSave()
         {
-            Enabled = (slideSwitchEnabled.State == SlideSwitch.SwitchState.On);
+            Enabled = (slideSwitchEnabled.State == SlideSwitch.SwitchState.ON);
             WeightThreshold = Convert.ToDouble(editBoxWeightThreshold.Text);
         }
         private void ZeroStateControl_OnShown()
         {
             if (Enabled)
             {
-                slideSwitchEnabled.State = SlideSwitch.SwitchState.On;
+                slideSwitchEnabled.State = SlideSwitch.SwitchState.ON;
             }
             else
             {
-                slideSwitchEnabled.State = SlideSwitch.SwitchState.Off;
+                slideSwitchEnabled.State = SlideSwitch.SwitchState.OFF;
             }
 
             editBoxWeightThreshold.Text = WeightThreshold.ToString();
