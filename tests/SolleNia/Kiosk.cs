@@ -1,0 +1,67 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using ManagedFramework.Plugin;
+using RemObjects.SDK;
+using SolleNia;
+
+namespace Tests.SolleNia
+{
+    /// <summary>
+    /// The kiosk started in this process as the device's host starts it, with no settings left by another run, once
+    /// its screens are built; with the project's own proxy to the kiosk's UnattendedService.
+    /// </summary>
+    sealed class Kiosk : IDisposable
+    {
+        public const string SettingsFile = @"\NAND_Flash\Extern\SolleNia.config";
+        public readonly IPluginProcessor Plugin;
+        public readonly UnattendedForm Form;
+        public readonly IUnattendedService Service;
+        private readonly IpHttpClientChannel channel = new IpHttpClientChannel { TargetUrl = "http://127.0.0.1:8095/bin" };
+        private bool stopped;
+
+        public Kiosk()
+        {
+            ManagedFramework.Program.CreateDevice();
+            File.Delete(SettingsFile);
+            Plugin = ManagedFramework.Program.Load("SolleNia", AppDomain.CurrentDomain.BaseDirectory);
+            Plugin.Start();
+            UnattendedForm form = null;
+            if (!WaitFor(() => (form = Application.OpenForms.OfType<UnattendedForm>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed)) != null))
+                throw new TimeoutException("The kiosk's window did not open");
+            Form = form;
+            WaitFor(() => Call(() => Form.Controls.Count) == 10);
+            Service = CoUnattendedService.Create(new BinMessage(), channel);
+        }
+
+        public T Call<T>(Func<T> function)
+        {
+            return (T)Form.Invoke(function);
+        }
+
+        public static bool WaitFor(Func<bool> done, int milliseconds = 10000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < milliseconds)
+                Thread.Sleep(50);
+            return done();
+        }
+
+        public void Stop()
+        {
+            stopped = true;
+            Plugin.Stop();
+        }
+
+        public void Dispose()
+        {
+            channel.Dispose();
+            if (!stopped)
+                Stop();
+            File.Delete(SettingsFile);
+        }
+    }
+}
