@@ -20,11 +20,14 @@ namespace Tests.SolleNia
         public readonly IPluginProcessor Plugin;
         public readonly UnattendedForm Form;
         public readonly IUnattendedService Service;
-        private readonly IpHttpClientChannel channel = new IpHttpClientChannel { TargetUrl = "http://127.0.0.1:8095/bin" };
+        private readonly IpHttpClientChannel channel = new IpHttpClientChannel();
         private bool stopped;
 
-        public Kiosk()
+        public Kiosk(int port = 8095)
         {
+            // Controller is the plug-in's own (internal); its server port is set as the device would have it.
+            typeof(UnattendedForm).Assembly.GetType("SolleNia.Controller").GetProperty("Port").SetValue(null, port);
+            channel.TargetUrl = "http://127.0.0.1:" + port + "/bin";
             ManagedFramework.Program.CreateDevice();
             File.Delete(SettingsFile);
             Plugin = ManagedFramework.Program.Load("SolleNia", AppDomain.CurrentDomain.BaseDirectory);
