@@ -385,11 +385,23 @@ namespace SolleNia
 
         public void SelectKeyboard(int Mode)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(delegate { SelectKeyboard(Mode); }));
+                return;
+            }
+
             Keyboard.Mode = (ucKeyboard.KeyboardMode)Mode;
         }
 
         public void LoadCustomKeyboard(string Filename)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(delegate { LoadCustomKeyboard(Filename); }));
+                return;
+            }
+
             Keyboard.LoadCustomKeyboard(Filename);
         }
 
@@ -1050,6 +1062,12 @@ namespace SolleNia
 
         public void AddItem(string Caption, string Entry, Image Icon)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(delegate { AddItem(Caption, Entry, Icon); }));
+                return;
+            }
+
             switch (Mode)
             {
                 case OperatingMode.MainMenu:

@@ -89,6 +89,12 @@ namespace SolleNia {
         }
 
         public virtual void ClearItems() {
+            try {
+                if ( Controller.MainForm != null )
+                    Controller.MainForm.ClearItems();
+            } catch ( Exception error ) {
+                Trace.WriteLine( error.ToString() );
+            }
         }
 
         public virtual void SetMode( int Mode ) {

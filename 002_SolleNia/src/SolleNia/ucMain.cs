@@ -108,8 +108,7 @@ namespace SolleNia
 
         public void ClearItems()
         {
-            // Item images are disposed here, but the menu is not refreshed, so the gallery is not
-            // rebuilt until RefreshMenu runs.
+            // Item images are disposed here, and the menu is refreshed so it no longer shows them.
             while (this.Items.Count > 0)
             {
                 try
@@ -126,6 +125,7 @@ namespace SolleNia
                     Trace.WriteLine(exception.ToString());
                 }
             }
+            this.RefreshMenu();
         }
 
         protected override void Dispose(bool disposing)

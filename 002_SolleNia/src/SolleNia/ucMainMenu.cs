@@ -40,7 +40,10 @@ namespace SolleNia
                 galleryControl1.Columns = 3;
             }
             else
+            {
+                galleryControl1.Rows = 1;
                 galleryControl1.Columns = Items.Count;
+            }
 
             galleryControl1.Refresh();
         }
