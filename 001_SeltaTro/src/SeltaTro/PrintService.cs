@@ -45,8 +45,8 @@ namespace SeltaTro
 
 		private void LoadPrinterSettings()
 		{
-			printer.SelectPrinter(SeltaTro.Utility.LocalSettings.ReadString("PrinterConfig", "Printer","Generic"));
-			if(SeltaTro.Utility.LocalSettings.ReadString("PrinterConfig","PrinterMode","COM")=="TCP")
+			printer.SelectPrinter(SeltaTro.Utility.LocalSettings.ReadString("PrinterConfig", "Printer","PrinterDriver"));
+			if(SeltaTro.Utility.LocalSettings.ReadString("PrinterConfig","Mode","COM")=="TCP")
 			{
 				printer.Mode = SeltaTro.Serial.UniPort.PortMode.TCP;
 				printer.Host =SeltaTro.Utility.LocalSettings.ReadString("PrinterConfig", "IPAddress","192.168.34.14");
@@ -54,7 +54,7 @@ namespace SeltaTro
 			else
 				printer.Mode = SeltaTro.Serial.UniPort.PortMode.COM;
 
-			printer.Port =SeltaTro.Utility.LocalSettings.ReadInt("PrinterConfig", "PrinterPort",2);
+			printer.Port =SeltaTro.Utility.LocalSettings.ReadInt("PrinterConfig", "Port",2);
 
 			switch (SeltaTro.Utility.LocalSettings.ReadInt("PrinterConfig","BaudRate",9600))
 			{

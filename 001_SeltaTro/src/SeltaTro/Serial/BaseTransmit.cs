@@ -100,11 +100,11 @@ namespace SeltaTro.Serial
                     // text.
                     if (c == open_brace && i < data.Length - 1)
                     {
-                        // A doubled brace sends one '{' straight to the device and skips the
-                        // second brace.
+                        // A doubled brace stands for one '{' in the line and skips the second
+                        // brace.
                         if (data[i + 1] == open_brace)  // Send as character
                         {
-                            Send(c);
+                            line += c;
                             i++;
                         }
                         else
@@ -157,7 +157,7 @@ namespace SeltaTro.Serial
         /// <summary>
         /// Splits a comma-separated list. Quoted items lose their quotes and may hold commas; text
         /// between a closing quote and the next comma is dropped. Unquoted items keep trailing
-        /// spaces. "\"MM/dd\", 10" gives ["MM/dd", "10"].
+        /// spaces. "\"MM/dd\", 10" gives ["MM/dd", "10"]; "1,,2" gives ["1", "", "2"].
         /// </summary>
         private string[] GetParameters(string param_list)
         {
@@ -190,7 +190,7 @@ namespace SeltaTro.Serial
                     if (end > 0)
                     {
                         int sep = list.IndexOf(',');
-                        if (sep > 0)
+                        if (sep >= 0)
                         {
                             parameters.Add(list.Substring(0, sep));
                             list = list.Remove(0, sep + 1);

@@ -60,7 +60,9 @@ namespace SeltaTro.Serial
 					// Existing copies are deleted first so each save starts from an empty file.
 					if( File.Exists( CopyName ) ) File.Delete( CopyName );
 					
-					NewImage.Save( CopyName, System.Drawing.Imaging.ImageFormat.Jpeg );
+					// Saved through a FileStream, which takes the device's path on every host.
+					using( FileStream copy = new FileStream( CopyName, FileMode.Create ) )
+						NewImage.Save( copy, System.Drawing.Imaging.ImageFormat.Jpeg );
 
 
 					progressBar1.Value = 0;

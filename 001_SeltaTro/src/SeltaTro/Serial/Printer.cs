@@ -58,7 +58,7 @@ namespace SeltaTro.Serial
 
 			ConstructorInfo ciConstructor = t.GetConstructor(argTypes);
 			if (ciConstructor == null)
-				throw new Exception(String.Format("Type '{0}' does not implement '{0}'(Session session, DataRow row)", t.Name));
+				throw new Exception(String.Format("Type '{0}' does not implement '{0}'(Printer printer)", t.Name));
 
 			return ciConstructor.Invoke(args);
 		}
@@ -330,7 +330,8 @@ namespace SeltaTro.Serial
 				// Parameters are positional, and the defaults are errLevel 0, width 4, height 4,
 				// and col, margin and scale 0. For example, PDF417("Code",2,3) gives errLevel 2,
 				// width 3, height 4. Non-numeric or out-of-range numbers make Convert.ToInt16
-				// throw.
+				// throw. Each goes to the driver's parameter of its meaning; the driver's symbol
+				// has no margin or scale, and its mode (standard) and rows (automatic) are fixed.
 				case "PDF417":
 					if (parameters == null)
 					{
@@ -356,7 +357,7 @@ namespace SeltaTro.Serial
 						margin = Convert.ToInt16(parameters[5]);
 					if (parameters.Length > 6)
 						scale = Convert.ToInt16(parameters[6]);
-					driver.PrintPDF417(pdf417, errLevel, width, height, col, margin, scale);
+					driver.PrintPDF417(pdf417, 0, height, width, col, 0, errLevel);
 
 					return string.Empty;
 			}

@@ -317,7 +317,7 @@ namespace SeltaTro.Serial
                 }
                 Printer.Send((char)ImageConstants.ESC);
                 Printer.Send('3');
-                Printer.Send('@');
+                Printer.Send((char)30);
             }
         }
 
@@ -325,8 +325,43 @@ namespace SeltaTro.Serial
 
         #region PDF417 code
 
+        /// <summary>
+        /// Prints code as a PDF417 symbol with the GS ( k commands: mode 0 standard or 1
+        /// truncated, h the row height and w the module width in dots, cols and rows the
+        /// symbol's data columns and rows (0 lets the printer choose), error the error
+        /// correction level 0 to 8.
+        /// </summary>
         public virtual void PrintPDF417(string code, int mode, int h, int w, int cols, int rows, int error)
         {
+            byte[] data = Encoding.ASCII.GetBytes(code);
+            byte[] store = new byte[data.Length + 1];
+            store[0] = 0x30;
+            data.CopyTo(store, 1);
+
+            SendPDF417(0x41, (byte)cols);
+            SendPDF417(0x42, (byte)rows);
+            SendPDF417(0x43, (byte)w);
+            SendPDF417(0x44, (byte)h);
+            SendPDF417(0x45, 0x30, (byte)(0x30 + error));
+            SendPDF417(0x46, (byte)mode);
+            SendPDF417(0x50, store);
+            SendPDF417(0x51, 0x30);
+        }
+
+        /// <summary>GS ( k pL pH 48 fn parameters: one function of the PDF417 symbol.</summary>
+        private void SendPDF417(byte function, params byte[] parameters)
+        {
+            int length = parameters.Length + 2;
+            byte[] command = new byte[length + 5];
+            command[0] = (byte)ImageConstants.GS;
+            command[1] = (byte)'(';
+            command[2] = (byte)'k';
+            command[3] = (byte)(length % 256);
+            command[4] = (byte)(length / 256);
+            command[5] = 0x30;
+            command[6] = function;
+            parameters.CopyTo(command, 7);
+            Printer.Send(command);
         }
         #endregion
 

@@ -21,9 +21,9 @@ namespace SeltaTro.Serial
         {
             InitializeComponent();
 
-            // The E-Mail "Server" entry is registered only when running on Windows CE, so on other
-            // platforms diade_ExecuteAction is never called.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            // The E-Mail "Server" entry is registered only on the device, not on the Windows
+            // desktop.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 AdminDialog.RegisterCallback("E-Mail", "Server", AdminGroup.Both, null, diade_ExecuteAction);
 
