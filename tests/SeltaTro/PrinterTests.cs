@@ -132,6 +132,9 @@ namespace Tests.SeltaTro
                 bitmap.Save(source, System.Drawing.Imaging.ImageFormat.Bmp);
             }
             string stored = @"\NAND_Flash\Extern\Images\" + name;
+            // The loader's file dialog opens on the USB drive.
+            bool drive = !Directory.Exists(@"\Hard disk");
+            Directory.CreateDirectory(@"\Hard disk");
             try
             {
                 using (var loader = new ImageLoader())
@@ -139,7 +142,7 @@ namespace Tests.SeltaTro
                 {
                     Ui.WhenOpen<Form>(dialog =>
                     {
-                        Ui.Find<ComboBox>(dialog).Find(box => box.Text == "").Text = source;
+                        Ui.Find<ComboBox>(dialog).Find(box => box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown).Text = source;
                         Ui.Find<Button>(dialog).Find(button => button.Text == "Open").PerformClick();
                     });
                     Ui.Tap(Ui.Find<ImageButton>(loader)[0], 20, 20);
@@ -162,6 +165,8 @@ namespace Tests.SeltaTro
                 File.Delete(stored + ".jpg");
                 File.Delete(stored + ".eps");
                 Directory.Delete(folder, true);
+                if (drive)
+                    Directory.Delete(@"\Hard disk");
             }
         }
 
