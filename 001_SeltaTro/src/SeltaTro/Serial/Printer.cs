@@ -132,8 +132,9 @@ namespace SeltaTro.Serial
 
 		private delegate void ShowStatusDelegate(string Status);
 		/// <summary>
-		/// Calls from a worker thread are marshalled to the dialog's thread. DoEvents lets the
-		/// dialog paint while printing holds the UI thread.
+		/// Calls from a worker thread are posted to the dialog's thread, without waiting for it: a
+		/// print served on a pool thread goes on even when the dialog's thread runs no message
+		/// loop. DoEvents lets the dialog paint while printing holds the UI thread.
 		/// </summary>
 		private void ShowStatus(string Status)
 		{
@@ -142,7 +143,7 @@ namespace SeltaTro.Serial
 
 			if (status_dialog.InvokeRequired)
 			{
-				status_dialog.Invoke(new ShowStatusDelegate(ShowStatus), Status);
+				status_dialog.BeginInvoke(new ShowStatusDelegate(ShowStatus), Status);
 				return;
 			}
 			status_dialog.Caption = Status;
@@ -160,7 +161,7 @@ namespace SeltaTro.Serial
 
 			if (status_dialog.InvokeRequired)
 			{
-				status_dialog.Invoke(new HideStatusDelegate(HideStatus));
+				status_dialog.BeginInvoke(new HideStatusDelegate(HideStatus));
 				return;
 			}
 			if (status_dialog != null)
