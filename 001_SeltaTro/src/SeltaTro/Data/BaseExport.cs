@@ -185,7 +185,8 @@ namespace SeltaTro.Data
                 for (int n = 0; n < KeyColumns.Length; n++)
                 {
                     object obj = GetProperty(item, KeyColumns[n]);
-                    if (object.Equals(obj, keys[n])) return item;
+                    if (!object.Equals(obj, keys[n])) break;
+                    if (n == KeyColumns.Length - 1) return item;
                 }
             }
 

@@ -136,7 +136,7 @@ namespace SeltaTro.Data
 					}
 
 					if (isStringField)
-						LineData = string.Format("{0}\"{1}\"", LineData, value);
+						LineData = string.Format("{0}\"{1}\"", LineData, value.Replace("\"", "\"\""));
 					else
 						LineData = string.Format("{0}{1}", LineData, value);
 
@@ -173,8 +173,9 @@ namespace SeltaTro.Data
 		}
 
 		/// <summary>
-		/// Returns the rest of the line after the first field; the separator is a comma or a tab. A
-		/// quoted field keeps its inner commas: "\"a,b\",5" gives the value a,b and the rest 5, and
+		/// Returns the rest of the line after the first field, or null after the last one; the
+		/// separator is a comma or a tab. A quoted field keeps its inner commas and reads a doubled
+		/// quote as one: "\"a,\"\"b\"\"\",5" gives the value a,"b" and the rest 5, and
 		/// "\"\",5" gives an empty value and the rest 5.
 		/// </summary>
 		private string GetNextValue(string line, out string value)
@@ -182,7 +183,7 @@ namespace SeltaTro.Data
 			if (string.IsNullOrEmpty(line))
 			{
 				value = string.Empty;
-				return line;
+				return null;
 			}
 
 			char[] delimiters = { ',', '\t' };
@@ -193,14 +194,14 @@ namespace SeltaTro.Data
 				result = result.Remove(0, 1);
 				Trace.WriteLine(result);
 				int idx = result.IndexOf('"');
-				while ((idx < result.Length - 1) && (result[idx + 1] != ',') && (result[idx + 1] != '\t'))
+				while ((idx >= 0) && (idx < result.Length - 1) && (result[idx + 1] != ',') && (result[idx + 1] != '\t'))
 				{
-					idx = result.IndexOfAny(delimiters, idx + 1);
+					idx = result.IndexOf('"', result[idx + 1] == '"' ? idx + 2 : idx + 1);
 				}
 				if (idx > 0)
 				{
-					value = result.Substring(0, idx);
-					result = result.Remove(0, value.Length + 1);
+					value = result.Substring(0, idx).Replace("\"\"", "\"");
+					result = result.Remove(0, idx + 1);
 				}
 				else
 					value = string.Empty;
@@ -208,11 +209,13 @@ namespace SeltaTro.Data
 				idx = result.IndexOfAny(delimiters);
 				if (idx >= 0)
 					result = result.Remove(0, idx + 1);
+				else
+					result = null;
 			}
 			else
 			{
 				int i = result.IndexOfAny(delimiters);
-				if (i > 0)
+				if (i >= 0)
 				{
 					value = result.Substring(0, i);
 					result = result.Remove(0, i + 1);
@@ -220,7 +223,7 @@ namespace SeltaTro.Data
 				else
 				{
 					value = result;
-					result = string.Empty;
+					result = null;
 				}
 			}
 
@@ -229,14 +232,14 @@ namespace SeltaTro.Data
 		}
 
 		/// <summary>
-		/// The line is trimmed first, which drops a trailing '\r'. A line ending in a separator
-		/// yields no final empty field, so "a,b," gives two values.
+		/// The line is trimmed first, which drops a trailing '\r'. An empty field gives an empty
+		/// value, so "a,,b," gives four values.
 		/// </summary>
 		private List<string> SplitLine(string line)
 		{
 			string s = line.Trim();
 			List<string> parts = new List<string>();
-			while (!string.IsNullOrEmpty(s))
+			while (s != null)
 			{
 				string value;
 				s = GetNextValue(s, out value);
@@ -277,7 +280,7 @@ namespace SeltaTro.Data
 			List<string> lineParts = SplitLine(line);
 			if (columns.Count != lineParts.Count)
 			{
-				string message = String.Format("Improperly formatted line.\r\nLine: {0}\r\nExpected: {1}", line, columns.ToString());
+				string message = String.Format("Improperly formatted line.\r\nLine: {0}\r\nExpected: {1}", line, string.Join(",", columns));
 				throw new Exception(message);
 			}
 			List<object> data_values = new List<object>();
@@ -442,7 +445,7 @@ namespace SeltaTro.Data
 							}
 
 							if (isStringField)
-								csv_columns = String.Format("{0}\"{1}\"", csv_columns, value);
+								csv_columns = String.Format("{0}\"{1}\"", csv_columns, value.Replace("\"", "\"\""));
 							else
 								csv_columns = String.Format("{0}{1}", csv_columns, value);
 						}

@@ -10,5 +10,10 @@ namespace SeltaTro.Data
 			string path = System.IO.Path.ChangeExtension(filename, ".csv");
 			return base.ExportData<T>(data, path);
 		}
+
+		public override bool ExportData(System.Data.DataTable table, string filename)
+		{
+			return base.ExportData(table, System.IO.Path.ChangeExtension(filename, ".csv"));
+		}
 	}
 }
