@@ -200,7 +200,7 @@ namespace Tests.SeltaTro
                 height * (2 * (slot / gallery.Columns) + 1) / (2 * gallery.Rows));
         }
 
-        static void TapButton(Form form, string caption)
+        internal static void TapButton(Form form, string caption)
         {
             ButtonBar bar = Ui.Find<ButtonBar>(form)[0];
             int index = bar.Items.FindIndex(item => item.Caption == caption);

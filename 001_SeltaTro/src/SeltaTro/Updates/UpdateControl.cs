@@ -6,6 +6,7 @@ using FTP;
 using RemObjects.InternetPack.Ftp;
 using System.Windows.Forms;
 using System.ComponentModel;
+using SeltaTro.Utility;
 
 namespace SeltaTro.Updates
 {
@@ -129,6 +130,8 @@ namespace SeltaTro.Updates
 			string entryString = LoadFromFile();
 			string[] entries = entryString.Split('\r');
 
+			ftpFacade1.HostName = LocalSettings.ReadString("Updates", "HostName", ftpFacade1.HostName);
+			ftpFacade1.Port = LocalSettings.ReadInt("Updates", "Port", ftpFacade1.Port);
 			if (ftpFacade1.Connect() == false)
 			{
 				Trace.WriteLine("Could Not Connect To Check For Updates");

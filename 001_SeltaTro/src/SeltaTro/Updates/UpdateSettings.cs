@@ -9,6 +9,7 @@ using System.Xml.Serialization;
 
 using Microsoft.WindowsCE.Forms;
 
+using FTP;
 using RemObjects.InternetPack.Ftp;
 
 using SeltaTro.Controls;
@@ -101,6 +102,8 @@ namespace SeltaTro.Updates
 			string[] Paths = AllText.Split('\r');
 
 		
+			ftpFacade1.HostName = LocalSettings.ReadString("Updates", "HostName", ftpFacade1.HostName);
+			ftpFacade1.Port = LocalSettings.ReadInt("Updates", "Port", ftpFacade1.Port);
 
 			if (!ftpFacade1.Connect())
 			{
@@ -127,7 +130,7 @@ namespace SeltaTro.Updates
 							Trace.WriteLine("Current Path:");
 							Trace.WriteLine("'" + path + "'");
 							Trace.WriteLine("");
-							EntryDirectory = path;
+							EntryDirectory = path.Trim();
 
 							CheckFolder(path.Trim());
 						}
@@ -324,7 +327,7 @@ namespace SeltaTro.Updates
 			finally
 			{
 				textBox1.Text = string.Empty;
-				MessageDialog.ShowMessage("Finished", "No Updates Were Found");
+				MessageDialog.ShowMessage("Finished", Directory.Exists(@"\NAND_Flash\extern\update") ? "Updates Were Found" : "No Updates Were Found");
 				buttonUpdate.Text = "Update Now";
 			}
 		}
