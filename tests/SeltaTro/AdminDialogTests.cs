@@ -59,7 +59,7 @@ namespace Tests.SeltaTro
             });
             AdminDialog.ShowUserSettings(typeof(AdminDialogTests).Assembly, AdminGroup.User);
 
-            Assert.Subset(new HashSet<string>(technician), new HashSet<string> { "Auto Restart", "Dialogs", "Date / Time", "Network", "Reboot" });
+            Assert.Subset(new HashSet<string>(technician), new HashSet<string> { "Auto Restart", "Dialogs", "Date / Time", "Network", "Reboot", "Web Server" });
             Assert.DoesNotContain("Scanner", technician);
             Assert.Subset(new HashSet<string>(user), new HashSet<string> { "Scanner", "Dialogs", "Reboot" });
             Assert.DoesNotContain("Auto Restart", user);
@@ -186,7 +186,7 @@ namespace Tests.SeltaTro
         }
 
         // Turns the gallery's pages with the right arrow to the tile's page and taps the tile.
-        static void TapTile(GalleryControl gallery, string caption)
+        internal static void TapTile(GalleryControl gallery, string caption)
         {
             int index = gallery.Items.FindIndex(item => item.Caption == caption);
             int perPage = gallery.Rows * gallery.Columns;
@@ -208,7 +208,7 @@ namespace Tests.SeltaTro
         }
 
         // The close button at the right of the menu's header.
-        static void Close(Form menu)
+        internal static void Close(Form menu)
         {
             HeaderControl header = Ui.Find<HeaderControl>(menu)[0];
             Ui.Tap(header, header.Width - 20, header.Height / 2);

@@ -74,7 +74,7 @@ namespace SeltaTro.WebServer
 			this.slideSwitch1.Location = new System.Drawing.Point(13, 77);
 			this.slideSwitch1.Name = "slideSwitch1";
 			this.slideSwitch1.OffText = "OFF";
-			this.slideSwitch1.OnText = "ONN";
+			this.slideSwitch1.OnText = "ON";
 			this.slideSwitch1.Size = new System.Drawing.Size(200, 54);
 			this.slideSwitch1.State = SeltaTro.Controls.SlideSwitch.SwitchState.OFF;
 			this.slideSwitch1.TabIndex = 2;
