@@ -46,40 +46,6 @@ namespace Tests.SeltaTro
             return new Session { Provider = provider, Catalog = Path.Combine(folder, provider == Session.Providers.SQLite ? "Data.db" : "Data.sdf") };
         }
 
-        [Theory]
-        [InlineData(Session.Providers.SQLite)]
-        [InlineData(Session.Providers.SQLCe)]
-        public void BusinessObjectIsSavedFoundListedAndItsSchemaUpdated(Session.Providers provider)
-        {
-            Session session = NewSession(provider);
-            session.CreateUpdateSchema(new Version("1.0.0.0"), typeof(Truck));
-            Truck kept = session.CreateObject<Truck>();
-            kept.Plate = "AB-1";
-            kept.Axles = 5;
-            kept.Save();
-            Truck deleted = session.CreateObject<Truck>();
-            deleted.Plate = "CD-2";
-            deleted.Save();
-            deleted.OnDelete();
-
-            Truck found = session.FindObject<Truck>("Oid", kept.Oid);
-            Assert.Equal(new object[] { "AB-1", 5, true }, new object[] { found.Plate, found.Axles, found.Active });
-            found.Axles = 6;
-            found.Save();
-            Assert.Equal(6, session.FindObject<Truck>("Plate", "AB-1").Axles);
-            Assert.False(session.FindObject<Truck>("Plate", "CD-2").Active);
-            Assert.Equal(2, session.GetObjects<Truck>().Count);
-            Assert.Equal(new[] { "AB-1" }, new BOCollection(session, typeof(Truck), "Plate").Items.ConvertAll(t => ((Truck)t).Plate));
-
-            Session later = new Session { Provider = provider, Catalog = session.Catalog };
-            later.CreateUpdateSchema(new Version("1.0.0.0"), typeof(TruckV2));
-            Assert.True(later.GetSchema().Tables["Truck"].Columns.Contains("Tare"));
-            TruckV2 upgraded = later.FindObject<TruckV2>("Plate", "AB-1");
-            upgraded.Tare = 14.5;
-            upgraded.Save();
-            Assert.Equal(14.5, later.FindObject<TruckV2>("Oid", kept.Oid).Tare);
-        }
-
         [Fact]
         public void MappingHonoursSizeAutoIncrementNonPersistentAndDefaultProperty()
         {

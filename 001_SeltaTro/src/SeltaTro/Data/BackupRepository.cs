@@ -414,7 +414,7 @@ namespace SeltaTro.Data
             }
         }
 
-        private void dataSync1_OnDataError(SeltaTro.DataSyncRowEventArgs args)
+        private void dataSync1_OnDataError(SeltaTro.Data.DataSyncRowEventArgs args)
         {
             Trace.WriteLine(args.Error.ToString());
         }
@@ -471,7 +471,7 @@ namespace SeltaTro.Data
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.backup = new SeltaTro.Session(this.components);
+            this.backup = new SeltaTro.Data.Session(this.components);
             this.dataSync1 = new SeltaTro.DataSync(this.components);
             // 
             // backup
@@ -482,7 +482,7 @@ namespace SeltaTro.Data
             this.backup.KeepOpen = true;
             this.backup.Password = null;
             this.backup.Port = 0;
-            this.backup.Provider = SeltaTro.Session.Providers.SQLCe;
+            this.backup.Provider = SeltaTro.Data.Session.Providers.SQLCe;
             this.backup.UserID = null;
             // 
             // dataSync1

@@ -315,9 +315,10 @@ namespace SeltaTro.Data
         {
             try
             {
-                // The server runs only on Windows CE and only when Server_Enabled is set; any
-                // failure is swallowed, so construction never fails because of it.
-                if (Environment.OSVersion.Platform == PlatformID.WinCE)
+                // The server runs only on the device (not the Windows desktop) and only when
+                // Server_Enabled is set; any failure is swallowed, so construction never fails
+                // because of it.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
                 {
                     if (LocalSettings.ReadBool("Database", "Server_Enabled", ServerEnabled))
                     {
@@ -334,9 +335,9 @@ namespace SeltaTro.Data
         {
             try
             {
-                if (Environment.OSVersion.Platform == PlatformID.WinCE)
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
                 {
-                    if (LocalSettings.ReadBool("Database", "Server_Enabled", true))
+                    if (LocalSettings.ReadBool("Database", "Server_Enabled", ServerEnabled))
                         server.StopServer();
                 }
             }

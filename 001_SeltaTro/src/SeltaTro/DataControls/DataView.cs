@@ -107,13 +107,23 @@ namespace SeltaTro.DataControls
         public event DatabaseNavigator.NavigatorButtonClicked ButtonClick;
 
         /// <summary>
-        /// Re-raises navigator clicks, passing on the original sender and arguments.
+        /// Re-raises navigator clicks, passing on the original sender and arguments; unless a
+        /// handler sets Handled, the arrows then move the grid's current row.
         /// </summary>
         private void databaseNavigator1_ButtonClick(object sender, NavigatorButtonClickedArgs args)
         {
             if (ButtonClick != null)
             {
                 ButtonClick(sender, args);
+            }
+            if (args.Handled)
+                return;
+            switch (args.ButtonType)
+            {
+                case DatabaseNavigator.NavigatorButton.First: bindingSource1.MoveFirst(); break;
+                case DatabaseNavigator.NavigatorButton.Prior: bindingSource1.MovePrevious(); break;
+                case DatabaseNavigator.NavigatorButton.Next: bindingSource1.MoveNext(); break;
+                case DatabaseNavigator.NavigatorButton.Last: bindingSource1.MoveLast(); break;
             }
         }
         private bool IsInitialized = false;

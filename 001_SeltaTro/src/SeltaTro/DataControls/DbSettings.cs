@@ -172,7 +172,7 @@ namespace SeltaTro.DataControls
 			this.label3D6.HighlightColor = System.Drawing.Color.White;
 			this.label3D6.Location = new System.Drawing.Point(305, 5);
 			this.label3D6.Name = "label3D6";
-			this.label3D6.Offset = SeltaTro.Forms.TextOffset.Light;
+			this.label3D6.Offset = 1;
 			this.label3D6.Rotation = 0;
 			this.label3D6.ShadowColor = System.Drawing.Color.DimGray;
 			this.label3D6.Size = new System.Drawing.Size(150, 30);
@@ -209,7 +209,7 @@ namespace SeltaTro.DataControls
 			this.label3D5.HighlightColor = System.Drawing.Color.White;
 			this.label3D5.Location = new System.Drawing.Point(305, 258);
 			this.label3D5.Name = "label3D5";
-			this.label3D5.Offset = SeltaTro.Forms.TextOffset.Light;
+			this.label3D5.Offset = 1;
 			this.label3D5.Rotation = 0;
 			this.label3D5.ShadowColor = System.Drawing.Color.DimGray;
 			this.label3D5.Size = new System.Drawing.Size(150, 30);
@@ -266,7 +266,7 @@ namespace SeltaTro.DataControls
 			this.label3D4.HighlightColor = System.Drawing.Color.White;
 			this.label3D4.Location = new System.Drawing.Point(5, 258);
 			this.label3D4.Name = "label3D4";
-			this.label3D4.Offset = SeltaTro.Forms.TextOffset.Light;
+			this.label3D4.Offset = 1;
 			this.label3D4.Rotation = 0;
 			this.label3D4.ShadowColor = System.Drawing.Color.DimGray;
 			this.label3D4.Size = new System.Drawing.Size(150, 30);
@@ -285,7 +285,7 @@ namespace SeltaTro.DataControls
 			this.label3D3.HighlightColor = System.Drawing.Color.White;
 			this.label3D3.Location = new System.Drawing.Point(5, 172);
 			this.label3D3.Name = "label3D3";
-			this.label3D3.Offset = SeltaTro.Forms.TextOffset.Light;
+			this.label3D3.Offset = 1;
 			this.label3D3.Rotation = 0;
 			this.label3D3.ShadowColor = System.Drawing.Color.DimGray;
 			this.label3D3.Size = new System.Drawing.Size(150, 30);
@@ -304,7 +304,7 @@ namespace SeltaTro.DataControls
 			this.label3D2.HighlightColor = System.Drawing.Color.White;
 			this.label3D2.Location = new System.Drawing.Point(5, 86);
 			this.label3D2.Name = "label3D2";
-			this.label3D2.Offset = SeltaTro.Forms.TextOffset.Light;
+			this.label3D2.Offset = 1;
 			this.label3D2.Rotation = 0;
 			this.label3D2.ShadowColor = System.Drawing.Color.DimGray;
 			this.label3D2.Size = new System.Drawing.Size(400, 30);
@@ -335,7 +335,7 @@ namespace SeltaTro.DataControls
 			this.label3D1.HighlightColor = System.Drawing.Color.White;
 			this.label3D1.Location = new System.Drawing.Point(5, 5);
 			this.label3D1.Name = "label3D1";
-			this.label3D1.Offset = SeltaTro.Forms.TextOffset.Light;
+			this.label3D1.Offset = 1;
 			this.label3D1.Rotation = 0;
 			this.label3D1.ShadowColor = System.Drawing.Color.DimGray;
 			this.label3D1.Size = new System.Drawing.Size(251, 30);

@@ -58,8 +58,21 @@ namespace SeltaTro.DataControls
             _CurrentItem = item;
         }
 
+        /// <summary>
+        /// The navigator turns the gallery's pages, stopping at the first and the last.
+        /// </summary>
         private void databaseNavigator1_ButtonClick(object sender, NavigatorButtonClickedArgs args)
         {
+            int perPage = galleryControl1.Rows * galleryControl1.Columns;
+            int last = System.Math.Max(0, (galleryControl1.Items.Count - 1) / perPage);
+            switch (args.ButtonType)
+            {
+                case DatabaseNavigator.NavigatorButton.First: galleryControl1.SelectedPage = 0; break;
+                case DatabaseNavigator.NavigatorButton.Prior: galleryControl1.SelectedPage = System.Math.Max(0, galleryControl1.SelectedPage - 1); break;
+                case DatabaseNavigator.NavigatorButton.Next: galleryControl1.SelectedPage = System.Math.Min(last, galleryControl1.SelectedPage + 1); break;
+                case DatabaseNavigator.NavigatorButton.Last: galleryControl1.SelectedPage = last; break;
+            }
+            galleryControl1.Invalidate();
         }
 
         /// <summary>

@@ -56,7 +56,21 @@ namespace SeltaTro.Utility {
 			return Session.GetObjects<SystemEvent>("SELECT * FROM [SystemEvent] WHERE [Date]>=@Param1 AND [Date]<=@Param2", new object[] { FromDate, ToDate });
 		}
 
+		/// <summary>
+		/// Stores the event when its level is within EventLog.Level: lgError keeps errors only,
+		/// lgDebug keeps everything and lgNone nothing.
+		/// </summary>
 		public static void LogEvent(EventLevel Level, string Message) {
+			if (Level > EventLog.Level) return;
+			try {
+				SystemEvent item = Session.CreateObject<SystemEvent>();
+				item.Date = DateTime.Now;
+				item.Level = Level;
+				item.Message = Message;
+				item.Save();
+			} catch (Exception ex) {
+				Trace.WriteLine(ex.Message);
+			}
 		}
 
 		public static void LogError(string Message) {

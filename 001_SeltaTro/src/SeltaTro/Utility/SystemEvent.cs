@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using SeltaTro.Data;
+using SeltaTro.DataControls;
 
 namespace SeltaTro.Utility
 {
@@ -12,8 +13,12 @@ namespace SeltaTro.Utility
         public SystemEvent(Session session) : base(session) { }
         public SystemEvent(Session session, DataRow row) : base(session, row) { }
 
+        [VisibleInListView(ColumnIndex = 0)]
         public DateTime Date { get; set; }
+        [VisibleInListView(ColumnIndex = 1)]
         public EventLog.EventLevel Level { get; set; }
+        [VisibleInListView(ColumnIndex = 2)]
+        [Size(4000)]
         public string Message { get; set; }
     }
 }
