@@ -92,9 +92,14 @@ namespace SeltaTro.Data
                 // Must be set before CopyData, because each job takes its direction and delete
                 // handling from this property.
                 Direction = DataSyncDirection.LocalToRemote;
+                Forms.BackupStatus status = dialog;
                 if (System.IO.Directory.Exists("\\Hard disk"))
                     CopyData("\\Hard disk\\Databases\\");
-                if (System.IO.Directory.Exists("\\Storage Card"))
+                // The copy runs in the background: the storage card's starts when it has ended,
+                // unless it was canceled.
+                while (dataSync1.Started)
+                    Application.DoEvents();
+                if (System.IO.Directory.Exists("\\Storage Card") && !status.Canceled)
                     CopyData("\\Storage Card\\Databases\\");
             }
             catch (Exception ex)
@@ -356,7 +361,7 @@ namespace SeltaTro.Data
 
         /// <summary>
         /// Adds one job per table that selects every column by name with the same query on both
-        /// sides. Columns Id and Name in table Items give "SELECT [Id], [Name] FROM Items".
+        /// sides. Columns Id and Name in table Items give "SELECT [Id], [Name] FROM [Items]".
         /// </summary>
         private void CreateJobForTable(DataTable Table)
         {
@@ -371,7 +376,7 @@ namespace SeltaTro.Data
                 else
                     cols = string.Format("{0}, [{1}]", cols, col.ColumnName);
 
-            cols = string.Format("SELECT {0} FROM {1}", cols, Table.TableName);
+            cols = string.Format("SELECT {0} FROM [{1}]", cols, Table.TableName);
             job.LocalSelectCommand = cols;
             job.RemoteSelectCommand = cols;
             // Deleted records are removed only when copying local to remote.
