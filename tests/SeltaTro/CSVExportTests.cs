@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using SeltaTro.Data;
+using SeltaTro.Utility;
 using Xunit;
 
 namespace Tests.SeltaTro
@@ -23,22 +24,25 @@ namespace Tests.SeltaTro
         public string Remark { get; set; }
     }
 
+    [Collection("Forms")]
     public class CSVExportTests
     {
-        static Session Deliveries()
+        // A repository on a new SQLite database, holding two deliveries.
+        static DataRepository Deliveries()
         {
-            Session session = SessionTests.NewSession(Session.Providers.SQLite);
-            session.CreateUpdateSchema(new Version("1.0.0.0"), typeof(Delivery));
+            LocalSettings.FileName = Ui.SettingsFile;
+            DataRepositoryTests.UseDatabase(Session.Providers.SQLite);
+            DataRepository repository = new ProgramRepository(typeof(Delivery));
             foreach (var values in new[] { Tuple.Create("Sand", 10.0, "said \"no\""), Tuple.Create("Gravel", 20.0, (string)null) })
             {
-                Delivery delivery = session.CreateObject<Delivery>();
+                Delivery delivery = repository.CreateObject<Delivery>();
                 delivery.Customer = "Mill";
                 delivery.Product = values.Item1;
                 delivery.Net = values.Item2;
                 delivery.Remark = values.Item3;
                 delivery.Save();
             }
-            return session;
+            return repository;
         }
 
         [Theory]
@@ -57,9 +61,10 @@ namespace Tests.SeltaTro
             try
             {
                 using (BaseExport export = (BaseExport)Activator.CreateInstance(format))
+                using (DataRepository repository = Deliveries())
                 {
                     Assert.True(export.ExportData(table, name + "-table" + extension));
-                    Assert.True(export.ExportData(Deliveries().GetObjects<Delivery>(), name + "-list" + extension));
+                    Assert.True(export.ExportData(repository.GetObjects<Delivery>(), name + "-list" + extension));
                 }
 
                 Assert.Equal("\"Customer name\",\"Weight\",\"Note\"\n\"Mill \"\"North\"\"\",3.50,\"\"\n",
@@ -79,14 +84,16 @@ namespace Tests.SeltaTro
         [Fact]
         public void ImportUpdatesTheObjectAllKeysFindAndCreatesTheRest()
         {
-            Session session = Deliveries();
-            string file = Path.Combine(Path.GetDirectoryName(session.Catalog), "deliveries.csv");
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
             File.WriteAllText(file, "Customer,Product,Net,Remark\r\n\"Mill\",\"Gravel\",25.5,\r\n\"Quarry\",,7,\"He said \"\"hi\"\", twice\"\r\n");
+            using (DataRepository repository = Deliveries())
+            {
+                Assert.True(new CSVExport().ImportData<Delivery>(repository.session, file));
 
-            Assert.True(new CSVExport().ImportData<Delivery>(session, file));
-
-            Assert.Equal(new[] { "Mill/Sand/10/said \"no\"", "Mill/Gravel/25.5/", "Quarry//7/He said \"hi\", twice" },
-                session.GetObjects<Delivery>().ConvertAll(d => d.Customer + "/" + d.Product + "/" + d.Net + "/" + d.Remark));
+                Assert.Equal(new[] { "Mill/Sand/10/said \"no\"", "Mill/Gravel/25.5/", "Quarry//7/He said \"hi\", twice" },
+                    repository.GetObjects<Delivery>().ConvertAll(d => d.Customer + "/" + d.Product + "/" + d.Net + "/" + d.Remark));
+            }
+            File.Delete(file);
         }
     }
 }

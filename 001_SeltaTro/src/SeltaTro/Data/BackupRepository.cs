@@ -92,9 +92,14 @@ namespace SeltaTro.Data
                 // Must be set before CopyData, because each job takes its direction and delete
                 // handling from this property.
                 Direction = DataSyncDirection.LocalToRemote;
+                Forms.BackupStatus status = dialog;
                 if (System.IO.Directory.Exists("\\Hard disk"))
                     CopyData("\\Hard disk\\Databases\\");
-                if (System.IO.Directory.Exists("\\Storage Card"))
+                // The copy runs in the background: the storage card's starts when it has ended,
+                // unless it was canceled.
+                while (dataSync1.Started)
+                    Application.DoEvents();
+                if (System.IO.Directory.Exists("\\Storage Card") && !status.Canceled)
                     CopyData("\\Storage Card\\Databases\\");
             }
             catch (Exception ex)
@@ -356,7 +361,7 @@ namespace SeltaTro.Data
 
         /// <summary>
         /// Adds one job per table that selects every column by name with the same query on both
-        /// sides. Columns Id and Name in table Items give "SELECT [Id], [Name] FROM Items".
+        /// sides. Columns Id and Name in table Items give "SELECT [Id], [Name] FROM [Items]".
         /// </summary>
         private void CreateJobForTable(DataTable Table)
         {
@@ -371,7 +376,7 @@ namespace SeltaTro.Data
                 else
                     cols = string.Format("{0}, [{1}]", cols, col.ColumnName);
 
-            cols = string.Format("SELECT {0} FROM {1}", cols, Table.TableName);
+            cols = string.Format("SELECT {0} FROM [{1}]", cols, Table.TableName);
             job.LocalSelectCommand = cols;
             job.RemoteSelectCommand = cols;
             // Deleted records are removed only when copying local to remote.
@@ -414,7 +419,7 @@ namespace SeltaTro.Data
             }
         }
 
-        private void dataSync1_OnDataError(SeltaTro.DataSyncRowEventArgs args)
+        private void dataSync1_OnDataError(SeltaTro.Data.DataSyncRowEventArgs args)
         {
             Trace.WriteLine(args.Error.ToString());
         }
@@ -471,7 +476,7 @@ namespace SeltaTro.Data
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.backup = new SeltaTro.Session(this.components);
+            this.backup = new SeltaTro.Data.Session(this.components);
             this.dataSync1 = new SeltaTro.DataSync(this.components);
             // 
             // backup
@@ -482,7 +487,7 @@ namespace SeltaTro.Data
             this.backup.KeepOpen = true;
             this.backup.Password = null;
             this.backup.Port = 0;
-            this.backup.Provider = SeltaTro.Session.Providers.SQLCe;
+            this.backup.Provider = SeltaTro.Data.Session.Providers.SQLCe;
             this.backup.UserID = null;
             // 
             // dataSync1
