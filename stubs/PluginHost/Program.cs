@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using ManagedFramework.Plugin;
@@ -49,13 +50,20 @@ namespace ManagedFramework
             return (IPluginProcessor)Activator.CreateInstance(type);
         }
 
+        [DllImport("libc")]
+        static extern int symlink(string target, string link);
+
         /// <summary>
         /// Creates the device folders the plug-in reads and the device's own programs in \Windows (DeviceProgram.sh
-        /// under each name), with \Windows on the program search path as on the device.
+        /// under each name), with \Windows on the program search path as on the device. The device's file system
+        /// ignores case and the code writes NAND_FLASH, EXTERN and extern as well: those names link to the one folder.
         /// </summary>
         public static void CreateDevice()
         {
             Directory.CreateDirectory(@"\NAND_Flash\Extern");
+            symlink("NAND_Flash", "/NAND_FLASH");
+            symlink("Extern", "/NAND_Flash/EXTERN");
+            symlink("Extern", "/NAND_Flash/extern");
             Directory.CreateDirectory(@"\Windows");
             string program = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "DeviceProgram.sh");
             foreach (string name in new[] { "SetPowerState.exe", "ctlpnl.exe", "connmc.exe" })
