@@ -12,24 +12,28 @@ using Xunit;
 namespace Tests.SeltaTro
 {
     /// <summary>
-    /// The device's settings and printer served by a DataServer on this machine and used from the program's clients
-    /// over HTTP.
+    /// The device's settings and printer served by the data server that the device's DataRepository starts, used from
+    /// the program's clients over HTTP.
     /// </summary>
     [Collection("Forms")]
     public class RemoteServicesTests : IDisposable
     {
         const int Port = 18650;
-        readonly DataServer server = new DataServer { Port = Port };
+        readonly DataRepository repository;
 
         public RemoteServicesTests()
         {
             LocalSettings.FileName = Ui.SettingsFile;
-            server.StartServer();
+            LocalSettings.WriteBool("Database", "Server_Enabled", true);
+            LocalSettings.WriteInt("Database", "Server_Port", Port);
+            repository = new DataRepository();
         }
 
         public void Dispose()
         {
-            server.StopServer();
+            repository.StopServer();
+            repository.Dispose();
+            LocalSettings.WriteBool("Database", "Server_Enabled", false);
         }
 
         static IpHttpClientChannel Channel()
