@@ -6,13 +6,16 @@ using System.Threading;
 using System.Windows.Forms;
 using ManagedFramework.Plugin;
 using RemObjects.SDK;
+using SeltaTro.Utility;
 using SolleNia;
+using Tests.SeltaTro;
 
 namespace Tests.SolleNia
 {
     /// <summary>
-    /// The kiosk started in this process as the device's host starts it, with no settings left by another run, once
-    /// its screens are built; with the project's own proxy to the kiosk's UnattendedService.
+    /// The kiosk started in this process as the device's host starts it, once its screens are built; with the project's
+    /// own proxy to the kiosk's UnattendedService. Its settings are the tests' own: the settings are loaded once, on the
+    /// first read, so the kiosk reads those of the tests' file rather than what another run left in its file.
     /// </summary>
     sealed class Kiosk : IDisposable
     {
@@ -25,8 +28,8 @@ namespace Tests.SolleNia
 
         public Kiosk()
         {
-            ManagedFramework.Program.CreateDevice();
-            File.Delete(SettingsFile);
+            LocalSettings.FileName = Ui.SettingsFile;
+            LocalSettings.ReadInt("ScalePort", "Panel", 0);
             Plugin = ManagedFramework.Program.Load("SolleNia", AppDomain.CurrentDomain.BaseDirectory);
             Plugin.Start();
             UnattendedForm form = null;
@@ -62,6 +65,7 @@ namespace Tests.SolleNia
             if (!stopped)
                 Stop();
             File.Delete(SettingsFile);
+            LocalSettings.FileName = Ui.SettingsFile;
         }
     }
 }

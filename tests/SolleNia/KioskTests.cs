@@ -41,7 +41,7 @@ namespace Tests.SolleNia
 
                 kiosk.Stop();
 
-                Assert.True(ui.Join(5000));
+                Assert.True(Kiosk.WaitFor(() => !ui.IsAlive));
                 Assert.True(kiosk.Form.IsDisposed);
                 Assert.False(Answers(8095));
                 Assert.False(Answers(7001));

@@ -84,8 +84,14 @@ namespace SolleNia
                 // process alive) and disposes the form, which ends Application.Run.
                 _MainForm.Invoke(new MethodInvoker(delegate
                 {
-                    _MainForm.StopFeatures();
-                    _MainForm.Dispose();
+                    try
+                    {
+                        _MainForm.StopFeatures();
+                    }
+                    finally
+                    {
+                        _MainForm.Dispose();
+                    }
                 }));
             }
             
