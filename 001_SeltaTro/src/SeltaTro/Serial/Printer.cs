@@ -58,7 +58,7 @@ namespace SeltaTro.Serial
 
 			ConstructorInfo ciConstructor = t.GetConstructor(argTypes);
 			if (ciConstructor == null)
-				throw new Exception(String.Format("Type '{0}' does not implement '{0}'(Session session, DataRow row)", t.Name));
+				throw new Exception(String.Format("Type '{0}' does not implement '{0}'(Printer printer)", t.Name));
 
 			return ciConstructor.Invoke(args);
 		}
@@ -132,8 +132,9 @@ namespace SeltaTro.Serial
 
 		private delegate void ShowStatusDelegate(string Status);
 		/// <summary>
-		/// Calls from a worker thread are marshalled to the dialog's thread. DoEvents lets the
-		/// dialog paint while printing holds the UI thread.
+		/// Calls from a worker thread are posted to the dialog's thread, without waiting for it: a
+		/// print served on a pool thread goes on even when the dialog's thread runs no message
+		/// loop. DoEvents lets the dialog paint while printing holds the UI thread.
 		/// </summary>
 		private void ShowStatus(string Status)
 		{
@@ -142,7 +143,7 @@ namespace SeltaTro.Serial
 
 			if (status_dialog.InvokeRequired)
 			{
-				status_dialog.Invoke(new ShowStatusDelegate(ShowStatus), Status);
+				status_dialog.BeginInvoke(new ShowStatusDelegate(ShowStatus), Status);
 				return;
 			}
 			status_dialog.Caption = Status;
@@ -160,7 +161,7 @@ namespace SeltaTro.Serial
 
 			if (status_dialog.InvokeRequired)
 			{
-				status_dialog.Invoke(new HideStatusDelegate(HideStatus));
+				status_dialog.BeginInvoke(new HideStatusDelegate(HideStatus));
 				return;
 			}
 			if (status_dialog != null)
@@ -330,7 +331,8 @@ namespace SeltaTro.Serial
 				// Parameters are positional, and the defaults are errLevel 0, width 4, height 4,
 				// and col, margin and scale 0. For example, PDF417("Code",2,3) gives errLevel 2,
 				// width 3, height 4. Non-numeric or out-of-range numbers make Convert.ToInt16
-				// throw.
+				// throw. Each goes to the driver's parameter of its meaning; the driver's symbol
+				// has no margin or scale, and its mode (standard) and rows (automatic) are fixed.
 				case "PDF417":
 					if (parameters == null)
 					{
@@ -356,7 +358,7 @@ namespace SeltaTro.Serial
 						margin = Convert.ToInt16(parameters[5]);
 					if (parameters.Length > 6)
 						scale = Convert.ToInt16(parameters[6]);
-					driver.PrintPDF417(pdf417, errLevel, width, height, col, margin, scale);
+					driver.PrintPDF417(pdf417, 0, height, width, col, 0, errLevel);
 
 					return string.Empty;
 			}
