@@ -41,6 +41,9 @@ namespace Tests.SolleNia
             Form = form;
             WaitFor(() => Call(() => Form.Controls.Count) == 10);
             Service = CoUnattendedService.Create(new BinMessage(), channel);
+            // Five seconds after its screens are built the kiosk leaves its start-up screen for the main menu; by then
+            // its start, which pumps the form's messages and would take a Stop's end of the form's loop with them, is over.
+            WaitFor(() => Service.GetMode() == (int)UnattendedForm.OperatingMode.MainMenu);
         }
 
         public T Call<T>(Func<T> function)
