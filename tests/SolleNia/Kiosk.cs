@@ -23,11 +23,14 @@ namespace Tests.SolleNia
         public readonly IPluginProcessor Plugin;
         public readonly UnattendedForm Form;
         public readonly IUnattendedService Service;
-        private readonly IpHttpClientChannel channel = new IpHttpClientChannel { TargetUrl = "http://127.0.0.1:8095/bin" };
+        private readonly IpHttpClientChannel channel = new IpHttpClientChannel();
         private bool stopped;
 
-        public Kiosk()
+        public Kiosk(int port = 8095)
         {
+            // Controller is the plug-in's own (internal); its server port is set as the device would have it.
+            typeof(UnattendedForm).Assembly.GetType("SolleNia.Controller").GetProperty("Port").SetValue(null, port);
+            channel.TargetUrl = "http://127.0.0.1:" + port + "/bin";
             LocalSettings.FileName = Ui.SettingsFile;
             LocalSettings.ReadInt("ScalePort", "Panel", 0);
             Plugin = ManagedFramework.Program.Load("SolleNia", AppDomain.CurrentDomain.BaseDirectory);
@@ -38,6 +41,9 @@ namespace Tests.SolleNia
             Form = form;
             WaitFor(() => Call(() => Form.Controls.Count) == 10);
             Service = CoUnattendedService.Create(new BinMessage(), channel);
+            // Five seconds after its screens are built the kiosk leaves its start-up screen for the main menu; by then
+            // its start, which pumps the form's messages and would take a Stop's end of the form's loop with them, is over.
+            WaitFor(() => Service.GetMode() == (int)UnattendedForm.OperatingMode.MainMenu);
         }
 
         public T Call<T>(Func<T> function)
