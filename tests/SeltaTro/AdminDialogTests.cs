@@ -186,7 +186,7 @@ namespace Tests.SeltaTro
         }
 
         // Turns the gallery's pages with the right arrow to the tile's page and taps the tile.
-        static void TapTile(GalleryControl gallery, string caption)
+        internal static void TapTile(GalleryControl gallery, string caption)
         {
             int index = gallery.Items.FindIndex(item => item.Caption == caption);
             int perPage = gallery.Rows * gallery.Columns;
@@ -200,7 +200,7 @@ namespace Tests.SeltaTro
                 height * (2 * (slot / gallery.Columns) + 1) / (2 * gallery.Rows));
         }
 
-        static void TapButton(Form form, string caption)
+        internal static void TapButton(Form form, string caption)
         {
             ButtonBar bar = Ui.Find<ButtonBar>(form)[0];
             int index = bar.Items.FindIndex(item => item.Caption == caption);
@@ -208,7 +208,7 @@ namespace Tests.SeltaTro
         }
 
         // The close button at the right of the menu's header.
-        static void Close(Form menu)
+        internal static void Close(Form menu)
         {
             HeaderControl header = Ui.Find<HeaderControl>(menu)[0];
             Ui.Tap(header, header.Width - 20, header.Height / 2);

@@ -351,13 +351,13 @@ namespace SolleNia
             try
             {
                 string Output = LocalSettings.ReadString("Gate", "Output", string.Empty);
-                int Time = LocalSettings.ReadInt("Gate", "Time", 2);
+                double Time = LocalSettings.ReadDouble("Gate", "Time", 2);
 
                 if (!string.IsNullOrEmpty(Output))
                 {
                     IOManager.SetOutput(Output, true);
 
-                    timerGate.Interval = Time * 1000;
+                    timerGate.Interval = (int)(Time * 1000);
                     timerGate.Enabled = true;
                 }
             }
@@ -467,7 +467,7 @@ namespace SolleNia
                     magtek.Parity = (SeltaTro.Serial.Parity)LocalSettings.ReadInt("Magtek", "Parity", 0);
                     magtek.DataBits = (SeltaTro.Serial.UniPort.DataWidth)LocalSettings.ReadInt("Magtek", "Bits", 1);
 
-                    int Baud = LocalSettings.ReadInt("Magtek", "Baud", 0);
+                    int Baud = new int[] { 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 }[LocalSettings.ReadInt("Magtek", "Baud", 5)];
                     switch (Baud)
                     {
                         case 300:
@@ -546,7 +546,7 @@ namespace SolleNia
                     CardReader.Parity = (SeltaTro.Serial.Parity)LocalSettings.ReadInt("CardReader", "Parity", 0);
                     CardReader.DataBits = (SeltaTro.Serial.UniPort.DataWidth)LocalSettings.ReadInt("CardReader", "Bits", 1);
 
-                    int Baud = LocalSettings.ReadInt("CardReader", "Baud", 0);
+                    int Baud = new int[] { 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 }[LocalSettings.ReadInt("CardReader", "Baud", 5)];
                     switch (Baud)
                     {
                         case 300:

@@ -237,7 +237,9 @@ namespace SolleNia
                 string bannerFile = @"\NAND_FLASH\Extern\banner.jpg";
                 if (File.Exists(bannerFile))
                 {
-                    this.logo.Image = new Bitmap(bannerFile);
+                    // Read through System.IO, which takes the device's path on every host; the
+                    // bitmap keeps its stream.
+                    this.logo.Image = new Bitmap(new MemoryStream(File.ReadAllBytes(bannerFile)));
                 }
             }
             catch (Exception exception)

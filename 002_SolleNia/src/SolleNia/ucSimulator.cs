@@ -302,9 +302,9 @@ namespace SolleNia
             port.Parity = (Parity)LocalSettings.ReadInt("ScalePort", "Parity", 0);
             port.DataBits = (UniPort.DataWidth)LocalSettings.ReadInt("ScalePort", "Bits", 1);
 
-            // Only the listed rates are recognised; 0, a missing key or any unlisted value falls
-            // back to 9600.
-            int baud = LocalSettings.ReadInt("ScalePort", "Baud", 0);
+            // The panel keeps the index of the rate in its list (5 is 9600); a rate without its own
+            // case below falls back to 9600.
+            int baud = new int[] { 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 }[LocalSettings.ReadInt("ScalePort", "Baud", 5)];
             switch (baud)
             {
                 case 300:
