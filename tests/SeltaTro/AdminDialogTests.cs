@@ -59,7 +59,7 @@ namespace Tests.SeltaTro
             });
             AdminDialog.ShowUserSettings(typeof(AdminDialogTests).Assembly, AdminGroup.User);
 
-            Assert.Subset(new HashSet<string>(technician), new HashSet<string> { "Auto Restart", "Dialogs", "Date / Time", "Network", "Reboot" });
+            Assert.Subset(new HashSet<string>(technician), new HashSet<string> { "Auto Restart", "Dialogs", "Date / Time", "Network", "Reboot", "Web Server" });
             Assert.DoesNotContain("Scanner", technician);
             Assert.Subset(new HashSet<string>(user), new HashSet<string> { "Scanner", "Dialogs", "Reboot" });
             Assert.DoesNotContain("Auto Restart", user);
@@ -200,9 +200,9 @@ namespace Tests.SeltaTro
                 height * (2 * (slot / gallery.Columns) + 1) / (2 * gallery.Rows));
         }
 
-        internal static void TapButton(Form form, string caption)
+        internal static void TapButton(Control parent, string caption)
         {
-            ButtonBar bar = Ui.Find<ButtonBar>(form)[0];
+            ButtonBar bar = parent as ButtonBar ?? Ui.Find<ButtonBar>(parent)[0];
             int index = bar.Items.FindIndex(item => item.Caption == caption);
             Ui.Tap(bar, bar.Width * (2 * index + 1) / (2 * bar.Items.Count), bar.Height / 2);
         }

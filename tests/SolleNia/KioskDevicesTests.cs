@@ -42,20 +42,24 @@ namespace Tests.SolleNia
                 ScaleService.Received.Clear();
         }
 
-        // The settings written as the panels write them (section/key, value, ...), then the kiosk started on them.
-        static Kiosk Start(params string[] settings)
+        // The tests' settings as they were before the test.
+        private string saved;
+
+        // The settings written as the panels write them (section/key, value, ...) into the tests' settings, which the
+        // kiosk reads (see Kiosk), then the kiosk started on them.
+        Kiosk Start(params string[] settings)
         {
-            LocalSettings.FileName = Kiosk.SettingsFile;
+            LocalSettings.FileName = Ui.SettingsFile;
+            LocalSettings.ReadInt("ScalePort", "Panel", 0);
+            saved = LocalSettings.ReadSettings();
             for (int i = 0; i < settings.Length; i += 2)
                 LocalSettings.WriteString(settings[i].Split('/')[0], settings[i].Split('/')[1], settings[i + 1]);
             return new Kiosk(KioskPort);
         }
 
-        // The next kiosk starts with no settings again.
         public void Dispose()
         {
-            LocalSettings.ApplySettings("<configuration />");
-            File.Delete(Kiosk.SettingsFile);
+            LocalSettings.ApplySettings(saved);
         }
 
         static bool Received(string call)
