@@ -172,8 +172,10 @@ namespace SeltaTro.Controls
         private static void Post(int msg, int wParam)
         {
             Control target = null;
+            // A hidden form keeps its focused control, but has not the keyboard.
             foreach (Form form in Application.OpenForms)
-                target = target ?? FindFocused(form);
+                if (form.Visible)
+                    target = target ?? FindFocused(form);
             if (target == null)
                 return;
             Message m = Message.Create(target.Handle, msg, (IntPtr)wParam, IntPtr.Zero);
