@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using SeltaTro.Data;
@@ -116,9 +117,7 @@ namespace SeltaTro
 
 		private void Copy(DataSyncJob job, DataTable source, DataTable destination, Session target)
 		{
-			DataColumn[] keys = destination.PrimaryKey.Length > 0 ? destination.PrimaryKey : new DataColumn[destination.Columns.Count];
-			if (destination.PrimaryKey.Length == 0)
-				destination.Columns.CopyTo(keys, 0);
+			DataColumn[] keys = destination.PrimaryKey.Length > 0 ? destination.PrimaryKey : destination.Columns.Cast<DataColumn>().ToArray();
 			string[] keyColumns = Array.ConvertAll(keys, c => c.ColumnName);
 			string[] columns = new string[source.Columns.Count];
 			for (int i = 0; i < columns.Length; i++)
@@ -142,11 +141,10 @@ namespace SeltaTro
 				}
 				try
 				{
-					object[] keyValues = Array.ConvertAll(keyColumns, c => row[c]);
 					if (args.Destination == null)
 						target.DataProvider.AppendRecord(job.TableName, columns, row.ItemArray);
 					else if (Array.Exists(columns, c => !Equals(row[c], args.Destination[c])))
-						target.DataProvider.UpdateRecords(job.TableName, row, keyColumns, keyValues);
+						target.DataProvider.UpdateRecords(job.TableName, row, keyColumns, Array.ConvertAll(keyColumns, c => row[c]));
 					Raise(AfterRow, args);
 				}
 				catch (Exception ex)
