@@ -419,6 +419,11 @@ namespace SolleNia
             this.Connect();
         }
 
+        /// <summary>
+        /// The rates of the admin panels' baud lists, in their order: the panels save the index.
+        /// </summary>
+        public static readonly int[] BaudRates = { 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 };
+
         public static void Reboot()
         {
             Process.Start(@"\Windows\SetPowerState.exe", "reboot");
@@ -479,7 +484,7 @@ namespace SolleNia
                     magtek.Parity = (SeltaTro.Serial.Parity)LocalSettings.ReadInt("Magtek", "Parity", 0);
                     magtek.DataBits = (SeltaTro.Serial.UniPort.DataWidth)LocalSettings.ReadInt("Magtek", "Bits", 1);
 
-                    int Baud = new int[] { 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 }[LocalSettings.ReadInt("Magtek", "Baud", 5)];
+                    int Baud = BaudRates[LocalSettings.ReadInt("Magtek", "Baud", 5)];
                     switch (Baud)
                     {
                         case 300:
@@ -558,7 +563,7 @@ namespace SolleNia
                     CardReader.Parity = (SeltaTro.Serial.Parity)LocalSettings.ReadInt("CardReader", "Parity", 0);
                     CardReader.DataBits = (SeltaTro.Serial.UniPort.DataWidth)LocalSettings.ReadInt("CardReader", "Bits", 1);
 
-                    int Baud = new int[] { 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 }[LocalSettings.ReadInt("CardReader", "Baud", 5)];
+                    int Baud = BaudRates[LocalSettings.ReadInt("CardReader", "Baud", 5)];
                     switch (Baud)
                     {
                         case 300:

@@ -304,7 +304,7 @@ namespace SolleNia
 
             // The panel keeps the index of the rate in its list (5 is 9600); a rate without its own
             // case below falls back to 9600.
-            int baud = new int[] { 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 }[LocalSettings.ReadInt("ScalePort", "Baud", 5)];
+            int baud = UnattendedForm.BaudRates[LocalSettings.ReadInt("ScalePort", "Baud", 5)];
             switch (baud)
             {
                 case 300:
