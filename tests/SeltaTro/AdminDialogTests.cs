@@ -168,16 +168,14 @@ namespace Tests.SeltaTro
             Assert.Equal("2468", LocalSettings.ReadString("Passwords", "User", ""));
         }
 
-        // Presses the logo longer than its TimerDuration, lets go and waits until the password step has ended.
+        // Presses the logo until its TimerDuration has marked the key down, lets go and waits until the password step
+        // has ended.
         static void Hold(LogoButton logo, List<string> events, int times)
         {
             Ui.Send(logo, 0x201, 1, (10 << 16) | 10);
-            var until = System.DateTime.Now.AddSeconds(logo.TimerDuration + 0.5);
-            while (System.DateTime.Now < until)
-                Application.DoEvents();
+            Assert.True(BackupRepositoryTests.Pump(() => logo.Keys[0].Down));
             Ui.Send(logo, 0x202, 0, (10 << 16) | 10);
-            while (events.FindAll(e => e == "after").Count < times)
-                Application.DoEvents();
+            Assert.True(BackupRepositoryTests.Pump(() => events.FindAll(e => e == "after").Count == times));
         }
 
         static List<string> Captions(GalleryControl gallery)

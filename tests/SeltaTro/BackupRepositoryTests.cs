@@ -111,7 +111,7 @@ namespace Tests.SeltaTro
             timer.Start();
         }
 
-        static bool Pump(Func<bool> done)
+        internal static bool Pump(Func<bool> done)
         {
             DateTime until = DateTime.Now.AddSeconds(30);
             while (!done() && DateTime.Now < until)

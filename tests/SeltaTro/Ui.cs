@@ -82,6 +82,8 @@ namespace Tests.SeltaTro
                         return;
                     }
             };
+            // Mono starts a timer only on a thread that has a message queue, and DoEvents gives this thread its queue.
+            Application.DoEvents();
             timer.Start();
         }
 

@@ -234,9 +234,13 @@ namespace Tests.SolleNia
                 {
                     Func<bool> prompt = () => kiosk.Call(() => Application.OpenForms.OfType<frmClearScale>().Any(f => f.Visible));
                     AtTheMainMenu(kiosk);
-                    // A turn of the monitor (a second) finds the scale empty, which ends the main menu's reset.
-                    Thread.Sleep(1500);
-                    Assert.True(IOManager.GetOutput("1"));
+                    // A turn of the monitor (a second) finds the scale empty, which ends the main menu's reset, and turns the
+                    // light on: put out, it comes on again; the second time from a turn that began after the reset.
+                    for (int turn = 0; turn < 2; turn++)
+                    {
+                        IOManager.SetOutput("1", false);
+                        Assert.True(Kiosk.WaitFor(() => IOManager.GetOutput("1")));
+                    }
 
                     // A truck drives onto the empty scale: a weighing, red light, no prompt.
                     scale.Gross = 3000;
@@ -266,12 +270,16 @@ namespace Tests.SolleNia
                 AtTheMainMenu(kiosk);
                 Assert.True(Kiosk.WaitFor(() => !IOManager.GetOutput("2")));
 
+                Stopwatch watch = Stopwatch.StartNew();
                 kiosk.Service.SetMode((int)UnattendedForm.OperatingMode.NumberKeyboard);
                 kiosk.Service.SetMode((int)UnattendedForm.OperatingMode.MainMenu);
                 Assert.True(Kiosk.WaitFor(() => IOManager.GetOutput("2")));
-                Stopwatch open = Stopwatch.StartNew();
-                Assert.True(Kiosk.WaitFor(() => !IOManager.GetOutput("2")));
-                Assert.InRange(open.ElapsedMilliseconds, 1000, 2500);
+                long opened = watch.ElapsedMilliseconds, lastOpen = opened;
+                Assert.True(Kiosk.WaitFor(() => { if (IOManager.GetOutput("2")) lastOpen = watch.ElapsedMilliseconds; return !IOManager.GetOutput("2"); }));
+                // Seen open for over a second and closed within 4 s of the request: a slow machine sees less of the
+                // 1.5 s and sees it end later, while a gate open for 1 s or for the timer's 5 s without its setting fails.
+                Assert.True(lastOpen - opened > 1000, "open for " + (lastOpen - opened) + " ms");
+                Assert.InRange(watch.ElapsedMilliseconds, 1500, 4000);
             }
         }
 
@@ -280,12 +288,16 @@ namespace Tests.SolleNia
         {
             string log = @"\Windows\SetPowerState.log";
             File.Delete(log);
-            // A minute that a check, every five seconds from the start, falls in.
-            DateTime due = DateTime.Now.AddSeconds(8);
             try
             {
-                using (Start("Restart/Enabled", "True", "Restart/Hour", due.Hour.ToString(), "Restart/Minute", due.Minute.ToString()))
-                    Assert.True(Kiosk.WaitFor(() => File.Exists(log), 20000));
+                // The kiosk checks every five seconds; the time set follows the clock, so that a check falls in its minute.
+                using (Start("Restart/Enabled", "True"))
+                    Assert.True(Kiosk.WaitFor(() =>
+                    {
+                        LocalSettings.WriteInt("Restart", "Hour", DateTime.Now.Hour);
+                        LocalSettings.WriteInt("Restart", "Minute", DateTime.Now.Minute);
+                        return File.Exists(log);
+                    }, 20000));
                 Assert.Equal("reboot", File.ReadAllLines(log)[0]);
             }
             finally

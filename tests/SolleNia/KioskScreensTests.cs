@@ -245,8 +245,8 @@ namespace Tests.SolleNia
             kiosk.Service.SetCaption("CLOSED");
             Assert.Equal("CLOSED", kiosk.Call(() => label.Text));
             Tap(label, 10, 10);
-            Thread.Sleep(5500);
-            Assert.Equal((int)UnattendedForm.OperatingMode.Idle, kiosk.Service.GetMode());
+            // A tap is no hold: the hold's five seconds pass and the screen stays.
+            Assert.False(Kiosk.WaitFor(() => kiosk.Service.GetMode() != (int)UnattendedForm.OperatingMode.Idle, 6500));
 
             kiosk.Call(() => { Ui.Send(label, 0x201, 1, 0); return true; });
             Assert.True(Kiosk.WaitFor(() => kiosk.Service.GetMode() == (int)UnattendedForm.OperatingMode.MainMenu));
