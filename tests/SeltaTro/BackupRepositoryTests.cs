@@ -159,7 +159,7 @@ namespace Tests.SeltaTro
                     Ui.Tap(Ui.Find<ImageButton>(status)[0], 10, 10);
                     CloseWhenFinished(status);
                 });
-                // The dialog is found at its first step.
+                // WhenOpen's timer (100 ms) is due before the backup pumps messages, so it finds the dialog at its first step.
                 Thread.Sleep(200);
                 new BackupRepository().BackupToFlash();
 
