@@ -43,6 +43,7 @@ namespace SeltaTro.Serial
         private readonly Queue<byte> input = new Queue<byte>();
         private SerialPort serial;
         private Stream reader, writer;
+        private Thread thread;
 
         public Port(string portName, HandshakeNone settings)
         {
@@ -119,7 +120,7 @@ namespace SeltaTro.Serial
                 reader = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 writer = new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.ReadWrite);
             }
-            Thread thread = new Thread(Read);
+            thread = new Thread(Read);
             thread.IsBackground = true;
             thread.Start(reader);
         }
@@ -161,6 +162,10 @@ namespace SeltaTro.Serial
             }
             serial = null;
             reader = writer = null;
+            // Closing the stream leaves the reading thread blocked in its read, where it would take the next bytes.
+            if (thread != null && thread != Thread.CurrentThread)
+                thread.Abort();
+            thread = null;
         }
 
         public void Dispose()

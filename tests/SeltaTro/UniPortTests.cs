@@ -84,6 +84,13 @@ namespace Tests.SeltaTro
                     Assert.True(TcpDevice.WaitFor(() => { lock (received) return received.Count == 3; }));
                     Assert.Equal("\x02" + "7\xFF", new string(received.ToArray()));
 
+                    // Opened again, as the kiosk does when the admin menu closes: the next bytes reach the new reading.
+                    port.Close();
+                    port.Open();
+                    device.Write(new byte[] { (byte)'8' }, 0, 1);
+                    device.Flush();
+                    Assert.True(TcpDevice.WaitFor(() => { lock (received) return received.Count == 4; }));
+
                     port.Send("[STID]");
                     Task<string> read = Task.Run(() => TcpDevice.Read(device.Read, 6));
                     Assert.True(read.Wait(5000));
