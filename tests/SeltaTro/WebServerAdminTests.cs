@@ -1,3 +1,4 @@
+using System.Drawing;
 using SeltaTro;
 using SeltaTro.Controls;
 using SeltaTro.Forms;
@@ -14,11 +15,14 @@ namespace Tests.SeltaTro
         {
             LocalSettings.FileName = Ui.SettingsFile;
             LocalSettings.WriteBool("WebServer", "Enabled", false);
+            bool shown = false;
             Ui.WhenOpen<AdminDialog>(menu =>
             {
                 Ui.WhenOpen<BaseDialog>(popup =>
                 {
                     Ui.Tap(Ui.Find<SlideSwitch>(popup)[0], 5, 5);
+                    // The switched button shows in the designer's color.
+                    shown = Ui.Shows(Ui.Snapshot(Ui.Find<SlideSwitch>(popup)[0]), Color.Maroon);
                     AdminDialogTests.TapButton(popup, "OK");
                 });
                 AdminDialogTests.TapTile(Ui.Find<GalleryControl>(menu)[0], "Web Server");
@@ -27,6 +31,7 @@ namespace Tests.SeltaTro
             AdminDialog.ShowUserSettings(typeof(WebServerAdminTests).Assembly, AdminGroup.Technician);
 
             Assert.True(LocalSettings.ReadBool("WebServer", "Enabled", false));
+            Assert.True(shown);
         }
     }
 }

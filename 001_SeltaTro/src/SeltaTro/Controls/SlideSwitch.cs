@@ -47,17 +47,16 @@ namespace SeltaTro.Controls
 
             set
             {
-                // Assigning State always overwrites ButtonColor. A color set earlier, including
-                // the designer's, is lost, and an unassigned OnColor or OffColor gives the default
-                // Color.
+                // An assigned OnColor or OffColor replaces ButtonColor; an unassigned one keeps the
+                // color set earlier, such as the designer's.
                 _State = value;
                 if (_State == SwitchState.OFF)
                 {
-                    ButtonColor = OffColor;
+                    if (!OffColor.IsEmpty) ButtonColor = OffColor;
                 }
                 else
                 {
-                    ButtonColor = OnColor;
+                    if (!OnColor.IsEmpty) ButtonColor = OnColor;
                 }
                 Refresh();
             }
