@@ -80,6 +80,7 @@ namespace Tests.SeltaTro
             tickets.Rows.Add(null, "Quarry", 3);
             new RemoteProvider { Session = remote }.ApplyUpdates(tickets);
             Assert.Equal(new[] { "Mill", "Quarry" }, device.GetObjects<Ticket>().Select(t => t.Customer).OrderBy(c => c));
+            Assert.Equal(new[] { "Mill", "Quarry" }, new BOCollection(remote, typeof(Ticket), "Customer").Items.ConvertAll(t => ((Ticket)t).Customer));
         }
 
         [Fact]

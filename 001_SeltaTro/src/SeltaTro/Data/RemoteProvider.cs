@@ -83,7 +83,7 @@ namespace SeltaTro.Data
         /// </summary>
         private Parameter[] GetParams(params object[] args)
         {
-            if (args.Length > 0)
+            if (args != null && args.Length > 0)
             {
                 Parameter[] lParams = new Parameter[args.Length];
                 for (int i = 0; i < args.Length; i++)
@@ -105,7 +105,7 @@ namespace SeltaTro.Data
         /// </summary>
         private Parameter[] GetParams(string[] Names, params object[] args)
         {
-            if (args.Length > 0)
+            if (args != null && args.Length > 0)
             {
                 Parameter[] lParams = new Parameter[args.Length];
                 for (int i = 0; i < args.Length; i++)
