@@ -401,5 +401,25 @@ namespace Tests.SolleNia
                 AtTheMainMenu(kiosk);
             }
         }
+
+        [Fact]
+        public void EachReaderPanelShowsTheBaudTheKioskOpensAtWhenNoneIsSet()
+        {
+            LocalSettings.FileName = Ui.SettingsFile;
+            LocalSettings.ReadInt("ScalePort", "Panel", 0);
+            saved = LocalSettings.ReadSettings();
+            LocalSettings.ApplySettings("<configuration />");
+            var bauds = new List<string>();
+            foreach (AdminPanel panel in new AdminPanel[] { new MagtekSettings(), new CardReaderSettings(), new ScaleViewerSettings() })
+            {
+                Ui.WhenOpen<BaseDialog>(popup =>
+                {
+                    bauds.Add(Ui.Find<ComboBox>(panel).Find(box => box.Name == "comboBox3").Text);
+                    AdminDialogTests.TapButton(popup, "CANCEL");
+                });
+                PopupDlg.ShowPanel(panel);
+            }
+            Assert.Equal(new[] { "9600", "9600", "9600" }, bauds);
+        }
     }
 }

@@ -372,9 +372,9 @@ namespace SolleNia.Admin
       textBox1.Text = LocalSettings.ReadString("CardReader", "Host", string.Empty);
       // The port is kept as text and defaults to "3".
       textBox2.Text = LocalSettings.ReadString("CardReader", "Port", "3");
-      comboBox3.SelectedIndex = LocalSettings.ReadInt("CardReader", "Baud", 0);
+      comboBox3.SelectedIndex = LocalSettings.ReadInt("CardReader", "Baud", 5);
       comboBox4.SelectedIndex = LocalSettings.ReadInt("CardReader", "Parity", 0);
-      // Default index 1 selects "8" data bits, while the baud default of 0 selects "300".
+      // Default index 1 selects "8" data bits, and the baud default of 5 selects "9600", as the kiosk reads it.
       comboBox5.SelectedIndex = LocalSettings.ReadInt("CardReader", "Bits", 1);
       comboBox6.SelectedIndex = LocalSettings.ReadInt("CardReader", "Format", 0);
     }

@@ -81,7 +81,7 @@ namespace SolleNia.Admin
             this.textBox1.Text = LocalSettings.ReadString("Magtek", "Host", string.Empty);
             // Port is kept as text. It defaults to "3" when no value is stored.
             this.textBox2.Text = LocalSettings.ReadString("Magtek", "Port", "3");
-            this.comboBox3.SelectedIndex = LocalSettings.ReadInt("Magtek", "Baud", 0);
+            this.comboBox3.SelectedIndex = LocalSettings.ReadInt("Magtek", "Baud", 5);
             this.comboBox4.SelectedIndex = LocalSettings.ReadInt("Magtek", "Parity", 0);
             this.comboBox5.SelectedIndex = LocalSettings.ReadInt("Magtek", "Bits", 1);
         }

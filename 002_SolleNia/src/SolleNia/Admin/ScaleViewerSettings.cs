@@ -46,8 +46,8 @@ namespace SolleNia.Admin
             comboBox2.SelectedIndex = LocalSettings.ReadInt("ScalePort", "Mode", 0);
             textBox1.Text = LocalSettings.ReadString("ScalePort", "Host", string.Empty);
             textBox2.Text = LocalSettings.ReadString("ScalePort", "Port", "3");
-            // Index 0 is "300" baud; the Bits default, index 1, is "8".
-            comboBox3.SelectedIndex = LocalSettings.ReadInt("ScalePort", "Baud", 0);
+            // Index 5 is "9600" baud, as the kiosk reads it; the Bits default, index 1, is "8".
+            comboBox3.SelectedIndex = LocalSettings.ReadInt("ScalePort", "Baud", 5);
             comboBox4.SelectedIndex = LocalSettings.ReadInt("ScalePort", "Parity", 0);
             comboBox5.SelectedIndex = LocalSettings.ReadInt("ScalePort", "Bits", 1);
             comboBox6.SelectedIndex = LocalSettings.ReadInt("ScalePort", "Format", 0);
