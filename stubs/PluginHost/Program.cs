@@ -56,7 +56,8 @@ namespace ManagedFramework
         /// <summary>
         /// Creates the device folders the plug-in reads and the device's own programs in \Windows (DeviceProgram.sh
         /// under each name), with \Windows on the program search path as on the device. The device's file system
-        /// ignores case and the code writes NAND_FLASH, EXTERN and extern as well: those names link to the one folder.
+        /// ignores case and the code writes NAND_FLASH, EXTERN, extern and windows as well: those names link to the one
+        /// folder.
         /// </summary>
         public static void CreateDevice()
         {
@@ -65,6 +66,7 @@ namespace ManagedFramework
             symlink("Extern", "/NAND_Flash/EXTERN");
             symlink("Extern", "/NAND_Flash/extern");
             Directory.CreateDirectory(@"\Windows");
+            symlink("Windows", "/windows");
             string program = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "DeviceProgram.sh");
             foreach (string name in new[] { "SetPowerState.exe", "ctlpnl.exe", "connmc.exe" })
                 File.Copy(program, Path.Combine(@"\Windows", name), true);

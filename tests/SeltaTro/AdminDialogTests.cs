@@ -213,5 +213,20 @@ namespace Tests.SeltaTro
             HeaderControl header = Ui.Find<HeaderControl>(menu)[0];
             Ui.Tap(header, header.Width - 20, header.Height / 2);
         }
+
+        [Fact]
+        public void TheNetworkTileStartsTheNetworkSettingsInTheWindowsFolder()
+        {
+            ManagedFramework.Program.CreateDevice();
+            File.Delete(@"\Windows\connmc.log");
+            Ui.WhenOpen<AdminDialog>(menu =>
+            {
+                TapTile(Ui.Find<GalleryControl>(menu)[0], "Network");
+                Close(menu);
+            });
+            AdminDialog.ShowUserSettings(typeof(AdminDialogTests).Assembly, AdminGroup.User);
+
+            Assert.True(File.Exists(@"\Windows\connmc.log"));
+        }
     }
 }
