@@ -121,6 +121,7 @@ namespace Tests.SeltaTro
             ManagedFramework.Program.CreateDevice();
             File.Delete(@"\Windows\SetPowerState.log");
             File.Delete(@"\Windows\ctlpnl.log");
+            File.Delete(@"\Windows\connmc.log");
             bool open = false;
             Ui.WhenOpen<AdminDialog>(menu =>
             {
@@ -138,6 +139,7 @@ namespace Tests.SeltaTro
                 System.Threading.Thread.Sleep(100);
             Assert.Equal("reboot", File.ReadAllText(@"\Windows\SetPowerState.log").Trim());
             Assert.Equal("cplmain.cpl,13", File.ReadAllText(@"\Windows\ctlpnl.log").Trim());
+            Assert.True(File.Exists(@"\Windows\connmc.log"));
         }
 
         [Fact]
@@ -210,21 +212,6 @@ namespace Tests.SeltaTro
         {
             HeaderControl header = Ui.Find<HeaderControl>(menu)[0];
             Ui.Tap(header, header.Width - 20, header.Height / 2);
-        }
-
-        [Fact]
-        public void TheNetworkTileStartsTheNetworkSettingsInTheWindowsFolder()
-        {
-            ManagedFramework.Program.CreateDevice();
-            File.Delete(@"\Windows\connmc.log");
-            Ui.WhenOpen<AdminDialog>(menu =>
-            {
-                TapTile(Ui.Find<GalleryControl>(menu)[0], "Network");
-                Close(menu);
-            });
-            AdminDialog.ShowUserSettings(typeof(AdminDialogTests).Assembly, AdminGroup.User);
-
-            Assert.True(File.Exists(@"\Windows\connmc.log"));
         }
     }
 }
