@@ -28,7 +28,7 @@ namespace Tests.SeltaTro
     [Collection("Forms")]
     public class PrinterTests
     {
-        const string Esc = "\x1B", Gs = "\x1D";
+        const string Esc = "\x1B", Gs = "\x1D", EpsonStatus = "\x10\x04\x04", StarStatus = Esc + "\x06\x01";
 
         public PrinterTests()
         {
@@ -51,12 +51,12 @@ namespace Tests.SeltaTro
                     printer.SelectPrinter("EpsonTM295");
                     var ticket = device.Next();
                     printer.Print(1, "No {{1} {VAR(Number,D5)}\r\n{NOW(yyyy)} {VAR(Operator)}\r\n{VAR(Weight,N1,8)}|{VAR(Weight,,-6)}|\r\n{TOTAL(kg,Weight)}{EMIT(\\x1B!)}", variables);
-                    Assert.Equal("No {1} 00042\n" + DateTime.Now.Year + " Ann\n    12.5|12.5  |\n12.5 kg" + Esc + "!\n" + Esc + "q", ticket.Result);
+                    Assert.Equal(EpsonStatus + "No {1} 00042\n" + DateTime.Now.Year + " Ann\n    12.5|12.5  |\n12.5 kg" + Esc + "!\n" + Esc + "q", ticket.Result);
 
                     printer.SelectPrinter("StarTUP542");
                     ticket = device.Next();
                     printer.Print(2, "{VAR(Number)}", variables);
-                    Assert.Equal("42\n42\n" + Esc + "d1", ticket.Result);
+                    Assert.Equal(StarStatus + "42\n42\n" + Esc + "d1", ticket.Result);
                 }
             }
             finally
@@ -88,7 +88,7 @@ namespace Tests.SeltaTro
                 string image = Esc + "@" + Esc + "3\x18" + Esc + "*\x21\x08\x00" + string.Concat(System.Linq.Enumerable.Repeat("\xC0\x00\x00", 8)) + "\n" + Esc + "3\x1E" + Gs + "VB\x03";
                 string pdf417 = Gs + "(k\x03\x00\x30\x41\x05" + Gs + "(k\x03\x00\x30\x42\x00" + Gs + "(k\x03\x00\x30\x43\x03" + Gs + "(k\x03\x00\x30\x44\x04"
                     + Gs + "(k\x04\x00\x30\x45\x30\x32" + Gs + "(k\x03\x00\x30\x46\x00" + Gs + "(k\x06\x00\x30\x50\x30" + "ABC" + Gs + "(k\x03\x00\x30\x51\x30";
-                Assert.Equal(image + "\nTotal 12.5 EpsonTM295\n[]\n" + pdf417 + "\n" + Esc + "q", ticket.Result);
+                Assert.Equal(EpsonStatus + image + "\nTotal 12.5 EpsonTM295\n[]\n" + pdf417 + "\n" + Esc + "q", ticket.Result);
             }
             Directory.Delete(folder, true);
         }
@@ -112,7 +112,7 @@ namespace Tests.SeltaTro
                 var ticket = device.Next();
                 Assert.Equal(DialogResult.OK, printer.ShowPreview(1, template, variables));
 
-                Assert.Equal("TICKET 7\nWEIGHT {KG}\nTHANK YOU\n" + Esc + "q", ticket.Result);
+                Assert.Equal(EpsonStatus + "TICKET 7\nWEIGHT {KG}\nTHANK YOU\n" + Esc + "q", ticket.Result);
                 Assert.Equal(3, TextRows(shown));
                 Assert.True(shown.Width > TextWidth(printer.GetPreviewImage("TICKET 7", variables)));
             }
@@ -157,7 +157,7 @@ namespace Tests.SeltaTro
                     var ticket = device.Next();
                     printer.Print(1, "{IMAGE(" + name + ".jpg)}", new Dictionary<string, object>());
                     string logo = Esc + "3\x18" + Esc + "*\x21\x0A\x00" + string.Concat(System.Linq.Enumerable.Repeat("\xFF\xFF\xFF", 10)) + "\n" + Esc + "3\x1E";
-                    Assert.Equal(Esc + "@" + Esc + "3\x18" + logo + Esc + "3\x1E\n" + Esc + "q", ticket.Result);
+                    Assert.Equal(EpsonStatus + Esc + "@" + Esc + "3\x18" + logo + Esc + "3\x1E\n" + Esc + "q", ticket.Result);
                 }
             }
             finally

@@ -4,6 +4,7 @@ using System.Collections;
 using System.IO;
 using System.Drawing.Printing;
 using System.Text;
+using System.Threading;
 
 namespace SeltaTro.Serial
 {
@@ -19,6 +20,12 @@ namespace SeltaTro.Serial
         private bool _IsPaperLow;
         private bool _IsPaperOut;
         private bool _IsTicketPresent;
+        private AutoResetEvent _StatusAnswered = new AutoResetEvent(false);
+
+        /// <summary>
+        /// How long CheckStatus waits for the printer's answer, in milliseconds.
+        /// </summary>
+        protected const int StatusTimeout = 500;
 
         public PrinterDriver(Printer printer)
         {
@@ -65,6 +72,28 @@ namespace SeltaTro.Serial
 
         public virtual void CheckStatus()
         {
+        }
+
+        /// <summary>
+        /// Sends the model's status request and waits until ProcessCharacter calls StatusAnswered.
+        /// A printer that gives no answer within StatusTimeout is taken as reporting no paper
+        /// trouble, so printing goes on.
+        /// </summary>
+        protected void RequestStatus(string request)
+        {
+            _StatusAnswered.Reset();
+            Printer.Send(request);
+            if (!_StatusAnswered.WaitOne(StatusTimeout, false))
+            {
+                IsOnline = false;
+                IsPaperLow = false;
+                IsPaperOut = false;
+            }
+        }
+
+        protected void StatusAnswered()
+        {
+            _StatusAnswered.Set();
         }
 
         /// <summary>
