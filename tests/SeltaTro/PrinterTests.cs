@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using EMail.Configuration;
 using SeltaTro.Controls;
 using SeltaTro.Serial;
 using SeltaTro.Utility;
@@ -168,6 +170,77 @@ namespace Tests.SeltaTro
                 if (drive)
                     Directory.Delete(@"\Hard disk");
             }
+        }
+
+        [Fact]
+        public void APrinterShortOfPaperShowsItMailsItWhenSwitchedOnAndPrintsOnceThePaperIsBack()
+        {
+            LocalSettings.WriteString("PrinterStatusEmail", "SendTo", "ops@localhost");
+            var printer = new Printer();
+            try
+            {
+                using (var smtp = new SmtpServer())
+                using (var device = new TicketPrinter())
+                {
+                    new EmailSettings { Server = "127.0.0.1", Port = smtp.Port }.Save();
+                    device.Connect(printer);
+                    // The Epson's paper sensor status: out, out, present, then near its end. The
+                    // server takes the first mail, whole before Print returns: none with the
+                    // switch off.
+                    printer.SelectPrinter("EpsonTM295");
+                    LocalSettings.WriteBool("PrinterStatusEmail", "EmailPaperLow", true);
+                    LocalSettings.WriteBool("PrinterStatusEmail", "EmailPaperOut", false);
+                    Task mail = smtp.Receive();
+                    Assert.Equal(EpsonStatus + EpsonStatus + EpsonStatus + "A\n" + Esc + "q", Print(printer, device, "\x72", "\x72", "\x12"));
+                    Assert.Equal("Paper out", StatusShown());
+                    Assert.Null(smtp.Data);
+                    Assert.Equal(EpsonStatus + "A\n" + Esc + "q", Print(printer, device, "\x1E"));
+                    Assert.Equal("Paper low", StatusShown());
+                    Assert.True(mail.Wait(10000));
+                    Assert.Contains("Subject: Paper Low", smtp.Data);
+
+                    // The Star's real-time status, its sixth byte: near its end, then out, present.
+                    printer.SelectPrinter("StarTUP542");
+                    LocalSettings.WriteBool("PrinterStatusEmail", "EmailPaperLow", false);
+                    LocalSettings.WriteBool("PrinterStatusEmail", "EmailPaperOut", true);
+                    smtp.Data = null;
+                    mail = smtp.Receive();
+                    Assert.Equal(StarStatus + "A\n" + Esc + "d1", Print(printer, device, "\x0F\0\0\0\0\x04\0"));
+                    Assert.Equal("Paper low", StatusShown());
+                    Assert.Null(smtp.Data);
+                    Assert.Equal(StarStatus + StarStatus + "A\n" + Esc + "d1", Print(printer, device, "\x0F\0\0\0\0\x08\0", "\x0F\0\0\0\0\0\0"));
+                    Assert.Equal("Paper out", StatusShown());
+                    Assert.True(mail.Wait(10000));
+                    Assert.Contains("Subject: Paper Out", smtp.Data);
+                }
+            }
+            finally
+            {
+                LocalSettings.WriteBool("PrinterStatusEmail", "EmailPaperLow", true);
+                LocalSettings.WriteBool("PrinterStatusEmail", "EmailPaperOut", true);
+                Directory.Delete(Path.GetDirectoryName(EmailSettings.FileName), true);
+            }
+        }
+
+        // Prints a one-line ticket while the device gives the answers to the status requests.
+        static string Print(Printer printer, TicketPrinter device, params string[] answers)
+        {
+            foreach (string answer in answers)
+                device.Answers.Enqueue(answer);
+            var ticket = device.Next();
+            printer.Print(1, "A", new Dictionary<string, object>());
+            string printed = ticket.Result;
+            device.Answers.Clear();
+            return printed;
+        }
+
+        // The caption of the printer's status window.
+        static string StatusShown()
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form is PrinterStatus)
+                    return ((PrinterStatus)form).Caption;
+            return null;
         }
 
         // The bands of rows with dark pixels: one for each line of text.

@@ -1,5 +1,5 @@
 using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -15,6 +15,12 @@ namespace Tests.SeltaTro
     sealed class TicketPrinter : IDisposable
     {
         readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+
+        /// <summary>
+        /// The answers to the status requests (DLE EOT 4, ESC ACK SOH), one a request, the last
+        /// one again for the requests after it; with none the printer does not answer.
+        /// </summary>
+        public readonly Queue<string> Answers = new Queue<string>();
 
         public TicketPrinter()
         {
@@ -39,11 +45,23 @@ namespace Tests.SeltaTro
             return Task.Run(() =>
             {
                 using (TcpClient client = listener.AcceptTcpClient())
-                using (var received = new MemoryStream())
                 {
                     client.ReceiveTimeout = 10000;
-                    client.GetStream().CopyTo(received);
-                    return Encoding.GetEncoding("ISO-8859-1").GetString(received.ToArray());
+                    Encoding latin1 = Encoding.GetEncoding("ISO-8859-1");
+                    var ticket = new StringBuilder();
+                    var buffer = new byte[4096];
+                    for (int n; (n = client.GetStream().Read(buffer, 0, buffer.Length)) > 0; )
+                    {
+                        ticket.Append(latin1.GetString(buffer, 0, n));
+                        string received = ticket.ToString();
+                        bool request = received.EndsWith("\x10\x04\x04", StringComparison.Ordinal) || received.EndsWith("\x1B\x06\x01", StringComparison.Ordinal);
+                        if (request && Answers.Count > 0)
+                        {
+                            byte[] answer = latin1.GetBytes(Answers.Count > 1 ? Answers.Dequeue() : Answers.Peek());
+                            client.GetStream().Write(answer, 0, answer.Length);
+                        }
+                    }
+                    return ticket.ToString();
                 }
             });
         }

@@ -520,14 +520,16 @@ namespace SeltaTro.Serial
 					ShowStatus("Printing...");
 
 					Driver.CheckStatus();
-					// Paper out sends one e-mail, and any mail failure is ignored. The call then
-					// blocks, polling CheckStatus until the driver no longer reports paper out.
+					// Paper out sends one e-mail when EmailPaperOut is on, and any mail failure is
+					// ignored. The call then blocks, polling CheckStatus until the driver no longer
+					// reports paper out.
 					if (Driver.IsPaperOut)
 					{
 						ShowStatus("Paper out");
 						try
 						{
-							EMail.Client.Manager.SendEmail(PrinterStatusEmail.EmailList.ToArray(), new string[] { }, new string[] { }, "Paper Out", string.Format("The paper is Out at: {0}", PrinterStatusEmail.DeviceName));
+							if (PrinterStatusEmail.EmailPaperOut)
+								EMail.Client.Manager.SendEmail(PrinterStatusEmail.EmailList.ToArray(), new string[] { }, new string[] { }, "Paper Out", string.Format("The paper is Out at: {0}", PrinterStatusEmail.DeviceName));
 						}
 						catch { }
 						while (Driver.IsPaperOut)
@@ -540,7 +542,8 @@ namespace SeltaTro.Serial
 						ShowStatus("Paper low");
 						// Unlike the paper-out mail, an exception here leaves Print before
 						// anything is printed.
-						EMail.Client.Manager.SendEmail(PrinterStatusEmail.EmailList.ToArray(), new string[] { }, new string[] { }, "Paper Low", string.Format("The paper is Low at: {0}", PrinterStatusEmail.DeviceName));
+						if (PrinterStatusEmail.EmailPaperLow)
+							EMail.Client.Manager.SendEmail(PrinterStatusEmail.EmailList.ToArray(), new string[] { }, new string[] { }, "Paper Low", string.Format("The paper is Low at: {0}", PrinterStatusEmail.DeviceName));
 					}
 				
 					Driver.BeginPrint();
