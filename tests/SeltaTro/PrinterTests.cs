@@ -30,7 +30,7 @@ namespace Tests.SeltaTro
     [Collection("Forms")]
     public class PrinterTests
     {
-        const string Esc = "\x1B", Gs = "\x1D", EpsonStatus = "\x10\x04\x04", StarStatus = Esc + "\x06\x01";
+        const string Esc = "\x1B", Gs = "\x1D", EpsonStatus = TicketPrinter.EpsonStatus, StarStatus = TicketPrinter.StarStatus;
 
         public PrinterTests()
         {

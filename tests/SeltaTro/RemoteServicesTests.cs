@@ -71,7 +71,7 @@ namespace Tests.SeltaTro
                     var settings = new PrinterSettings { Mode = UniPort.PortMode.TCP, Host = "127.0.0.1", Port = device.Port, DataBits = 8, BaudRate = 9600 };
                     var ticket = device.Next();
                     Assert.Equal("OK", service.EndPrintTemplate(service.BeginPrintTemplate("EpsonTM295", settings, template, 1, values, null, null)));
-                    Assert.Equal("\x10\x04\x04TICKET 0017\nNET 24180 kg\n\x1Bq", ticket.Result);
+                    Assert.Equal(TicketPrinter.EpsonStatus + "TICKET 0017\nNET 24180 kg\n\x1Bq", ticket.Result);
 
                     // Without settings, the printer set up on the device's port settings panel.
                     using (var panel = new PortSettingsControl { KeyName = "PrinterConfig" })

@@ -22,6 +22,9 @@ namespace Tests.SeltaTro
         /// </summary>
         public readonly Queue<string> Answers = new Queue<string>();
 
+        /// <summary>The status requests of the Epson (DLE EOT 4) and the Star (ESC ACK SOH).</summary>
+        public const string EpsonStatus = "\x10\x04\x04", StarStatus = "\x1B\x06\x01";
+
         public TicketPrinter()
         {
             listener.Start();
@@ -54,7 +57,7 @@ namespace Tests.SeltaTro
                     {
                         ticket.Append(latin1.GetString(buffer, 0, n));
                         string received = ticket.ToString();
-                        bool request = received.EndsWith("\x10\x04\x04", StringComparison.Ordinal) || received.EndsWith("\x1B\x06\x01", StringComparison.Ordinal);
+                        bool request = received.EndsWith(EpsonStatus, StringComparison.Ordinal) || received.EndsWith(StarStatus, StringComparison.Ordinal);
                         if (request && Answers.Count > 0)
                         {
                             byte[] answer = latin1.GetBytes(Answers.Count > 1 ? Answers.Dequeue() : Answers.Peek());
