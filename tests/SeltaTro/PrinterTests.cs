@@ -198,6 +198,10 @@ namespace Tests.SeltaTro
                     Assert.Equal("Paper low", StatusShown());
                     Assert.True(mail.Wait(10000));
                     Assert.Contains("Subject: Paper Low", smtp.Data);
+                    // An address the paper-low mail can't be sent to: the ticket still prints.
+                    LocalSettings.WriteString("PrinterStatusEmail", "SendTo", "ops");
+                    Assert.Equal(EpsonStatus + "A\n" + Esc + "q", Print(printer, device, "\x1E"));
+                    LocalSettings.WriteString("PrinterStatusEmail", "SendTo", "ops@localhost");
 
                     // The Star's real-time status, its sixth byte: near its end, then out, present.
                     printer.SelectPrinter("StarTUP542");

@@ -540,10 +540,13 @@ namespace SeltaTro.Serial
 					else if (Driver.IsPaperLow)
 					{
 						ShowStatus("Paper low");
-						// Unlike the paper-out mail, an exception here leaves Print before
-						// anything is printed.
-						if (PrinterStatusEmail.EmailPaperLow)
-							EMail.Client.Manager.SendEmail(PrinterStatusEmail.EmailList.ToArray(), new string[] { }, new string[] { }, "Paper Low", string.Format("The paper is Low at: {0}", PrinterStatusEmail.DeviceName));
+						// As with the paper-out mail, a mail failure is ignored and the ticket prints.
+						try
+						{
+							if (PrinterStatusEmail.EmailPaperLow)
+								EMail.Client.Manager.SendEmail(PrinterStatusEmail.EmailList.ToArray(), new string[] { }, new string[] { }, "Paper Low", string.Format("The paper is Low at: {0}", PrinterStatusEmail.DeviceName));
+						}
+						catch { }
 					}
 				
 					Driver.BeginPrint();
