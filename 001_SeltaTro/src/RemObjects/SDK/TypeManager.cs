@@ -37,8 +37,10 @@ namespace RemObjects.SDK {
     }
 
     public static TypeActivator FindTypeActivator(Type aType) {
-      if (fTypeActivators.ContainsKey(aType))
-        return fTypeActivators[aType];
+      lock (fTypes) {
+        if (fTypeActivators.ContainsKey(aType))
+          return fTypeActivators[aType];
+      }
       return null;
     }
     [Obsolete("Mistyped method - use CreateInstanceOfType instead")]
@@ -61,8 +63,10 @@ namespace RemObjects.SDK {
 
     public static Type FindType(string aTypeName) {
 
-      if (fTypes.ContainsKey(aTypeName))
-        return fTypes[aTypeName];
+      lock (fTypes) {
+        if (fTypes.ContainsKey(aTypeName))
+          return fTypes[aTypeName];
+      }
 
       lock (fTypes) {
         // Checked again under the lock, because another thread may have added the name while this
