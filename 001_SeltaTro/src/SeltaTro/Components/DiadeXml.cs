@@ -3,6 +3,7 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
@@ -179,12 +180,21 @@ namespace SeltaTro.Components
 
             tcpClient = new TcpClient();
 
-            IPEndPoint ipEnd = new IPEndPoint(IPAddress.Parse(Host), Port);
+            try
+            {
+                IPEndPoint ipEnd = new IPEndPoint(IPAddress.Parse(Host), Port);
 
-            // Connect blocks the calling thread until the connection is made or fails. In both
-            // cases, no thread is started and no state event is raised before that.
-            tcpClient.Connect(ipEnd);
-            dataStream = tcpClient.GetStream();
+                // Connect blocks the calling thread until the connection is made or fails. In both
+                // cases, no thread is started and no state event is raised before that.
+                tcpClient.Connect(ipEnd);
+                dataStream = tcpClient.GetStream();
+            }
+            catch
+            {
+                tcpClient.Close();
+                tcpClient = null;
+                throw;
+            }
 
             // The monitor is started only after the stream exists, because it reads from
             // dataStream on its first pass.
@@ -259,7 +269,7 @@ namespace SeltaTro.Components
         }
 
         /// <summary>
-        /// Characters build up until a '\0' arrives. The finished reply keeps that terminator, and
+        /// Characters build up until a '\0' arrives. The finished reply drops that terminator, and
         /// success tells SendCommand that it is ready.
         /// </summary>
         private void ProcessCharacter(char c)
@@ -268,7 +278,7 @@ namespace SeltaTro.Components
 
             if (c == '\0')
             {
-                Response = buffer;
+                Response = buffer.TrimEnd('\0');
 
                 buffer = string.Empty;
                 success = true;
@@ -425,10 +435,10 @@ namespace SeltaTro.Components
                     foreach (XmlNode xmlNode in xmlNodeList)
                     {
                         // Fields missing from the reply keep their earlier values. Temperature is
-                        // parsed with the current culture.
+                        // parsed with the invariant culture.
                         if (xmlNode.Attributes["Name"].Value == "serial no.") SerialNumber = xmlNode.Attributes["Value"].Value;
 
-                        if (xmlNode.Attributes["Name"].Value == "Temp C") Temperature = Convert.ToDouble(xmlNode.Attributes["Value"].Value);
+                        if (xmlNode.Attributes["Name"].Value == "Temp C") Temperature = Convert.ToDouble(xmlNode.Attributes["Value"].Value, CultureInfo.InvariantCulture);
                     }
 
                 Trace.WriteLine("Success");
@@ -494,8 +504,8 @@ namespace SeltaTro.Components
 
                             local = local.Substring(0, index).Trim();
 
-                            // Parsed with the current culture's number format.
-                            Gross = Convert.ToDouble(local);
+                            // Parsed with the invariant culture's number format.
+                            Gross = Convert.ToDouble(local, CultureInfo.InvariantCulture);
                         }
                         catch
                         {
