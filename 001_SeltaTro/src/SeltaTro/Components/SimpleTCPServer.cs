@@ -24,6 +24,10 @@ namespace SeltaTro.Components
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && Listening)
+            {
+                Stop();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -252,6 +256,8 @@ namespace SeltaTro.Components
             }
             catch (Exception E)
             {
+                Listening = false;
+                Listener.Stop();
                 Trace.WriteLine(E.ToString());
             }
         }
