@@ -924,10 +924,9 @@ namespace SeltaTro.Controls
 			if (length > 0)
 			{
 				byte[] bytes = reader.ReadBytes(length);
-				using (MemoryStream m = new MemoryStream(bytes))
-				{
-					return new Bitmap(m);
-				}
+				// The stream stays open for the bitmap's lifetime, as GDI+ reads from it lazily.
+				MemoryStream m = new MemoryStream(bytes);
+				return new Bitmap(m);
 			}
 			return null;
 		}
