@@ -88,6 +88,8 @@ namespace SeltaTro.Controls
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);
+            if (this.Width <= 0 || this.Height <= 0)
+                return;
             if (_Picture != null)
                 _Picture.Dispose();
             CreatePicture();
