@@ -271,6 +271,8 @@ namespace SeltaTro.Controls
                     }
                 }
             }
+            if (text_font != this.Font)
+                text_font.Dispose();
         }
         protected override void OnPaint(PaintEventArgs pe)
         {
@@ -562,6 +564,7 @@ namespace SeltaTro.Controls
                     {
                         StepTime = DateTime.Now.AddMilliseconds(250);
                         PreviousPage();
+                        Refresh();
                     }
                 }
 
@@ -570,6 +573,7 @@ namespace SeltaTro.Controls
                     {
                         StepTime = DateTime.Now.AddMilliseconds(250);
                         NextPage();
+                        Refresh();
                     }
                 }
             }
