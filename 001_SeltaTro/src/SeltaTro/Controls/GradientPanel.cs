@@ -190,6 +190,8 @@ namespace SeltaTro.Controls
                 {
                     pe.Graphics.DrawRectangle(borderPen, ClientRectangle);
                 }
+
+            base.OnPaint(pe);
         }
 
         protected override void Dispose(bool disposing)
