@@ -67,10 +67,10 @@ namespace SeltaTro.Controls
             try
             {
                 // The frame is drawn into an off-screen bitmap and copied once, which together
-                // with the empty OnPaintBackground avoids flicker. A zero-sized clip rectangle
+                // with the empty OnPaintBackground avoids flicker. A zero-sized client area
                 // makes the Bitmap constructor throw; the outer catch traces it and nothing is
                 // drawn.
-                Bitmap Buffer = new System.Drawing.Bitmap(pe.ClipRectangle.Width, pe.ClipRectangle.Height);
+                Bitmap Buffer = new System.Drawing.Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height);
                 Pen mPen = new Pen(this.BorderColor, this.BorderWidth);
                 Brush fBrush = new SolidBrush(this.ForeColor);
                 Size mSize = new Size(this.Radius, this.Radius);
@@ -84,7 +84,7 @@ namespace SeltaTro.Controls
                     {
                         this.DrawBackground(buffer);
                         // Draw the border
-                        buffer.FillRoundedRectangle(mPen, this.BackColor, pe.ClipRectangle, mSize);
+                        buffer.FillRoundedRectangle(mPen, this.BackColor, this.ClientRectangle, mSize);
                         // Check the way the control is to be drawn
                         if (this.Orientation == DrawingOrientation.Horizontal)
                         {
@@ -96,16 +96,16 @@ namespace SeltaTro.Controls
                             // the clip, so its left end keeps its curve.
                             buffer.Clip = new Region(new Rectangle(0, 0, (int) mWidth, this.Height));
                             // Draw the outer gradient
-                            buffer.FillRoundedRectangle(mPen, this.GradientStart, this.GradientEnd, pe.ClipRectangle, this.Radius);
+                            buffer.FillRoundedRectangle(mPen, this.GradientStart, this.GradientEnd, this.ClientRectangle, this.Radius);
                             // The clip is removed so the label can span the whole bar. The default
                             // label is the unrounded percentage, e.g. 1 of 3 shows
                             // "33.3333333333333%". Any non-empty Text replaces it.
                             buffer.ResetClip();
                             // Draw the 3D text of the percentage of the control
                             if (String.IsNullOrEmpty(this.Text))
-                                buffer.Draw3DText(String.Format("{0}%", mPercentage * 100), this.Font, fBrush, pe.ClipRectangle, TextAlignment.Center, TextStyle.Flat, 0, Color.White, Color.Black, 0);
+                                buffer.Draw3DText(String.Format("{0}%", mPercentage * 100), this.Font, fBrush, this.ClientRectangle, TextAlignment.Center, TextStyle.Flat, 0, Color.White, Color.Black, 0);
                             else
-                                buffer.Draw3DText(this.Text, this.Font, fBrush, pe.ClipRectangle, TextAlignment.Center, TextStyle.Flat, 0, Color.White, Color.Black, 0);
+                                buffer.Draw3DText(this.Text, this.Font, fBrush, this.ClientRectangle, TextAlignment.Center, TextStyle.Flat, 0, Color.White, Color.Black, 0);
                         }
                         else
                         {
@@ -117,13 +117,13 @@ namespace SeltaTro.Controls
                             // below. The label in this branch is drawn rotated by 90.
                             buffer.Clip = new Region(new Rectangle(0, this.Height - (int) mHeight, this.Width, this.Height));
                             // Draw the outer gradient
-                            buffer.FillRoundedRectangle(mPen, this.GradientStart, this.GradientEnd, GraphicsExtension.FillDirection.LeftToRight, pe.ClipRectangle, this.Radius);
+                            buffer.FillRoundedRectangle(mPen, this.GradientStart, this.GradientEnd, GraphicsExtension.FillDirection.LeftToRight, this.ClientRectangle, this.Radius);
                             buffer.ResetClip();
                             // Draw the 3D text of the percentage of the control
                             if (String.IsNullOrEmpty(this.Text))
-                                buffer.Draw3DText(String.Format("{0}%", mPercentage * 100), this.Font, fBrush, pe.ClipRectangle, TextAlignment.Center, TextStyle.Flat, 0, Color.White, Color.Black, 90);
+                                buffer.Draw3DText(String.Format("{0}%", mPercentage * 100), this.Font, fBrush, this.ClientRectangle, TextAlignment.Center, TextStyle.Flat, 0, Color.White, Color.Black, 90);
                             else
-                                buffer.Draw3DText(this.Text, this.Font, fBrush, pe.ClipRectangle, TextAlignment.Center, TextStyle.Flat, 0, Color.White, Color.Black, 90);
+                                buffer.Draw3DText(this.Text, this.Font, fBrush, this.ClientRectangle, TextAlignment.Center, TextStyle.Flat, 0, Color.White, Color.Black, 90);
                         }
                     }
                     // Draw the buffer
