@@ -515,18 +515,18 @@ namespace SeltaTro.Controls
                 {
                     case ImageAlignmant.Top:
                         pDstRect.X = xAlign;
-                        pDstRect.Y = 4; //4 is minimum padding for top
+                        pDstRect.Y = rect.Y + 4; //4 is minimum padding for top
                         break;
                     case ImageAlignmant.Bottom:
                         pDstRect.X = xAlign;
-                        pDstRect.Y = (rect.Height - 4) - (int)iinfo.Height;
+                        pDstRect.Y = rect.Y + (rect.Height - 4) - (int)iinfo.Height;
                         break;
                     case ImageAlignmant.Left:
-                        pDstRect.X = 4;
+                        pDstRect.X = rect.X + 4;
                         pDstRect.Y = yAlign;
                         break;
                     case ImageAlignmant.Right:
-                        pDstRect.X = rect.Width - 2 - (int)iinfo.Width; //2 is minimum padding for right
+                        pDstRect.X = rect.X + rect.Width - 2 - (int)iinfo.Width; //2 is minimum padding for right
                         pDstRect.Y = yAlign;
                         break;
                     default:
