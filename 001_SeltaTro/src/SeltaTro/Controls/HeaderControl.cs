@@ -457,9 +457,9 @@ namespace SeltaTro.Controls
         }
         /// <summary>
         /// Acts on release. It pages if an arrow was armed on mouse down, then tests the icon and
-        /// close zones by X alone. These tests run whether or not the icon or close button is drawn
-        /// (they are drawn only when Items is empty), and the zones overlap the arrow zones. One
-        /// release can therefore both page and raise OnIconClicked or close.
+        /// close zones by X alone. The icon test runs whether or not the icon is drawn (it is drawn
+        /// only when Items is empty), and its zone overlaps the left arrow zone; the close test runs
+        /// only when Items is empty. One release can therefore both page and raise OnIconClicked.
         /// </summary>
         protected override void OnMouseUp(MouseEventArgs e)
         {
@@ -478,7 +478,7 @@ namespace SeltaTro.Controls
                     if (OnIconClicked != null) OnIconClicked();
 
                 // is it within the close button
-                if (ShowCloseButton && e.X >= ClientRectangle.Width - 64)
+                if (ShowCloseButton && Items.Count == 0 && e.X >= ClientRectangle.Width - 64)
                 {
                     // With no OnClosePressed handler the control closes its own form, so it must
                     // then be hosted on a Form because the FindForm result is closed directly. The
