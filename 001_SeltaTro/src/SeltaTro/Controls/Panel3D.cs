@@ -38,7 +38,7 @@ namespace SeltaTro.Controls {
       using(Bitmap bmp = new Bitmap(Width, Height)) {
         using(Graphics gp = Graphics.FromImage(bmp)) {
           gp.Clear(BackColor);
-          gp.Draw3DBorder(pe.ClipRectangle, 2, Color.Black);
+          gp.Draw3DBorder(ClientRectangle, 2, Color.Black);
         }
         pe.Graphics.DrawImage(bmp, 0, 0);
       }
