@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Diagnostics;
+using System.Globalization;
 
 namespace SeltaTro.Controls
 {
@@ -318,10 +319,11 @@ namespace SeltaTro.Controls
                         double result = 0;
                         try
                         {
-                            // Parses with the current culture's number format. Empty text or a
+                            // Parses with the invariant number format, matching the '.' the
+                            // keypad accepts. Empty text or a
                             // lone "-" or "." throws here, shows the error dialog and raises no
                             // event.
-                            result = Convert.ToDouble(this.TextBox.Text);
+                            result = Convert.ToDouble(this.TextBox.Text, CultureInfo.InvariantCulture);
                         }
                         catch
                         {

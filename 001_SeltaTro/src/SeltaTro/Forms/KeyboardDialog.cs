@@ -46,7 +46,7 @@ namespace SeltaTro.Forms
             ucNumericKeypad keypad = new ucNumericKeypad();
             keypad.OnEnterPressed += delegate(double number) { entry = number; Close(keypad, DialogResult.OK); };
             keypad.OnCancelPressed += delegate { Close(keypad, DialogResult.Cancel); };
-            keypad.SetupKeyboard(caption, mode, value.ToString());
+            keypad.SetupKeyboard(caption, mode, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             DialogResult result = Show(keypad);
             if (result == DialogResult.OK)
