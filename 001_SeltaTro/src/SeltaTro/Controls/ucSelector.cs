@@ -613,7 +613,8 @@ namespace SeltaTro.Controls
             {
                 Trace.WriteLine(dbgEx.ToString());
                 // If the filter is rejected, the full list is shown instead of a stale subset.
-                CurrentView.RowFilter = string.Empty;
+                if (CurrentView != null)
+                    CurrentView.RowFilter = string.Empty;
             }
             finally
             {
