@@ -507,7 +507,7 @@ namespace SeltaTro.Controls
 
         private void pictureBoxAccept_Click(object sender, EventArgs e)
         {
-            if (OnItemSelected != null)
+            if (OnItemSelected != null && ListBox.SelectedItem is System.Data.DataRowView)
             {
                 OnItemSelected((ListBox.SelectedItem as System.Data.DataRowView).Row);
             }
