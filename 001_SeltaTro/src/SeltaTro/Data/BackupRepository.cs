@@ -257,8 +257,11 @@ namespace SeltaTro.Data
                 else
                 {
                     Trace.WriteLine("Preparing to restore");
-                    dataSync1.Local = this.backup;
-                    dataSync1.Remote = this.session;
+                    dataSync1.Local = this.session;
+                    dataSync1.Remote = this.backup;
+
+                    Trace.WriteLine("Open the remote session");
+                    this.backup.Open();
                 }
 
                 Trace.WriteLine("Starting");
