@@ -125,7 +125,7 @@ namespace SeltaTro.Forms {
             // only the Type.
             Type[] types = asm.GetTypes();
             foreach (Type type in types) {
-                if (basetype.IsAssignableFrom(type) && basetype != type) {
+                if (basetype.IsAssignableFrom(type) && basetype != type && !type.IsAbstract && type.GetConstructor(new Type[0]) != null) {
                     Object o = Activator.CreateInstance(type) as Object;
                     AdminPanel panel = o as AdminPanel;
                     try {
