@@ -26,11 +26,12 @@ namespace SeltaTro.Forms
 
     private void InitializeComponent()
     {
+      this.components = new System.ComponentModel.Container();
       this.buttonBar1 = new SeltaTro.Controls.ButtonBar();
       this.headerControl1 = new SeltaTro.Controls.HeaderControl();
       this.galleryControl1 = new SeltaTro.Controls.GalleryControl();
-      this.timer1 = new System.Windows.Forms.Timer();
-      this.WatchDog = new System.Windows.Forms.Timer();
+      this.timer1 = new System.Windows.Forms.Timer(this.components);
+      this.WatchDog = new System.Windows.Forms.Timer(this.components);
       this.SuspendLayout();
       // 
       // buttonBar1
