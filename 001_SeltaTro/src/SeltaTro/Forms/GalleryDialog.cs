@@ -53,7 +53,7 @@ namespace SeltaTro.Forms
     {
       foreach (GalleryItem item in galleryControl1.Items)
       {
-        if (item.Value == value)
+        if (object.Equals(item.Value, value))
         {
           item.IsDown = true;
           SelectedItem = item;
