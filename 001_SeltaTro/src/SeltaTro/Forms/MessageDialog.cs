@@ -556,6 +556,7 @@ namespace SeltaTro.Forms
 
         private void buttonBar1_ButtonClick(ButtonBarItem item)
         {
+            this.timer1.Enabled = false;
             this.SelectedItem = item;
             // Setting DialogResult ends the modal ShowDialog loop, and the clicked item becomes
             // the result.
@@ -618,7 +619,7 @@ namespace SeltaTro.Forms
             {
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
-                    SizeF size = g.MeasureString(this.Message, this.Font);
+                    SizeF size = g.MeasureString(this.Message, this.label3D1.Font);
 
                     // Text that fits within the minimum width is one line. The width is text plus
                     // 8, and the height is text plus header plus button bar plus 8. Example: 300
@@ -641,8 +642,8 @@ namespace SeltaTro.Forms
 
                         for (int i = 0; i < words.Length; i++)
                         {
-                            SizeF temp1 = g.MeasureString(s, this.Font);
-                            SizeF temp2 = g.MeasureString(words[i] + " ", this.Font);
+                            SizeF temp1 = g.MeasureString(s, this.label3D1.Font);
+                            SizeF temp2 = g.MeasureString(words[i] + " ", this.label3D1.Font);
                             // A word joins the current line only if the line width plus the word
                             // and a trailing space stays strictly below the available width.
                             if (width > (int)(temp1.Width + temp2.Width))
@@ -662,7 +663,7 @@ namespace SeltaTro.Forms
                         // The last, unfinished line is added after the loop.
                         if ( !string.IsNullOrEmpty ( s ) )
                         {
-                            size = g.MeasureString(s, this.Font);
+                            size = g.MeasureString(s, this.label3D1.Font);
                             height += size.Height;
                         }
 
@@ -792,9 +793,10 @@ namespace SeltaTro.Forms
                 Trace.WriteLine("Closing");
                 // The suffix is removed before OnDialogComplete so handlers and callers see the
                 // plain caption. Exceptions are only traced, and closing is never cancelled here.
-                if (this.SelectedItem != null)
+                if (this.SelectedItem != null && this.Timer > 0 &&
+                    this.SelectedItem.Caption == String.Format("{0} ({1})", this.ButtonText, this.Counter))
                 {
-                    this.SelectedItem.Caption = this.GetCaption(this.SelectedItem);
+                    this.SelectedItem.Caption = this.ButtonText;
                 }
                 if (_OnDialogComplete != null)
                     _OnDialogComplete(this);
@@ -885,6 +887,7 @@ namespace SeltaTro.Forms
                 // Counter and timer1 are reset so a countdown left from an earlier show can't
                 // carry over.
                 dialog.Counter = 0;
+                dialog.SelectedItem = null;
                 dialog.timer1.Enabled = false;
                 dialog.Items.Clear();
                 dialog.buttonBar1.Clear();
@@ -922,6 +925,7 @@ namespace SeltaTro.Forms
                 dialog.timer1.Enabled = false;
                 dialog.Items.Clear();
                 dialog.buttonBar1.Clear();
+                dialog.SelectedItem = null;
                 for (int i = 0; i < buttons.Length; i++)
                 {
                     // The caller's own items are used as they are. Their captions change during
