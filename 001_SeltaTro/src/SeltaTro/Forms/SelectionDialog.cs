@@ -600,8 +600,11 @@ namespace SeltaTro.Forms
             // return at most ten rows.
             if (LiveConnection)
             {
-                // If DisplayMember is not a property of ItemType, the keystroke leaves the list
-                // unchanged.
+                // If DisplayMember is empty or not a property of ItemType, the keystroke leaves
+                // the list unchanged.
+                if (string.IsNullOrEmpty(DisplayMember))
+                    return;
+
                 PropertyInfo dispName = ItemType.GetProperty(DisplayMember);
 
                 if (dispName == null)
