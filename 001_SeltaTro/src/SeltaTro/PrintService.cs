@@ -119,6 +119,8 @@ namespace SeltaTro
 		{
 			try
 			{
+				lock(printer)
+				{
 				if(Settings==null)
 				{
 					LoadPrinterSettings();
@@ -136,6 +138,7 @@ namespace SeltaTro
 				}
 
 				printer.Print(Copies,PrintFormat,Data);
+				}
 				return "OK";
 			}
 			catch(Exception ex)
@@ -313,6 +316,8 @@ namespace SeltaTro
           o = session1.GetObjects(type);
         }
 
+        lock (printer)
+        {
         LoadPrinterSettings();
         Dictionary<string, object> Data = new Dictionary<string, object>();;
         foreach (SeltaTro.Data.SimpleObject item in o)
@@ -321,6 +326,7 @@ namespace SeltaTro
           Data.Add(item.GetType().Name, item);
 
           printer.Print(1, PrintFormat, Data);
+        }
         }
 
         return "OK";
