@@ -50,9 +50,10 @@ namespace SeltaTro.Serial
 				Directory.CreateDirectory(Location);
 			if( File.Exists( FileName ) )
 			{
-				Bitmap NewImage = new Bitmap( FileName );
+				Bitmap NewImage = null;
 				try
 				{
+					NewImage = new Bitmap( FileName );
 
 
 					//First Copy to a jpg image
@@ -90,7 +91,7 @@ namespace SeltaTro.Serial
 				finally
 				{
 					progressBar1.Value = 0;
-					NewImage.Dispose();
+					if( NewImage != null ) NewImage.Dispose();
 				}
 			}
 		}	
