@@ -105,6 +105,10 @@ namespace SeltaTro.Serial
 		/// <summary>Cleans up any resources being used.</summary>
 		protected override void Dispose( bool disposing )
 		{
+			if( disposing && IsOpen )
+			{
+				Close();
+			}
 			// The container holds simpleTCPServer1, so disposing it also disposes the server.
 			if( disposing && (components != null) )
 			{
