@@ -140,9 +140,10 @@ namespace SeltaTro.Themes
         //===============================================================
         public void SaveToFile(string filename)
         {
-            // This deletes the file at the name as passed, before the extension changes. With
-            // "Blue.txt", Blue.txt is removed and Blue.Theme is written.
-            if (System.IO.File.Exists(filename))
+            // This deletes the file at the name as passed only when that name already has a
+            // directory part and the ".Theme" extension, so it is the file about to be written.
+            if (System.IO.File.Exists(filename) && !string.IsNullOrEmpty(System.IO.Path.GetDirectoryName(filename))
+                && string.Equals(System.IO.Path.GetExtension(filename), ".Theme", StringComparison.OrdinalIgnoreCase))
                 System.IO.File.Delete(filename);
 
             // strip off "txt" file extension, and ad our "theme" extension
@@ -231,9 +232,9 @@ namespace SeltaTro.Themes
 
             if (System.IO.File.Exists(newFilename))
             {
-                // FileMode.Open without a FileAccess argument opens for read and write, so the
-                // file must be writable as well as present.
-                System.IO.FileStream fs = new System.IO.FileStream(newFilename, System.IO.FileMode.Open);
+                // FileMode.Open with FileAccess.Read opens for reading only, so the file need
+                // only be present and readable.
+                System.IO.FileStream fs = new System.IO.FileStream(newFilename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 try
                 {
                     fs.Seek(0, System.IO.SeekOrigin.Begin);
