@@ -128,7 +128,7 @@ namespace SeltaTro.Updates
 		private void CheckForUpdates()
 		{
 			string entryString = LoadFromFile();
-			string[] entries = entryString.Split('\r');
+			string[] entries = entryString.Split(new char[] { '\r', '\n' });
 
 			ftpFacade1.HostName = LocalSettings.ReadString("Updates", "HostName", ftpFacade1.HostName);
 			ftpFacade1.Port = LocalSettings.ReadInt("Updates", "Port", ftpFacade1.Port);
@@ -224,13 +224,17 @@ namespace SeltaTro.Updates
 						{
 							File.Delete(tempFile);
 						}
+						bool finished = false;
 						using (FileStream fs = File.Create(tempFile))
 						{
-							bool finished = false;
-							while (finished == false)
+							int attempts = 0;
+							while (finished == false && attempts < ftpFacade1.ConnectionAttempts)
 							{
+								attempts++;
 								try
 								{
+									fs.SetLength(0);
+									fs.Position = 0;
 									Trace.WriteLine(string.Format("Downloading: {0}", updateFile));
 									if (ftpFacade1.Retreve(item, fs) == false)
 									{
@@ -246,6 +250,12 @@ namespace SeltaTro.Updates
 									Trace.WriteLine(ex.ToString());
 								}
 							}
+						}
+
+						if (finished == false)
+						{
+							File.Delete(tempFile);
+							continue;
 						}
 
 						if (File.Exists(updateFile) == true)
