@@ -176,6 +176,7 @@ namespace SeltaTro.Utility
             if (!IsBusy)
             {
                 _CancellationPending = false;
+                _IsBusy = true;
 
                 thread = new System.Threading.Thread(this.WorkerThread);
                 thread.Start();
