@@ -49,6 +49,7 @@ namespace PayToWeigh {
                 }
             }
 
+            panel1.Visible = true;
             ShowImage( 0 );
         }
         void ShowImage( int ImageIndex ) {
@@ -65,7 +66,11 @@ namespace PayToWeigh {
             }
 
             if ( File.Exists( FileNames[ Index ] ) ) {
-                CurrentImage = new Bitmap( FileNames[ Index ] );
+                try {
+                    CurrentImage = new Bitmap( FileNames[ Index ] );
+                } catch ( ArgumentException ) {
+                    CurrentImage = null;
+                }
             }
 
             pictureBox1.Image = CurrentImage;
