@@ -351,7 +351,7 @@ namespace SolleNia.Admin
 
       // An empty box starts the keypad at 0 instead of parsing.
       if (!string.IsNullOrEmpty(textBox2.Text))
-        value = Convert.ToInt32(textBox2.Text);
+        int.TryParse(textBox2.Text, out value);
       KeyboardDialog.GetIntegerValue("Port Number", ref value);
       textBox2.Text = value.ToString();
     }
