@@ -36,7 +36,11 @@ namespace SolleNia.Admin
         private void ZeroStateControl_OnSave()
         {
             Enabled = (slideSwitchEnabled.State == SlideSwitch.SwitchState.ON);
-            WeightThreshold = Convert.ToDouble(editBoxWeightThreshold.Text);
+            double threshold;
+            if (double.TryParse(editBoxWeightThreshold.Text, out threshold))
+            {
+                WeightThreshold = threshold;
+            }
         }
         private void ZeroStateControl_OnShown()
         {
