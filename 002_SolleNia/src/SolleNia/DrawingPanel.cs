@@ -10,8 +10,8 @@ namespace SolleNia
 {
     /// <summary>
     /// Captures pen strokes into an off-screen bitmap (_Signature) and copies that bitmap onto the
-    /// control after each segment. IsSigned becomes true on the first stroke and false only through
-    /// Clear.
+    /// control after each segment. IsSigned becomes true on the first stroke and false through
+    /// Clear or a resize that replaces the image.
     /// </summary>
     public class DrawingPanel : UserControl
     {
@@ -75,6 +75,7 @@ namespace SolleNia
                     }
                     // Strokes drawn before a resize are discarded; the new image starts blank.
                     _Signature = new Bitmap(this.Width, this.Height);
+                    IsSigned = false;
 
                     using (Graphics graphics = Graphics.FromImage(_Signature))
                     {
