@@ -32,6 +32,7 @@ namespace SolleNia {
             byte[] bytes = Encoding.ASCII.GetBytes( Data );
             // Loop through all the clients, pawing off the data until an error is encoutered
             // In which case, the client is disconnected and removed from thel list
+            lock ( _Clients ) {
             for ( int cnt = Clients.Count - 1; cnt >= 0; cnt-- ) {
                 Socket s = Clients[ cnt ];
                 try {
@@ -40,6 +41,7 @@ namespace SolleNia {
                     Trace.WriteLine( e.ToString() );
                     Clients.Remove( s );
                 }
+            }
             }
         }
 
@@ -76,7 +78,7 @@ namespace SolleNia {
 
                 while ( Active ) {
                     Socket s = listener.AcceptSocket();
-                    Clients.Add( s );
+                    lock ( _Clients ) Clients.Add( s );
                 }
             } catch ( Exception e ) {
                 Trace.WriteLine( e.ToString() );
