@@ -113,7 +113,8 @@ namespace SolleNia {
                 if ( Controller.MainForm != null ) {
                     Bitmap b = null;
                     if ( Icon != null )
-                        b = new Bitmap( Icon );
+                        using ( Bitmap source = new Bitmap( Icon ) )
+                            b = new Bitmap( source );
                     Controller.MainForm.AddItem( Caption, Entry, b );
                 }
             } catch ( Exception error ) {
