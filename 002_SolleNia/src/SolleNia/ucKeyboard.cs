@@ -169,8 +169,8 @@ namespace SolleNia
         }
 
         /// <summary>
-        /// Ignore is set so CustomKeyboard does not apply the key itself. Enter, Cancel and Clear
-        /// are handled before the length check, so they still work when the entry is full.
+        /// Ignore is set so CustomKeyboard does not apply the key itself. Enter, Cancel, Clear and
+        /// Backspace are handled before the length check, so they still work when the entry is full.
         /// </summary>
         void customKeyboard1_OnKeyPreview(KeyPreviewArgs args)
         {
@@ -198,6 +198,23 @@ namespace SolleNia
             {
                 // clear the entry field
                 Entry = string.Empty;
+
+                // re-fill mask
+                FillMask();
+
+                return;
+            }
+
+            // Backspace removes trailing mask literals, then the last typed character
+            if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.BACKSPACE)
+            {
+                while (!string.IsNullOrEmpty(Mask) && Entry.Length > 0 && Entry.Length <= Mask.Length
+                    && Mask[Entry.Length - 1] != '#' && Mask[Entry.Length - 1] != '@' && Mask[Entry.Length - 1] != '*')
+                {
+                    Entry = Entry.Substring(0, Entry.Length - 1);
+                }
+                if (Entry.Length > 0)
+                    Entry = Entry.Substring(0, Entry.Length - 1);
 
                 // re-fill mask
                 FillMask();
@@ -256,6 +273,8 @@ namespace SolleNia
             Trace.WriteLine(string.Format("Mask character: {0}", mask));
 
             // get keypress char
+            if (string.IsNullOrEmpty(args.key.KeyStrokes))
+                return;
             char key = args.key.KeyStrokes[0];
             // Only the first character of KeyStrokes is checked against the mask.
             Trace.WriteLine(string.Format("Key pressed: {0}", key));
