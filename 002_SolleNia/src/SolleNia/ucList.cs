@@ -98,7 +98,7 @@ namespace SolleNia
             if (SearchBox.InvokeRequired)
             {
                 AddItemInvoker i = new AddItemInvoker(AddItems);
-                BeginInvoke(i, new object[] { DisplayMember, ValueMember, Data });
+                BeginInvoke(i, new object[] { DisplayMember, ValueMember, Data.Copy() });
                 return;
             }
 
