@@ -148,7 +148,7 @@ namespace SolleNia
                 {
                     using (Stream stream = File.Open(PictureFile, FileMode.Open))
                     {
-                        return new Bitmap(stream);
+                        return new Bitmap(new MemoryStream(new BinaryReader(stream).ReadBytes((int)stream.Length)));
                     }
                 }
                 return null;
