@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Windows.Forms;
 using SeltaTro.Serial;
 using SeltaTro.Utility;
@@ -190,7 +191,7 @@ namespace SolleNia
                 Units = data.Substring(21, 2);
 
                 string tmp = data.Substring(1, 9).Trim();
-                double val = Convert.ToDouble(tmp);
+                double val = Convert.ToDouble(tmp, CultureInfo.InvariantCulture);
 
 
                 byte s = (byte)data[25];
@@ -243,9 +244,9 @@ namespace SolleNia
 
                 string tmp = data.Substring(2, 6);
                 double val;
-                // Any polarity character other than a space negates the value: "-" with digits
+                // Any polarity character other than a space or "+" negates the value: "-" with digits
                 // "001234" gives -1234.
-                if (Polarity == ' ')
+                if (Polarity == ' ' || Polarity == '+')
                 {
                     val = Convert.ToDouble(tmp);
                 }
