@@ -234,12 +234,17 @@ namespace SeltaTro.Updates
 								File.Delete(tempPath);
 							}
 
+							bool finished = false;
 							using (FileStream stream = File.Create(tempPath))
 							{
-								while (true)
+								int attempts = 0;
+								while (!finished && attempts < ftpFacade1.ConnectionAttempts)
 								{									
+									attempts++;
 									try
 									{
+										stream.SetLength(0);
+										stream.Position = 0;
 										textBox1.Text = System.IO.Path.GetFileName(path);
 										Trace.WriteLine(string.Format("Downloading: {0}", path));
 										if (!ftpFacade1.Retreve(item, stream))
@@ -247,7 +252,7 @@ namespace SeltaTro.Updates
 											Trace.WriteLine(string.Format("Could Not Download: {0}", path));
 											continue;
 										}
-										break;
+										finished = true;
 									}
 									catch (Exception ex)
 									{
@@ -256,6 +261,12 @@ namespace SeltaTro.Updates
 								}
 
 								textBox1.Text = "Searching...";
+							}
+
+							if (!finished)
+							{
+								File.Delete(tempPath);
+								continue;
 							}
 
 							//Now Put It In Its Place
