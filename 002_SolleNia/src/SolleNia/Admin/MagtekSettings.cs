@@ -43,9 +43,8 @@ namespace SolleNia.Admin
             int Value = 0;
             if (!string.IsNullOrEmpty(this.textBox2.Text))
             {
-                // Empty text starts the editor at 0. Text that is not an integer makes
-                // Convert.ToInt32 throw.
-                Value = Convert.ToInt32(this.textBox2.Text);
+                // Empty text, or text that is not an integer, starts the editor at 0.
+                int.TryParse(this.textBox2.Text, out Value);
             }
             KeyboardDialog.GetIntegerValue("Port Number", ref Value);
             this.textBox2.Text = Value.ToString();
