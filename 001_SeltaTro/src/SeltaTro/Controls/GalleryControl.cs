@@ -714,10 +714,9 @@ namespace SeltaTro.Controls
         }
         public void SelectItem(object Value)
         {
-            // == on object compares references, so only the very instance stored in Value matches.
-            // Two equal boxed numbers do not match, and strings are compared by reference here
-            // too. Every matching item is selected.
-            var items = Items.Where(item => item.Value == Value).ToList();
+            // Values are compared with Equals, so equal boxed numbers and strings match. Every
+            // matching item is selected.
+            var items = Items.Where(item => object.Equals(item.Value, Value)).ToList();
             foreach (GalleryItem item in items)
             {
                 GalleryItem item2 = SelectedItems.Where(item1 => item1 == item).FirstOrDefault();
