@@ -418,7 +418,8 @@ namespace SeltaTro.Controls
             catch (Exception ex)
             {
                 System.Diagnostics.Trace.WriteLine(ex.ToString());
-                CurrentView.RowFilter = string.Empty;
+                if (CurrentView != null)
+                    CurrentView.RowFilter = string.Empty;
             }
             finally
             {
