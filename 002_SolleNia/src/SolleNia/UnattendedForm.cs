@@ -1091,7 +1091,7 @@ namespace SolleNia
             if (this.InvokeRequired)
             {
                 AddItemInvoker Inv = new AddItemInvoker(AddItems);
-                this.BeginInvoke(Inv, new object[] { DisplayMember, ValueMember, Data });
+                this.BeginInvoke(Inv, new object[] { DisplayMember, ValueMember, Data.Copy() });
                 return;
             }
 
