@@ -167,6 +167,7 @@ namespace SeltaTro.Forms
 		private void InitializeComponent()
 		{
             this.textBox1 = new System.Windows.Forms.TextBox();
+            this.components = new System.ComponentModel.Container();
             this.listBox1 = new System.Windows.Forms.ListBox();
             this.pnlKB = new System.Windows.Forms.Panel();
             this.customKeyboard1 = new SeltaTro.Controls.CustomKeyboard();
@@ -175,7 +176,7 @@ namespace SeltaTro.Forms
             this.buttonBar1 = new SeltaTro.Controls.ButtonBar();
             this.panel3 = new System.Windows.Forms.Panel();
             this.headerControl1 = new SeltaTro.Controls.HeaderControl();
-            this.timer1 = new System.Windows.Forms.Timer();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.pnlKB.SuspendLayout();
             this.panel2.SuspendLayout();
             this.panel1.SuspendLayout();
