@@ -452,7 +452,7 @@ namespace SeltaTro.Controls
 			{
 				// Paint background
 				if (UseGradient)
-					pe.Graphics.GradientFill(new Rectangle(0, 0, pe.ClipRectangle.Width, pe.ClipRectangle.Height), GradientStart, GradientEnd, GraphicsExtension.FillDirection.TopToBottom);
+					pe.Graphics.GradientFill(this.ClientRectangle, GradientStart, GradientEnd, GraphicsExtension.FillDirection.TopToBottom);
 				else
 				{
 					if (BackColor == Color.Transparent)
