@@ -28,10 +28,11 @@ namespace SolleNia
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.headerControl1 = new SeltaTro.Controls.HeaderControl();
             this.panel1 = new System.Windows.Forms.Panel();
             this.button1 = new System.Windows.Forms.Button();
-            this.timer1 = new System.Windows.Forms.Timer();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.drawingPanel1 = new SolleNia.DrawingPanel();
             this.panel1.SuspendLayout();
             this.SuspendLayout();

@@ -32,7 +32,7 @@ namespace SeltaTro.Updates
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.tmrUpdates = new System.Windows.Forms.Timer();
+			this.tmrUpdates = new System.Windows.Forms.Timer(this.components);
 			this.ftpFacade1 = new FTP.FTPFacade(this.components);
 			this.tmrUpdates.Enabled = true;
 			this.tmrUpdates.Interval = 59000;
