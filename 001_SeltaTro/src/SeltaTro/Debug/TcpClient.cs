@@ -164,7 +164,7 @@ namespace SeltaTro.Debug
 				try
 				{
 					IsActive = false;
-					Clients.Clear();
+					lock (Clients) Clients.Clear();
 					thread.Abort();
 				}
 				catch (Exception)
@@ -194,7 +194,7 @@ namespace SeltaTro.Debug
 				{
 					// wait for client connection
 					Socket newSocket = server.AcceptSocket();
-					Clients.Add(newSocket);
+					lock (Clients) Clients.Add(newSocket);
 				}
 			}
 			catch
@@ -233,6 +233,7 @@ namespace SeltaTro.Debug
 				ASCIIEncoding encoding = new ASCIIEncoding();
 				byte[] buffer = encoding.GetBytes(message);
 				// Iterates backwards so removing a client does not skip the next one.
+				lock (Clients)
 				for (int i = Clients.Count - 1; i >= 0; i--)
 				{
 					Socket client = Clients[i];
