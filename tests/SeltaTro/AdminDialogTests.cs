@@ -21,6 +21,11 @@ namespace Tests.SeltaTro
         }
     }
 
+    // A base the calling program's panels share; the menu cannot create it.
+    public abstract class HardwareSettings : AdminPanel
+    {
+    }
+
     [Collection("Forms")]
     public class AdminDialogTests
     {
@@ -66,6 +71,20 @@ namespace Tests.SeltaTro
             Assert.True(LocalSettings.ReadBool("Restart", "Enabled", false));
             Assert.Equal("21", LocalSettings.ReadString("Restart", "Hour", ""));
             Assert.Equal("5", LocalSettings.ReadString("Restart", "Minute", ""));
+        }
+
+        [Fact]
+        public void RebootSettingsOpensItsKeypadOverTextThatIsNoNumber()
+        {
+            using (var panel = new RebootSettings())
+            using (Ui.Show(panel))
+            {
+                TextBox minute = Ui.Find<TextBox>(panel).Find(box => box.Name == "textBox2");
+                minute.Text = "ab";
+                Ui.WhenOpen<BaseDialog>(keypad => Ui.Type(Ui.Find<TextBox>(keypad)[0], "7\r"));
+                Ui.Tap(Ui.Find<Button>(panel).Find(button => button.Name == "button2"), 5, 5);
+                Assert.Equal("7", minute.Text);
+            }
         }
 
         [Fact]

@@ -98,5 +98,28 @@ namespace Tests.SeltaTro
                 Assert.Equal("??", diade.Units);
             }
         }
+
+        [Fact]
+        public void ReadsTheWeightUnderACommaDecimalCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                using (var terminal = new ScaleTerminal())
+                using (var diade = new DiadeXml { Host = "127.0.0.1", Port = terminal.Port })
+                {
+                    diade.Open();
+                    diade.GetGross("S1");
+                    Assert.Equal(1250.5, diade.Gross);
+                    Assert.True(diade.GetDiagnostics("S1"));
+                    Assert.Equal(21.5, diade.Temperature);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }

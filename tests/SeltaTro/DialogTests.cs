@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
 using SeltaTro.Controls;
@@ -28,6 +29,19 @@ namespace Tests.SeltaTro
             Assert.Equal("NO", MessageDialog.ShowMessage("Question", "Proceed?", new[] { "YES", "NO" }).Caption);
 
             Assert.Equal("LATER", MessageDialog.ShowMessage("Question", "Proceed?", 1, 1, new[] { "NOW", "LATER" }).Caption);
+        }
+
+        [Fact]
+        public void MessageDialogKeepsTheTappedButtonsCaptionWhenACountdownRuns()
+        {
+            Ui.WhenOpen<MessageDialog>(dialog => AdminDialogTests.TapButton(dialog, "LATER"));
+            ButtonBarItem picked = MessageDialog.ShowMessage("Question", "Proceed?", 3, 0, new[] { "NOW", "LATER" });
+
+            // The countdown's next tick would come within the second and a half.
+            var until = System.DateTime.Now.AddMilliseconds(1500);
+            while (System.DateTime.Now < until)
+                Application.DoEvents();
+            Assert.Equal("LATER", picked.Caption);
         }
 
         [Fact]
@@ -64,6 +78,29 @@ namespace Tests.SeltaTro
             Ui.WhenOpen<BaseDialog>(dialog => Ui.Type(Ui.Find<TextBox>(dialog)[0], "9\x1B"));
             Assert.Equal(DialogResult.Cancel, KeyboardDialog.GetIntegerValue("Port", ref number));
             Assert.Equal(57, number);
+        }
+
+        [Fact]
+        public void KeyboardDialogKeepsTheDecimalPointUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                double value = 1.5;
+                Ui.WhenOpen<BaseDialog>(dialog => Ui.Type(Ui.Find<TextBox>(dialog)[0], "\r"));
+                Assert.Equal(DialogResult.OK, KeyboardDialog.GetNumericValue("Weight", ref value));
+                Assert.Equal(1.5, value);
+
+                value = 0;
+                Ui.WhenOpen<BaseDialog>(dialog => Ui.Type(Ui.Find<TextBox>(dialog)[0], ".5\r"));
+                Assert.Equal(DialogResult.OK, KeyboardDialog.GetNumericValue("Weight", ref value));
+                Assert.Equal(0.5, value);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -48,5 +48,20 @@ namespace Tests.SeltaTro
             Ui.Tap(header, 390, 25);
             Assert.True(form.IsDisposed);
         }
+
+        [Fact]
+        public void TheRightArrowPagesAndDoesNotCloseWhileItemsShow()
+        {
+            var header = new HeaderControl { Size = new Size(400, 50), ShowCloseButton = true };
+            header.AddItem("One");
+            header.AddItem("Two");
+            header.SelectedItemIndex = 0;
+            using (Form form = Ui.Show(header))
+            {
+                Ui.Tap(header, 390, 25);
+                Assert.Equal("Two", header.Text);
+                Assert.False(form.IsDisposed);
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
+using SeltaTro.Controls;
 using SeltaTro.Data;
 using SeltaTro.Forms;
 using SeltaTro.Utility;
@@ -39,6 +40,18 @@ namespace Tests.SeltaTro
 
                 Assert.Equal(new[] { "10", "T-01", "T-10", "T-11" }, listed);
                 Assert.Equal("T-11", chosen.Plate);
+            }
+        }
+
+        [Fact]
+        public void TheSelectorTakesASearchBeforeAnyDataIsLoaded()
+        {
+            var selector = new ucSelector();
+            using (Ui.Show(selector))
+            {
+                TextBox search = Ui.Find<TextBox>(selector)[0];
+                search.Text = "a";
+                Assert.Equal("a", search.Text);
             }
         }
     }

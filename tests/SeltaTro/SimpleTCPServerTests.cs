@@ -40,5 +40,23 @@ namespace Tests.SeltaTro
                 clients.ForEach(c => c.Close());
             }
         }
+
+        [Fact]
+        public void DisposeStopsListening()
+        {
+            var server = new SimpleTCPServer { Port = 18402 };
+            Assert.True(server.Start());
+            TcpClient client = null;
+            Assert.True(TcpDevice.WaitFor(() =>
+            {
+                try { client = new TcpClient("127.0.0.1", 18402); } catch (SocketException) { }
+                return client != null;
+            }));
+            client.Close();
+
+            server.Dispose();
+            Assert.False(server.Listening);
+            Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", 18402));
+        }
     }
 }

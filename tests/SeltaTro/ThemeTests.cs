@@ -39,6 +39,24 @@ namespace Tests.SeltaTro
         }
 
         [Fact]
+        public void SavingAThemeKeepsTheFileOfTheNameAsPassed()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "Blue.txt"), "notes");
+                new Theme { ArrowColor = Color.FromArgb(10, 20, 30) }.SaveToFile(Path.Combine(folder, "Blue.txt"));
+                Assert.Equal("notes", File.ReadAllText(Path.Combine(folder, "Blue.txt")));
+                Assert.True(File.Exists(Path.Combine(folder, "Blue.Theme")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void AThemedLabelPaintsInTheCurrentThemesTextColour()
         {
             Theme before = ThemeManager.CurrentTheme;

@@ -322,6 +322,9 @@ namespace Tests.SolleNia
                     // The remote scale sends the kiosk's own feed frames.
                     remote.Send("\x02    1234LG \r\n");
                     Assert.True(Kiosk.WaitFor(() => kiosk.Call(() => Ui.Find<Label3D>(front())[0].Text) == "1234 lb"));
+                    // A "+" polarity is a positive weight.
+                    remote.Send("\x02+ 000567LG \r\n");
+                    Assert.True(Kiosk.WaitFor(() => kiosk.Call(() => Ui.Find<Label3D>(front())[0].Text) == "567 lb"));
 
                     using (var image = new Bitmap(64, 16))
                     using (Stream file = File.Create(banner))
@@ -432,6 +435,20 @@ namespace Tests.SolleNia
                 PopupDlg.ShowPanel(panel);
             }
             Assert.Equal(new[] { "9600", "9600", "9600" }, bauds);
+        }
+
+        [Fact]
+        public void ThePortEditOfTheCardReaderPanelStartsAtZeroWhenTheBoxHoldsNoNumber()
+        {
+            var panel = new CardReaderSettings();
+            using (Ui.Show(panel))
+            {
+                TextBox port = Ui.Find<TextBox>(panel).Find(box => box.Name == "textBox2");
+                port.Text = "COM3";
+                Ui.WhenOpen<BaseDialog>(keypad => Ui.Type(Ui.Find<TextBox>(keypad)[0], "\b7\r"));
+                Ui.Tap(Ui.Find<Button>(panel).Find(button => button.Name == "button2"), 5, 5);
+                Assert.Equal("7", port.Text);
+            }
         }
     }
 }

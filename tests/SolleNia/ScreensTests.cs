@@ -45,6 +45,25 @@ namespace Tests.SolleNia
         }
 
         [Fact]
+        public void BackspaceOnAMaskedKeyboardRemovesTheLastCharacterWithTheLiteralsBeforeIt()
+        {
+            var screen = new ucKeyboard { Size = new Size(640, 480) };
+            using (Ui.Show(screen))
+            {
+                var keys = Ui.Find<CustomKeyboard>(screen)[0];
+                screen.Mask = "(@@) ##";
+                foreach (string key in new[] { "A", "B", "4" })
+                    Press(keys, key);
+                screen.ProcessSpecialKey(new KeyEventArgs(Keys.Back));
+                Assert.Equal("(AB) ", screen.Entry);
+                screen.ProcessKey(new KeyPressEventArgs('\b'));
+                Assert.Equal("(A", screen.Entry);
+                screen.ProcessSpecialKey(new KeyEventArgs(Keys.ShiftKey));
+                Assert.Equal("(A", screen.Entry);
+            }
+        }
+
+        [Fact]
         public void PickListSearchesForQuotesAndWildcardsAsTheyAre()
         {
             var screen = new ucList { Size = new Size(640, 480) };
@@ -104,11 +123,49 @@ namespace Tests.SolleNia
                     Assert.Equal("TICKET 42", view.Caption);
                     Assert.True(Ui.Find<Label3D>(view)[0].Visible);
                     Assert.False(next.Visible);
+
+                    // Back to the folder: its Back and Next come back with it.
+                    view.ShowImages(folder);
+                    Assert.True(next.Visible);
                 }
             }
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ImageViewShowsNothingForAFileInTheFolderThatIsNoImage()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "notes.txt"), "not an image");
+                var view = new ucImageView();
+                using (Ui.Show(view))
+                {
+                    view.ShowImages(folder);
+                    Assert.Null(Ui.Find<PictureBox>(view)[0].Image);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ASignatureThatAResizeWipesCountsAsUnsigned()
+        {
+            var panel = new global::SolleNia.DrawingPanel { Size = new Size(200, 100) };
+            using (Ui.Show(panel))
+            {
+                Ui.Tap(panel, 20, 20);
+                Assert.True(panel.IsSigned);
+                panel.Size = new Size(300, 150);
+                Assert.False(panel.IsSigned);
             }
         }
     }
