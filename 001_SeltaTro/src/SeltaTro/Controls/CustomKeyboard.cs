@@ -452,7 +452,7 @@ namespace SeltaTro.Controls
 			{
 				// Paint background
 				if (UseGradient)
-					pe.Graphics.GradientFill(new Rectangle(0, 0, pe.ClipRectangle.Width, pe.ClipRectangle.Height), GradientStart, GradientEnd, GraphicsExtension.FillDirection.TopToBottom);
+					pe.Graphics.GradientFill(this.ClientRectangle, GradientStart, GradientEnd, GraphicsExtension.FillDirection.TopToBottom);
 				else
 				{
 					if (BackColor == Color.Transparent)
@@ -924,10 +924,9 @@ namespace SeltaTro.Controls
 			if (length > 0)
 			{
 				byte[] bytes = reader.ReadBytes(length);
-				using (MemoryStream m = new MemoryStream(bytes))
-				{
-					return new Bitmap(m);
-				}
+				// The stream stays open for the bitmap's lifetime, as GDI+ reads from it lazily.
+				MemoryStream m = new MemoryStream(bytes);
+				return new Bitmap(m);
 			}
 			return null;
 		}

@@ -418,7 +418,8 @@ namespace SeltaTro.Controls
             catch (Exception ex)
             {
                 System.Diagnostics.Trace.WriteLine(ex.ToString());
-                CurrentView.RowFilter = string.Empty;
+                if (CurrentView != null)
+                    CurrentView.RowFilter = string.Empty;
             }
             finally
             {
@@ -507,7 +508,7 @@ namespace SeltaTro.Controls
 
         private void pictureBoxAccept_Click(object sender, EventArgs e)
         {
-            if (OnItemSelected != null)
+            if (OnItemSelected != null && ListBox.SelectedItem is System.Data.DataRowView)
             {
                 OnItemSelected((ListBox.SelectedItem as System.Data.DataRowView).Row);
             }
