@@ -126,8 +126,7 @@ namespace SolleNia
         {
             // The setter may be called from a non-UI thread; the rebuild is then posted to the UI
             // thread with BeginInvoke and runs later.
-            bool flag = base.InvokeRequired;
-            if (flag)
+            if (base.InvokeRequired)
             {
                 MethodInvoker method = new MethodInvoker(this.UpdateDisplay);
                 BeginInvoke(method, null);
@@ -137,8 +136,7 @@ namespace SolleNia
                 // The grid is unbound first so a null source leaves it empty and no styles from
                 // the previous table remain bound.
                 dataGrid1.DataSource = null;
-                bool flag2 = this.DataSource != null;
-                if (flag2)
+                if (this.DataSource != null)
                 {
                     dataGrid1.DataSource = this.DataSource;
                     dataGrid1.TableStyles.Clear();
