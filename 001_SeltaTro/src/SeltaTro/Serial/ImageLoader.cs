@@ -108,7 +108,7 @@ namespace SeltaTro.Serial
       
 			// Sets line spacing to 24 dots, the height of one band below, so consecutive bands
 			// print without gaps. It is set back to 30 at the end.
-			bw.Write((char)(27));
+			bw.Write(Escape);
 			bw.Write((char)51);
 			bw.Write((byte)24);
       
@@ -119,8 +119,8 @@ namespace SeltaTro.Serial
 			{
 				// These chars are below 128, so BinaryWriter's default UTF-8 encoding writes each
 				// as a single byte.
-				bw.Write((char)Escape);
-				bw.Write((char)AsterixCharacter);
+				bw.Write(Escape);
+				bw.Write(AsterixCharacter);
 				// Mode 33 takes three bytes per dot column, one per 8-row group, which the k loop
 				// supplies.
 				bw.Write((byte)33);
@@ -162,7 +162,7 @@ namespace SeltaTro.Serial
 				Application.DoEvents();
 			}
 			// Restore the line spacing to the default of 30 dots. 
-			bw.Write((char)Escape);
+			bw.Write(Escape);
 			bw.Write((char)51);
 			bw.Write((byte)30);
 
