@@ -15,7 +15,7 @@ namespace SeltaTro.Themes
         #region Locals
         //===============================================================
         private bool _DefaultTheme;
-        private string mvintThemeName;
+        private string mvarThemeName;
         private Color mvarArrowColor;
         private Color mvarArrowColorDisabled;
         private Color mvarArrowColorPressed;
@@ -388,7 +388,7 @@ namespace SeltaTro.Themes
                 }
             }
         }
-        public string ThemeName { get => mvintThemeName; set => mvintThemeName = value; }
+        public string ThemeName { get => mvarThemeName; set => mvarThemeName = value; }
         public Color ArrowColor { get => mvarArrowColor; set => mvarArrowColor = value; }
         public Color ArrowColorDisabled { get => mvarArrowColorDisabled; set => mvarArrowColorDisabled = value; }
         public Color ArrowColorPressed { get => mvarArrowColorPressed; set => mvarArrowColorPressed = value; }
