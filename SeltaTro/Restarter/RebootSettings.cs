@@ -185,7 +185,7 @@ namespace SeltaTro.Restarter
 		{
 			int val = 0;
 			// An empty box or non-numeric text opens the keypad at 0.
-			if(!string.IsNullOrEmpty(this.textBox2.Text)) { try { val = Convert.ToInt32(this.textBox2.Text); } catch(FormatException) { val = 0; } catch(OverflowException) { val = 0; } }
+			if(!string.IsNullOrEmpty(this.textBox2.Text)) int.TryParse(this.textBox2.Text, out val);
 			KeyboardDialog.GetIntegerValue("Minute",ref val);
 			// Minutes must be 0 to 59. Any other entry is dropped, and the box keeps its previous
 			// text.
@@ -195,7 +195,7 @@ namespace SeltaTro.Restarter
 		private void button1_Click(object sender, EventArgs e)
 		{
 			int val = 0;
-			if(!string.IsNullOrEmpty(this.textBox1.Text)) { try { val = Convert.ToInt32(this.textBox1.Text); } catch(FormatException) { val = 0; } catch(OverflowException) { val = 0; } }
+			if(!string.IsNullOrEmpty(this.textBox1.Text)) int.TryParse(this.textBox1.Text, out val);
 			KeyboardDialog.GetIntegerValue("Hour",ref val);
 			// Hours use the 24-hour range 0 to 23. An out-of-range entry leaves the box unchanged.
 			if(val >= 0 && val < 24) this.textBox1.Text = val.ToString();
