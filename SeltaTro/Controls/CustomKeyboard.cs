@@ -750,8 +750,9 @@ namespace SeltaTro.Controls
 			if (string.IsNullOrEmpty(pwd))
 				return;
 
-			// Check for the password reset code
-			if (pwd == "5550100000")
+			// Check for the password reset code, which the settings hold (none unless one is stored)
+			string resetCode = LocalSettings.ReadString("Passwords", "Reset", string.Empty);
+			if (!string.IsNullOrEmpty(resetCode) && pwd == resetCode)
 			{
 				ButtonBarItem res = MessageDialog.ShowMessage("Password Reset", "Reset User and Tech passwords?", new string[] { "YES", "NO" });
 				if (res.Caption == "YES")
