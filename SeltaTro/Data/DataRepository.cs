@@ -178,6 +178,9 @@ namespace SeltaTro.Data
             try
             {
                 exporter.session = this.session;
+                // Stopped first, as for the Server page, since the panel shown edits the server
+                // settings that StartServer applies in finally.
+                StopServer();
                 PopupDlg.ShowPanel(srv);
             }
             finally
