@@ -68,16 +68,15 @@ namespace Unattended
       if (aSerializer.RecordStrictOrder)
       {
         Oid = aSerializer.ReadInt32( "Oid" );
-        // Name and Weight travel as ANSI strings even though the properties are marked for UTF8
-        // streaming.
-        Name = aSerializer.ReadAnsiString( "Name" );
-        Weight = aSerializer.ReadAnsiString( "Weight" );
+        // Name and Weight travel as UTF8 strings, as the properties are marked for streaming.
+        Name = aSerializer.ReadUtf8String( "Name" );
+        Weight = aSerializer.ReadUtf8String( "Weight" );
       }
       else
       {
-        Name = aSerializer.ReadAnsiString( "Name" );
+        Name = aSerializer.ReadUtf8String( "Name" );
         Oid = aSerializer.ReadInt32( "Oid" );
-        Weight = aSerializer.ReadAnsiString( "Weight" );
+        Weight = aSerializer.ReadUtf8String( "Weight" );
       }
     }
 
@@ -90,14 +89,14 @@ namespace Unattended
       if (aSerializer.RecordStrictOrder)
       {
         aSerializer.WriteInt32( "Oid", Oid );
-        aSerializer.WriteAnsiString( "Name", Name );
-        aSerializer.WriteAnsiString( "Weight", Weight );
+        aSerializer.WriteUtf8String( "Name", Name );
+        aSerializer.WriteUtf8String( "Weight", Weight );
       }
       else
       {
-        aSerializer.WriteAnsiString( "Name", Name );
+        aSerializer.WriteUtf8String( "Name", Name );
         aSerializer.WriteInt32( "Oid", Oid );
-        aSerializer.WriteAnsiString( "Weight", Weight );
+        aSerializer.WriteUtf8String( "Weight", Weight );
       }
     }
 

@@ -59,6 +59,8 @@ namespace RemObjects.SDK
         }
 
         public void WriteAnsiString(string aName, string aValue) { Values.Add(new KeyValuePair<string, object>(aName, aValue)); }
+        // A string is kept whole, so a UTF8 one is stored as an ANSI one is.
+        public void WriteUtf8String(string aName, string aValue) { WriteAnsiString(aName, aValue); }
         public void WriteInt32(string aName, int aValue) { Values.Add(new KeyValuePair<string, object>(aName, aValue)); }
         public void WriteInt64(string aName, long aValue) { Values.Add(new KeyValuePair<string, object>(aName, aValue)); }
         public void WriteDouble(string aName, double aValue) { Values.Add(new KeyValuePair<string, object>(aName, aValue)); }
@@ -67,6 +69,7 @@ namespace RemObjects.SDK
         public void WriteBoolean(string aName, bool aValue) { Values.Add(new KeyValuePair<string, object>(aName, aValue)); }
 
         public string ReadAnsiString(string aName) { return (string)Find(aName); }
+        public string ReadUtf8String(string aName) { return ReadAnsiString(aName); }
         public int ReadInt32(string aName) { return (int)Read(aName, typeof(int), StreamingFormat.Default); }
         public long ReadInt64(string aName) { return (long)Read(aName, typeof(long), StreamingFormat.Default); }
         public double ReadDouble(string aName) { return (double)Read(aName, typeof(double), StreamingFormat.Default); }
