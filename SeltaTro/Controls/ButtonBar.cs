@@ -442,47 +442,54 @@ namespace SeltaTro.Controls
             try
             {
                 //horizontal
-                if (Orientation == ButtonBarOrientation.Horizontal)
+                // Example: a 192 pixel wide area with 3 per page and BorderWidth 2 gives 64
+                // pixel slots and buttons 54 wide, the first starting at rect.Left + 4.
+                int buttonWidth = rect.Width / ButtonsPerPage;
+                buttonRect.Y = BorderWidth + 3;
+                buttonRect.Width = buttonWidth - (BorderWidth * 2) - 6;
+                buttonRect.Height = rect.Height - (BorderWidth * 2) - 9;
+                //vertical: the same slots down the bar, the first starting at rect.Top + 4
+                if (Orientation == ButtonBarOrientation.Vertical)
                 {
-                    // Example: a 192 pixel wide area with 3 per page and BorderWidth 2 gives 64
-                    // pixel slots and buttons 54 wide, the first starting at rect.Left + 4.
-                    int buttonWidth = rect.Width / ButtonsPerPage;
-                    buttonRect.Y = BorderWidth + 3;
-                    buttonRect.Width = buttonWidth - (BorderWidth * 2) - 6;
-                    buttonRect.Height = rect.Height - (BorderWidth * 2) - 9;
-                    for (int i = 0; i < ButtonsPerPage; i++)
-                    {
-                        if (First + i >= Items.Count) break;
+                    buttonWidth = rect.Height / ButtonsPerPage;
+                    buttonRect.X = BorderWidth + 3;
+                    buttonRect.Width = rect.Width - (BorderWidth * 2) - 9;
+                    buttonRect.Height = buttonWidth - (BorderWidth * 2) - 6;
+                }
+                for (int i = 0; i < ButtonsPerPage; i++)
+                {
+                    if (First + i >= Items.Count) break;
+                    if (Orientation == ButtonBarOrientation.Horizontal)
                         buttonRect.X = (i * buttonWidth) + rect.Left + BorderWidth + 2;
+                    else
+                        buttonRect.Y = (i * buttonWidth) + rect.Top + BorderWidth + 2;
 
-                        //draw the text
-                        ButtonBarItem item = this.Items[First + i];
-                        SizeF size = g.MeasureString(item.Caption, this.Font);
-                        int imgHt = (int)size.Height;
-                        Rectangle imageRect = new Rectangle();
-                        // The picture is a square above the caption. Its side is the button height
-                        // less the caption height and 4 pixels, and it sits centred horizontally 2
-                        // pixels below the button top.
-                        imageRect.Height = buttonRect.Height - 4 - imgHt;
-                        imageRect.Width = imageRect.Height;
-                        imageRect.X = buttonRect.X + ((buttonRect.Width / 2) - (imageRect.Width / 2));
-                        imageRect.Y = buttonRect.Y + 2;
-                        if (item.IsDown)
-                        {
-                            // The pressed background is filled before the picture and caption so
-                            // both are drawn on top of it.
-                            g.FillRoundedRectangle(p, ButtonColorPressed, buttonRect, new Size(8, 8));
-                            DrawButtonImage(g, item, imageRect);
-                            g.Draw3DText(item.Caption, Font, brushTextPressed, buttonRect, TextAlignment.BottomCenter, TextStyle, Offset, HighlightColor, ShadowColor, 0);
-                        }
-                        else
-                        {
-                            DrawButtonImage(g, item, imageRect);
-                            g.Draw3DText(item.Caption, Font, brushText, buttonRect, TextAlignment.BottomCenter, TextStyle, Offset, HighlightColor, ShadowColor, 0);
-                        }
-
+                    //draw the text
+                    ButtonBarItem item = this.Items[First + i];
+                    SizeF size = g.MeasureString(item.Caption, this.Font);
+                    int imgHt = (int)size.Height;
+                    Rectangle imageRect = new Rectangle();
+                    // The picture is a square above the caption. Its side is the button height
+                    // less the caption height and 4 pixels, and it sits centred horizontally 2
+                    // pixels below the button top.
+                    imageRect.Height = buttonRect.Height - 4 - imgHt;
+                    imageRect.Width = imageRect.Height;
+                    imageRect.X = buttonRect.X + ((buttonRect.Width / 2) - (imageRect.Width / 2));
+                    imageRect.Y = buttonRect.Y + 2;
+                    if (item.IsDown)
+                    {
+                        // The pressed background is filled before the picture and caption so
+                        // both are drawn on top of it.
+                        g.FillRoundedRectangle(p, ButtonColorPressed, buttonRect, new Size(8, 8));
+                        DrawButtonImage(g, item, imageRect);
+                        g.Draw3DText(item.Caption, Font, brushTextPressed, buttonRect, TextAlignment.BottomCenter, TextStyle, Offset, HighlightColor, ShadowColor, 0);
                     }
-                    return;
+                    else
+                    {
+                        DrawButtonImage(g, item, imageRect);
+                        g.Draw3DText(item.Caption, Font, brushText, buttonRect, TextAlignment.BottomCenter, TextStyle, Offset, HighlightColor, ShadowColor, 0);
+                    }
+
                 }
 
             }
@@ -555,6 +562,8 @@ namespace SeltaTro.Controls
                     DrawArrow(g, new Rectangle(0, Height - 64, Width, 64), 3, ArrowColorPressed);
                 else
                     DrawArrow(g, new Rectangle(0, Height - 64, Width, 64), 3, ArrowColor);
+                //buttons
+                DrawButtons(g, new Rectangle(0, 64, ClientRectangle.Width, ClientRectangle.Height - 128));
                 //dividers
                 if ((BorderWidth > 0) && (BorderColor != Color.Transparent))
                 {
@@ -713,6 +722,9 @@ namespace SeltaTro.Controls
             // is ignored.
             if (IndexOfItem(Caption) == -1) return;
             Items.Remove(Items[IndexOfItem(Caption)]);
+            // First stays between 0 and Items.Count - ButtonsPerPage, so no item is left before the
+            // page without an arrow to reach it.
+            First = Math.Min(First, Math.Max(0, Items.Count - ButtonsPerPage));
         }
 
         public delegate void ButtonClickEventHandler(ButtonBarItem item);

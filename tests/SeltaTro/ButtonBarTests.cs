@@ -25,8 +25,27 @@ namespace Tests.SeltaTro
                 Ui.Tap(bar, 100, 30);
                 Ui.Tap(bar, 10, 30);
                 Ui.Tap(bar, 300, 30);
+                // Removing an item from a later page so that all fit shows the first again.
+                Ui.Tap(bar, 390, 30);
+                bar.RemoveItem("C");
+                Ui.Tap(bar, 100, 30);
 
-                Assert.Equal(new[] { "B", "B" }, clicked);
+                Assert.Equal(new[] { "B", "B", "A" }, clicked);
+            }
+        }
+
+        [Fact]
+        public void AVerticalBarDrawsItsButtonsWhenTheyFitAndBetweenItsArrowsWhenNot()
+        {
+            var bar = new ButtonBar { Size = new Size(100, 400), ButtonsPerPage = 2, Orientation = ButtonBar.ButtonBarOrientation.Vertical, UseTheme = false, ForeColor = Color.Yellow, Font = new Font("Arial", 20F, FontStyle.Bold) };
+            bar.AddItem("A");
+            using (Ui.Show(bar))
+            {
+                Assert.True(Ui.Shows(Ui.Snapshot(bar), Color.Yellow));
+
+                bar.AddItem("B");
+                bar.AddItem("C");
+                Assert.True(Ui.Shows(Ui.Snapshot(bar), Color.Yellow));
             }
         }
 
