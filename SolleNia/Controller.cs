@@ -50,6 +50,8 @@ namespace SolleNia
                 // Start up the Main Form as a Separate thread
                 System.Threading.Thread t = new System.Threading.Thread(startApplication);
                 t.Name = "StartApplication";
+                // A window's thread is a single-threaded apartment, as Main's [STAThread] makes it.
+                t.SetApartmentState(System.Threading.ApartmentState.STA);
                 t.Start();
                 
             }
