@@ -272,8 +272,9 @@ namespace SeltaTro.Data
 
 		/// <summary>
 		/// The field count must equal the header count, and every header must be a public property
-		/// of T. An empty field becomes null. Other fields are converted with Convert.ChangeType
-		/// using the current culture.
+		/// of T. An empty field becomes null. Other fields are converted to the property's type
+		/// (the underlying one of a nullable) with Convert.ChangeType using the current culture, or
+		/// TimeSpan.Parse for a TimeSpan, as the export writes it.
 		/// </summary>
 		private List<object> GetValues<T>(List<string> columns, string line)
 		{
@@ -291,13 +292,16 @@ namespace SeltaTro.Data
 				PropertyInfo pi = t.GetProperty(prop_name);
 				if (pi == null)
 					throw new Exception(String.Format("Property '{0}' does not exist in type '{1}'", prop_name, t.Name));
+				Type type = Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType;
 
 				try
 				{
 					if (string.IsNullOrEmpty(lineParts[i]))
 						data_values.Add(null);
+					else if (type == typeof(TimeSpan))
+						data_values.Add(TimeSpan.Parse(lineParts[i]));
 					else
-						data_values.Add(Convert.ChangeType(lineParts[i], pi.PropertyType, null));
+						data_values.Add(Convert.ChangeType(lineParts[i], type, null));
 				}
 				catch (Exception ec)
 				{

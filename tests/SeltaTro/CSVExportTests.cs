@@ -22,6 +22,8 @@ namespace Tests.SeltaTro
         public double Net { get; set; }
         [VisibleInExport(Caption = "Note", ColumnIndex = 4)]
         public string Remark { get; set; }
+        public int? Axles { get; set; }
+        public TimeSpan Wait { get; set; }
     }
 
     [Collection("Forms")]
@@ -92,6 +94,11 @@ namespace Tests.SeltaTro
 
                 Assert.Equal(new[] { "Mill/Sand/10/said \"no\"", "Mill/Gravel/25.5/", "Quarry//7/He said \"hi\", twice" },
                     repository.GetObjects<Delivery>().ConvertAll(d => d.Customer + "/" + d.Product + "/" + d.Net + "/" + d.Remark));
+
+                // A nullable and a TimeSpan column, as the export writes them.
+                File.WriteAllText(file, "Customer,Product,Axles,Wait\r\n\"Mill\",\"Sand\",5,\"00:01:30\"\r\n");
+                Assert.True(new CSVExport().ImportData<Delivery>(repository.session, file));
+                Assert.Equal(5, repository.GetObjects<Delivery>().Find(d => d.Product == "Sand").Axles);
             }
             File.Delete(file);
         }
