@@ -5,8 +5,8 @@ using RemObjects.SDK.Types;
 
 namespace RemObjects.SDK {
   /// <summary>
-  /// Holds the parts of a SOAP fault. They are fixed at construction, and the accessors are
-  /// private.
+  /// Holds the parts of a SOAP fault. They are fixed at construction and read through the
+  /// accessors.
   /// </summary>
   public class SoapFaultArgs : EventArgs {
     private readonly XmlNode fFaultNode;
@@ -15,23 +15,23 @@ namespace RemObjects.SDK {
     private readonly String fFaultString;
     private readonly String fFaultDetail;
 
-    private XmlNode FaultNode {
+    public XmlNode FaultNode {
       get { return fFaultNode; }
     }
 
-    private String FaultCode {
+    public String FaultCode {
       get { return fFaultCode; }
     }
 
-    private String FaultActor {
+    public String FaultActor {
       get { return fFaultActor; }
     }
 
-    private String FaultString {
+    public String FaultString {
       get { return fFaultString; }
     }
 
-    private String FaultDetail {
+    public String FaultDetail {
       get { return fFaultDetail; }
     }
 
