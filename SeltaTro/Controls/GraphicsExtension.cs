@@ -111,9 +111,9 @@ namespace SeltaTro.Controls
 
         public static void DrawArc(this Graphics graphics, Pen pen, int x, int y, int width, int height, int startAngle, int sweepAngle)
         {
-            // Always uses 10 points, radius 10 and a one-pixel band, with the arc's bounding
-            // square placed at (x, y).
-            Point[] points = CreateArc(startAngle, sweepAngle, 10, 10, x, y, 1);
+            // Uses 10 points and a one-pixel band on the circle that fits the width and height,
+            // with the arc's bounding square placed at (x, y).
+            Point[] points = CreateArc(startAngle, sweepAngle, 10, Math.Min(width, height) / 2, x, y, 1);
             graphics.DrawLines(pen, points);
         }
 
