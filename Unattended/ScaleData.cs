@@ -68,7 +68,7 @@ namespace Unattended
       if (aSerializer.RecordStrictOrder)
       {
         Oid = aSerializer.ReadInt32( "Oid" );
-        // Name and Weight travel as UTF8 strings, as the properties are marked for streaming.
+        // Name and Weight travel as UTF8 strings, as their StreamAs attributes declare.
         Name = aSerializer.ReadUtf8String( "Name" );
         Weight = aSerializer.ReadUtf8String( "Weight" );
       }
